@@ -1,0 +1,47 @@
+using UnityEngine;
+
+[System.Serializable]
+public struct BaseAttribute
+{
+	public float damage;
+	public float hp;
+	public float defence;
+	public float moveSpeed;
+	public float attackRate;
+	
+	
+	public BaseAttribute(float att,float hp, float def,float moveS,float attS)
+	{
+		damage = att;
+		this.hp = hp;
+		moveSpeed = moveS;
+		attackRate = attS;
+		defence = def;
+	}
+	
+	public static BaseAttribute operator + (BaseAttribute l,BaseAttribute r)
+	{
+		l.damage += r.damage;
+		l.attackRate += r.attackRate;
+		l.defence += r.defence;
+		l.hp -= r.defence;
+		l.moveSpeed += r.moveSpeed;
+		return l;
+	}
+	
+	public static BaseAttribute operator * (BaseAttribute l,float r)
+	{
+		l.damage *= r;
+		l.attackRate *= r;
+		l.defence *= r;
+		l.hp *= r;
+		l.moveSpeed *= r;
+		return l;
+	}
+	
+	public override string ToString ()
+	{
+		return string.Format ("attack:"+damage+",defence:"+defence+",hp:"+hp
+			+",attack speed:"+attackRate+",move speed :"+moveSpeed);
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class BattleHUDText : MonoBehaviour
+{
+    bl_HUDText hudtext;
+
+    // Use this for initialization
+    void Start()
+    {
+        hudtext = GetComponent<bl_HUDText>();
+        dscore.EventModule.registerOut("onReceiveDamage", this, "onReceiveDamage");
+    }
+
+    public void onReceiveDamage(BaseCharacter character, float damage)
+    {
+        if (damage > 5f && character.transform)
+        {
+            var rand = Random.Range(1, 9);
+            var guid = (bl_Guidance)rand;
+            hudtext.NewText("- " + damage.ToString("f0"), character.transform, Color.red, 42, guid);
+        }
+    }
+
+    private void OnDestroy()
+    {
+        dscore.EventModule.deregisterOut(this);
+    }
+}

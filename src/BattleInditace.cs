@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class BattleInditace : MonoBehaviour {
+
+    public static BattleInditace instance;
+    public Image[] icons;
+    public Color color;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
+    public void Show(int index)
+    {
+        foreach (var item in icons)
+        {
+            item.color = color;
+        }
+        icons[index].color = Color.white;
+    }
+
+}

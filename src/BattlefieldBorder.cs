@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class BattlefieldBorder : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+    void OnTriggerEnter(Collider other)
+    {
+        
+    }
+}

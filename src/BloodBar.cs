@@ -1,0 +1,97 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class BloodBar : MonoBehaviour, ICanvasRaycastFilter
+{
+    [NonSerialized]
+    public BaseCharacter source;
+
+    public Image full;
+    public float OffsetX = 0f;
+    public float OffsetY = 0f;
+    private Vector3 target;
+    private float maxHp;
+    private bool init;
+    private float currentHp;
+    private int flag;
+
+    [SerializeField]
+    private Text levelText;
+
+    // Use this for initialization
+    void Start()
+    {
+        GameObject fcv = GameObject.FindGameObjectWithTag("BloodBar");
+        if (fcv != null)
+        {
+            Transform par = fcv.transform;
+            this.transform.SetParent(par);
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (!init) return;
+
+        if (!source && init || !source.IsAlive())
+        {
+            Destroy(this.gameObject);
+            return;
+        }
+
+        if (flag != source.combat_flag)
+        {
+            flag = source.combat_flag;
+            if (flag == GlobalDefine.PLAYER_FLAG)
+            {
+                full.sprite = SpriteMgr.GetBloodSprite("FullValueGreen");
+            }
+            else
+            {
+                full.sprite = SpriteMgr.GetBloodSprite("FullValueRed");
+            }
+        }
+        if (maxHp == 0)
+        {
+            maxHp = source.info.baseAttribute.hp;
+            currentHp = maxHp;
+        }
+        target = source.transform.Find("Point").position;
+        var tar2d = WorldToScreenPoint(target);
+        transform.position = new Vector3(tar2d.x + OffsetX, tar2d.y + OffsetY, 0);
+
+        if (currentHp == source.info.baseAttribute.hp)
+            return;
+
+        var lose = currentHp - source.info.baseAttribute.hp;
+
+        currentHp = source.info.baseAttribute.hp;
+
+        full.fillAmount = currentHp / maxHp;
+    }
+
+    private Vector2 WorldToScreenPoint(Vector3 target)
+    {
+        Vector2 pos = Camera.main.WorldToScreenPoint(target);
+        return pos;
+    }
+
+    public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
+    {
+        return false;
+    }
+
+    public void Init(BaseCharacter character)
+    {
+        source = character;
+        var full = transform.Find("Full").GetComponent<Image>();
+
+        Sprite[] sp = Resources.LoadAll<Sprite>("Sprites/Blood/Tank_ui");
+
+        levelText.text = source.info.level.ToString();
+
+        init = true;
+    }
+}

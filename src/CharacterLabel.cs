@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CharacterLabel : MonoBehaviour
+{
+	public BaseCharacter target;
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ChatTextLabel : MonoBehaviour
+{
+    public ChatUIPanel panel;
+    private Text text;
+
+    //发送该文本
+    public void Chat()
+    {
+        if (text == null)
+        {
+            text = GetComponent<Text>();
+        }
+        string _string = text.text;
+        panel.Chat(_string);
+    }
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class Event2Settlement : Event1Settlement
+{
+
+    
+    public override void onCharacterDie(BaseCharacter character)
+    {
+
+
+        if (character.combat_flag == GlobalDefine.PLAYER_FLAG)
+        {
+            count += character.info.expendPeopleNum;
+            RefreshUI();
+        }
+    }
+
+    public override void onStationDie(BaseCharacter character)
+    {
+        if (character.combat_flag == GlobalDefine.PLAYER_FLAG)
+        {
+            return;
+        }
+
+        BaseAsset asset = new BaseAsset();
+
+        int diffculty = GlobalDefine.SELECTED_EVENT.difficulty+1;
+        asset.money = (GlobalDefine.SELECTED_EVENT.bonus - count * 100) * (diffculty*diffculty);
+        dscore.DatabaseMgr.AddBaseAsset(asset);
+
+        Dialog.Instance.LogWarning("Finished,rewards：" + asset.ToDescription(true));
+        dscore.DatabaseMgr.FinishEvent(GlobalDefine.SELECTED_EVENT.id);
+        GlobalDefine.SELECTED_EVENT.Check();
+
+    }
+
+    protected override void RefreshUI()
+    {
+        countText.text = "Death toll：" + count;
+
+        int diffculty = GlobalDefine.SELECTED_EVENT.difficulty + 1;
+        bonusText.text = "Remaining：" + (GlobalDefine.SELECTED_EVENT.bonus - count * 100) * (diffculty * diffculty);
+
+        if (count == 50)
+        {
+            countText.color = Color.cyan;
+        }
+        else if (count == 100)
+        {
+
+            countText.color = Color.red;
+        }
+        else if (count == 200)
+        {
+
+            Color color = new Color(0.5f, 0.5f, 1, 1);
+            countText.color = color;
+        }
+
+
+        if (count == 150)
+        {
+            bonusText.color = Color.red;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class Landmine : BaseCharacterUnit
+{
+    public Mine mine;
+    public float DropBombTimeSpan;
+
+    public void FixedUpdate()
+    {
+        base.FixedUpdate();
+        DropBomb();
+    }
+    protected override BaseCharacter ScanTarget()
+    {
+        return station;
+    }
+
+    public override void Attack()
+    {
+        info.baseAttribute.hp = 0;
+    }
+
+    public void DropBomb()
+    {
+        if (Time.time - lastAttackTime > DropBombTimeSpan)
+        {
+            lastAttackTime = Time.time;
+            var mines = Instantiate(mine, center.position, Quaternion.identity);
+            mines.damage = info.baseAttribute.damage;
+            mines.flags = combat_flag;
+        }
+    }
+
+}

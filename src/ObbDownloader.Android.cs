@@ -1,0 +1,15 @@
+/*
+ * Unity component whose Start and Update hooks run no code.
+ */
+using UnityEngine;
+
+public class ObbDownloader : MonoBehaviour {
+	
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

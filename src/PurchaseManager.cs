@@ -1,0 +1,44 @@
+using dscore;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PurchaseManager : MonoBehaviour
+{
+    //内购物品预制件
+    [SerializeField]
+    private ProductUILabel productPrefab;
+
+    [SerializeField]
+    private Transform listRoot;
+
+    // Use this for initialization
+    private void Start()
+    {
+        StartCoroutine(CreateProductList());
+    }
+
+    private IEnumerator CreateProductList()
+    {
+        var purchaseList = GameController.core.purchaseMgr.getPurchaseList();
+
+        foreach (var p in purchaseList)
+        {
+            ProductUILabel label = Instantiate(productPrefab, listRoot);
+            label.Init(p.sku, p.name, p.price, p.count, p.rate);
+            yield return new WaitForEndOfFrame();
+        }
+    }
+
+    public void purchaseSucceeded(string productId)
+    {
+    }
+
+    public void purchaseFailed(string err)
+    {
+    }
+
+    void OnDestroy()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SoldierAnim : BaseAnim {
+    public float animSpeed=1f;
+
+
+}

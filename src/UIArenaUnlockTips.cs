@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class UIArenaUnlockTips : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject disableMask;
+
+    const string ARENA_KEY = "arena_rank";
+    // Start is called before the first frame update
+    void Start()
+    {
+        if (GameController.core.account.level < 30)
+        {
+            disableMask.SetActive(true);
+        }
+        else {
+        }
+    }
+}

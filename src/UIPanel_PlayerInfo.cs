@@ -1,0 +1,119 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIPanel_PlayerInfo : MonoBehaviour
+{
+    [SerializeField]
+    DSSwitch bGMSwitch;
+    [SerializeField]
+    DSSwitch audioEffectSwitch;
+    [SerializeField]
+    InputField nameInput;
+    [SerializeField]
+    InputField idInput;
+    [SerializeField]
+    Text[] nameText;
+    [SerializeField]
+    Text idText;
+    [SerializeField]
+    Text levelText;
+    [SerializeField]
+    Text rankText;
+    [SerializeField]
+    Text battleCounterText;
+    [SerializeField]
+    Image expBar;
+    [SerializeField]
+    BaseUIPanel changeNamePanel;
+
+
+    dscore.Account info;
+    // Start is called before the first frame update
+    void Start()
+    {
+        info = GameController.core.account;
+        idText.text = info.userId;
+        PVPInfo pVP = GameController.core.gameResources.PVPInfo;
+        rankText.text = DSTranslation.GetRankName(pVP.level);
+        battleCounterText.text = pVP.victroy + string.Empty;
+        Refresh();
+    }
+
+    public void ChangeBGMSwitch() {
+        GameSetting.Instance.BGMSwitch = bGMSwitch.value;
+    }
+
+    public void ChangeAudioEffect() {
+        GameSetting.Instance.AudioEffectSwitch = audioEffectSwitch.value;
+    }
+
+    public void ChangeName() {
+        string newName = nameInput.text;
+        if(!DSTranslation.NameRule(newName))
+        {
+            return;
+        }
+        if (!GameController.core.gameResources.ResEnough(new BaseAsset() {gold=100 }))
+        {
+            return;
+        }
+        GameController.core.gameResources.Expend(new BaseAsset() { gold = 100 });
+        info.nickName = newName;
+        nameInput.text = string.Empty;
+        changeNamePanel.Hide();
+        Refresh();
+    }
+
+    ////Add friend
+    public void AddFriend() {
+        string id = idInput.text;
+        if (id.Length<36) {
+            Dialog.ShowMessagePane("Too short", "The length of the ID seems too short");
+            return;
+        }
+        if (id.Length > 36)
+        {
+            Dialog.ShowMessagePane("Too long", "The length of the ID seems to be too long");
+            return;
+        }
+    }
+
+    public void Refresh()
+    {
+        if (info == null)
+        {
+            info = GameController.core.account;
+        }
+        for (int i = 0; i < nameText.Length; i++)
+        {
+            nameText[i].text = info.nickName;
+        }
+
+    
+        expBar.fillAmount = (float)info.exp / info.expMax;
+        levelText.text = info.level.ToString();
+
+        if (GameSetting.Instance.BGMSwitch)
+        {
+            bGMSwitch.Open(false);
+        }
+        else {
+            bGMSwitch.Close(false);
+        }
+
+        if (GameSetting.Instance.AudioEffectSwitch) {
+            audioEffectSwitch.Open(false);
+        }
+        else {
+            audioEffectSwitch.Close(false);
+        }
+
+    }
+
+    public void ExitGame()
+    {
+        Singleton<GameController>.instance.ExitGame();
+    }
+
+
+}

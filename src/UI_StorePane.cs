@@ -1,0 +1,15 @@
+/*
+ * A store panel that hides itself on Start and stays hidden until shown.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+using Facebook.Unity;
+
+public class UI_StorePane : BaseUIPanel
+{
+
+    void Start()
+    {
+        Hide();
+    }
+}

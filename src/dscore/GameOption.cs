@@ -1,0 +1,11 @@
+namespace dscore
+{
+    public class GameOption : Base
+	{
+        public bool bgmSwitch = true;
+        public bool audioEffectSwitch = true;
+
+        public GameOption() {
+        }
+    }
+}
