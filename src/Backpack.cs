@@ -1,5 +1,3 @@
-using EvlaNia.Data.Native;
-using EvlaNia.Misc;
 using dscore;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using dscore;
 using System;
+using Time = UnityEngine.Time;
 
 public class BaseCharacterUnit : BaseCharacter
 {

@@ -1,5 +1,5 @@
 using dscore;
-using UI_RD_Center;
+using static UI_RD_Center;
 using UnityEngine;
 using UnityEngine.UI;
 

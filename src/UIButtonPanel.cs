@@ -4,8 +4,6 @@
  */
 using UnityEngine;
 using UnityEngine.EventSystems;
-using LuaFramework;
-using DSCORE;
 
 public class UIButtonPanel : BaseUIPanel
 {

@@ -3,7 +3,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Facebook.Unity;
 
 public class UI_StorePane : BaseUIPanel
 {

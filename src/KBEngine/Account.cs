@@ -1,0 +1,6 @@
+namespace KBEngine
+{
+    public class Account : Entity
+    {
+    }
+}

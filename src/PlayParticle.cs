@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PlayParticle : MonoBehaviour
+{
+    public void Play()
+    {
+    }
+
+    public void Stop()
+    {
+    }
+}

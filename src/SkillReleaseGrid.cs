@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class SkillReleaseGrid : MonoBehaviour
+{
+    public SkillItem item;
+
+    public void Init(SkillItem item)
+    {
+        this.item = item;
+    }
+
+    public void Release()
+    {
+        item.Release();
+    }
+
+    public void ShowDisOnInformation()
+    {
+        if (InformationBar.Instance != null)
+        {
+            InformationBar.Instance.ShowSkillInformation(item.info);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for the floating combat text asset (bl_HUDText, bl_Guidance).
+// Plain replacement: it keeps the last text it is asked to float instead of drawing it.
+using UnityEngine;
+
+public enum bl_Guidance
+{
+    Up,
+    Down,
+    Left,
+    Right,
+    LeftUp,
+    RightUp,
+    LeftDown,
+    RightDown,
+    Static
+}
+
+public class bl_HUDText : MonoBehaviour
+{
+    public string lastText;
+
+    public void NewText(string text, Transform trans, Color color, int size, bl_Guidance guidance)
+    {
+        lastText = text;
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for the KBEngine client plugin's entity base class (KBEngine.Entity): the game's own
+// client entities derive from it; the plugin creates them by class name when the server says so.
+namespace KBEngine
+{
+    public class Entity
+    {
+        public int id;
+        public string className;
+
+        public virtual void __init__()
+        {
+        }
+
+        public virtual void onDestroy()
+        {
+        }
+    }
+}
