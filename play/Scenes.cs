@@ -11,6 +11,9 @@ public static partial class Scenes
             case "Login":
                 LoginScene.Lay();
                 break;
+            case "World":
+                WorldScene.Lay();
+                break;
         }
     }
 }

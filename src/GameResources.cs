@@ -218,6 +218,7 @@ public class GameResources
 	
 		this.nextClearTime = allTime % 3600;
 		account.clearTime = dscore.Time.time - this.nextClearTime;
+		this.nextClearTime = 3600 - this.nextClearTime;
 		Debug.Log ("left clearing time: " + new TimeSpan (0, 0, (int)this.nextClearTime));
 		this.nextClearTime = (long)Time.realtimeSinceStartup + this.nextClearTime;
 	}

@@ -33,6 +33,7 @@ public class PlayerUI : MonoBehaviour
     private void Start()
     {
         RefreshBaseDes();
+        RefreshGrowDes();
         RefreshPlayerInfo();
     }
 
@@ -67,5 +68,12 @@ public class PlayerUI : MonoBehaviour
 
     public void RefreshGrowDes()
     {
+        BaseAsset grow = GameController.core.gameResources.growAsset;
+
+        growLabel.oil.text = grow.oil + string.Empty;
+        growLabel.money.text = grow.money + string.Empty;
+        growLabel.rare.text = grow.rare + string.Empty;
+        growLabel.iron.text = grow.iron + string.Empty;
+        growLabel.gold.text = grow.gold + string.Empty;
     }
 }

@@ -108,7 +108,9 @@ namespace dscore
 				this.account.password = password;
 				this.account.regtime = dscore.Time.time;
 				this.account.lasttime = dscore.Time.time;
+				this.account.clearTime = dscore.Time.time;
 				this.account.level = 1;
+				this.account.expMax = 90 * this.account.level;
 
 				this.account.writeToDB ();
 
