@@ -58,6 +58,26 @@ public static class Session
         Host.Boot();
     }
 
+    public static void StartInWorld(string nickName = "Ada")
+    {
+        Start();
+        Do("run 120", "call UILogin Login", "run 60");
+        if (GameController.core.account.nickName == string.Empty)
+        {
+            Do("type UI_WelcomePane input " + nickName, "call UI_WelcomePane ChangeName", "run 1");
+        }
+    }
+
+    public static int Mark
+    {
+        get { return output.GetStringBuilder().Length; }
+    }
+
+    public static string Since(int mark)
+    {
+        return output.ToString().Substring(mark);
+    }
+
     public static void Do(params string[] lines)
     {
         foreach (string line in lines)
@@ -68,9 +88,9 @@ public static class Session
 
     public static string Show(string target)
     {
-        int from = output.GetStringBuilder().Length;
+        int from = Mark;
         Host.Execute("show " + target);
-        return output.ToString().Substring(from);
+        return Since(from);
     }
 
     public static void Quit()
