@@ -43,7 +43,8 @@ public static partial class WorldUI
         LayArena(group);
         LayRefinery(group);
         LayEvents(group);
-        LayExtras(root);
+        LayDailyReward(root);
+        LayGuide(root);
     }
 
     static partial void LayArmy(UIWorldMgr group);
@@ -56,7 +57,8 @@ public static partial class WorldUI
     static partial void LayArena(UIWorldMgr group);
     static partial void LayRefinery(UIWorldMgr group);
     static partial void LayEvents(UIWorldMgr group);
-    static partial void LayExtras(Transform root);
+    static partial void LayDailyReward(Transform root);
+    static partial void LayGuide(Transform root);
 
     static BaseUIPanel Plain(Transform parent, string name, int panelID)
     {
