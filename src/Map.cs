@@ -161,7 +161,7 @@ public class Map : MonoBehaviour {
     }
 
     public void ShowAdjacentMap() {
-        if (info.mapState == MapState.CannotOccupy || info.mapState == MapState.None) {
+        if (info.mapState == MapState.CannotOccupy || info.mapState == MapState.CanOccupy || info.mapState == MapState.None) {
             return;
         }
         string[] adjacentArray = info.adjacentMapStr.Split(';');
