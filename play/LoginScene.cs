@@ -1,4 +1,5 @@
-// The "Login" scene: UILogin with its login button.
+// The "Login" scene: UILogin with its login button, and the newbie guide check (checkOnInit) that
+// restarts an unfinished guide each time the game starts.
 using UnityEngine;
 using static Layout;
 
@@ -10,6 +11,7 @@ public static class LoginScene
         UILogin login = Go("UILogin", root.transform).AddComponent<UILogin>();
         Set(login, "loginButton", Button(login.transform, "LoginButton", login.Login));
         Button(login.transform, "CreateAccountButton", login.CreateAccount);
+        Add<UIGameNewbieGuide>(root.transform, "UIGameNewbieGuide", "checkOnInit", true);
         root.SetActive(true);
     }
 }

@@ -64,6 +64,8 @@ public class UIGameNewbieGuide : MonoBehaviour
 
         Progress = t.progress + 1;
         dscore.DatabaseMgr.SaveNewbieInfo(this);
+        t.gameObject.SetActive(false);
+        Check();
     }
 
     private void CheckOnInit()

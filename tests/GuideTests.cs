@@ -1,0 +1,38 @@
+using Xunit;
+
+public class GuideTests
+{
+    [Fact]
+    public void TheGuideOpensAtItsProgressMovesOnRestartsUnfinishedAndSkipEndsItForGood()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Assert.Contains("Guide step 1 of 3", Session.Show("UIGameNewbieGuide"));
+            Session.Do("call NewbieGuideNode Finish", "run 1");
+            string shown = Session.Show("UIGameNewbieGuide");
+            Assert.Contains("Guide step 2 of 3", shown);
+            Assert.DoesNotContain("Guide step 1", shown);
+            Session.Quit();
+        });
+        Assert.Equal(new object[] { 1, "0" }, Session.Query(dir, "PlayerData", "select * from NewbieGuide")[0]);
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Assert.Contains("Guide step 1 of 3", Session.Show("UIGameNewbieGuide"));
+            Session.Do("call UIGameNewbieGuide Skip");
+            Assert.Contains("Skip Guide", Session.Show("UIGameNewbieGuide"));
+            Session.Do("call Dialog OK", "run 1");
+            Assert.DoesNotContain("Guide step", Session.Show("UIGameNewbieGuide"));
+            Session.Quit();
+        });
+        Assert.Equal(new object[] { 3, "1" }, Session.Query(dir, "PlayerData", "select * from NewbieGuide")[0]);
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Assert.DoesNotContain("Guide step", Session.Show("UIGameNewbieGuide"));
+            Session.Quit();
+        });
+    }
+}
