@@ -15,6 +15,7 @@ public class NotificationPluginHelper : MonoBehaviour {
 
 	public static void RegisterNotification(string title, string message, System.DateTime newDate, bool isRepeatDay) {
 		title = "Clash of Star";
+		LocalNotification.Schedule (notificationId++, title, message, newDate, isRepeatDay);
 	}
 	
 	private void OnApplicationPause(bool paused) {
@@ -26,5 +27,6 @@ public class NotificationPluginHelper : MonoBehaviour {
 	}
 	
 	public void ClearNotifications() {
+		LocalNotification.ClearAll ();
 	}
 }

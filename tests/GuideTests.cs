@@ -35,4 +35,21 @@ public class GuideTests
             Session.Quit();
         });
     }
+
+    [Fact]
+    public void PauseSchedulesTheDailyReminderAndOneForAFreshlyRefreshedMarketResumeClearsThem()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            Session.StartInWorld();
+            GameController.core.objShopList[0].RefreshList(true);
+            Session.Do("pause");
+            Assert.Equal(2, LocalNotification.Scheduled.Count);
+            Assert.Contains("market can be refresh now! at " + System.DateTime.Now.AddHours(4).ToString("yyyy-MM-dd"), LocalNotification.Scheduled[0]);
+            Assert.Matches("time to fight!!! at .*, daily$", LocalNotification.Scheduled[1]);
+            Session.Do("resume");
+            Assert.Empty(LocalNotification.Scheduled);
+            Session.Quit();
+        });
+    }
 }
