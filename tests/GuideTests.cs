@@ -52,4 +52,21 @@ public class GuideTests
             Session.Quit();
         });
     }
+
+    [Fact]
+    public void ALoginReportsTheNamedAccountAndALevelGainedReachesIt()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () => { Session.StartInWorld("Ada"); Session.Quit(); });
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            string id = GameController.core.account.userId;
+            Assert.Contains("TalkingData: account " + id + " name Ada", Session.Output);
+            GameController.core.account.AddExp(90);
+            Session.Do("run 1");
+            Assert.Contains("TalkingData: account " + id + " level 2", Session.Output);
+            Session.Quit();
+        });
+    }
 }
