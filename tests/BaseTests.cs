@@ -1,0 +1,30 @@
+using Xunit;
+
+public class BaseTests
+{
+    static object Scalar(string dir, string sql)
+    {
+        return Session.Query(dir, "PlayerData", sql)[0][0];
+    }
+
+    [Fact]
+    public void ResearchActivatesAUnitAndSpendsTheShownCost()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Session.Do("call UIWorldMgr OnRDCenterBtnClick", "run 20", "call UI_RD_Center ClickCharacterGrid 3", "run 5");
+            string shown = Session.Show("UI_RD_Center");
+            Assert.Contains("Unit/Level: Unactivated", shown);
+            Assert.Contains("Cost: 800 | 50", shown);
+            Assert.Contains("Steel Plate", shown);
+            Session.Do("call UI_RD_Center UpgradeCharacter", "run 5");
+            Assert.Contains("Unit/Level: 1", Session.Show("UI_RD_Center"));
+            Session.Quit();
+        });
+        Assert.Equal(1, Scalar(dir, "select level from CharacterInfo where id = 3"));
+        Assert.Equal(4200, Scalar(dir, "select money from Asset"));
+        Assert.Equal(8, Scalar(dir, "select num from Object where id = 101"));
+    }
+}
