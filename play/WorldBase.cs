@@ -1,10 +1,44 @@
 // The base's panels of the World: army setup (2), commanders (3), research centre (4),
 // enhancement (5), unit production (6) and the backpack (8), with their list entry prefabs.
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 using static Layout;
 
 public static partial class WorldUI
 {
+    static partial void LayArmy(UIWorldMgr group)
+    {
+        UIArmySettingPanel army = Panel<UIArmySettingPanel>(group.transform, "UIArmySettingPanel", 2);
+        Transform t = army.transform;
+        Transform prefabs = Prefabs(t);
+        Set(army, "_name", Text(t, "Name"), "lvText", Text(t, "Level"), "comImage", Image(t, "Commander"),
+            "skillGridPrefab", SkillGridPrefab(prefabs), "skillListRoot", Go("Skills", t).transform,
+            "battlePrefab", UnitLabel(prefabs, "BattleUnit", true), "restPrefab", UnitLabel(prefabs, "RestUnit", false),
+            "battleListRoot", Go("Battle", t).transform, "restListRoot", Go("Rest", t).transform,
+            "battleList", new List<CharacterUILabel_2>(), "restList", new List<CharacterUILabel_2>());
+        Button(t, "Previous", army.MoveToLastCommander);
+        Button(t, "Next", army.MoveToNextCommander);
+        Button(t, "Save", army.SaveChange);
+        Button(t, "Select", army.SelectCommander);
+        group.panels.Add(army);
+    }
+
+    static CharacterUILabel_2 UnitLabel(Transform prefabs, string name, bool inBattle)
+    {
+        CharacterUILabel_2 label = Add<CharacterUILabel_2>(prefabs, name);
+        label.icon = Image(label.transform, "Icon");
+        label.imageMat = new Material();
+        label.button = inBattle ? Button(label.transform, "ToRest", label.ToRest) : Button(label.transform, "ToBattle", label.ToBattle);
+        return Set(label, "infoText", Text(label.transform, "Info"), "numText", Text(label.transform, "Num"));
+    }
+
+    static SkillGrid SkillGridPrefab(Transform prefabs)
+    {
+        SkillGrid grid = Add<SkillGrid>(prefabs, "SkillGrid");
+        return Set(grid, "icon", Image(grid.transform, "Icon"), "nameText", Text(grid.transform, "Name"), "levelText", Text(grid.transform, "Level"));
+    }
+
     static partial void LayResearch(UIWorldMgr group)
     {
         UI_RD_Center rd = Panel<UI_RD_Center>(group.transform, "UI_RD_Center", 4);

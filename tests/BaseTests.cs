@@ -27,4 +27,20 @@ public class BaseTests
         Assert.Equal(4200, Scalar(dir, "select money from Asset"));
         Assert.Equal(8, Scalar(dir, "select num from Object where id = 101"));
     }
+
+    [Fact]
+    public void ArmySetupMovesUnitsBetweenBattleAndRestAndSavesTheArmy()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Session.Do("call UIWorldMgr OnArmyBtnClick", "run 20", "call CharacterUILabel_2#5 ToRest", "call CharacterUILabel_2#4 ToRest",
+                "call UIArmySettingPanel ClickCharacterByIdToBattle 8", "run 2");
+            Assert.Contains("Rest/RestUnit(Clone)/Info: Tank", Session.Show("UIArmySettingPanel"));
+            Session.Do("call UIArmySettingPanel SaveChange");
+            Session.Quit();
+        });
+        Assert.Equal("1,2,5,8,", Scalar(dir, "select army from Commander where id = 0"));
+    }
 }
