@@ -24,6 +24,28 @@ public static partial class WorldUI
         group.panels.Add(army);
     }
 
+    static partial void LayCommanders(UIWorldMgr group)
+    {
+        UICommanderPanel panel = Panel<UICommanderPanel>(group.transform, "UICommanderPanel", 3);
+        panel.gameObject.tag = "CommanderUIPanel";
+        Transform t = panel.transform;
+        Transform prefabs = Prefabs(t);
+        CommanderUILabel label = Add<CommanderUILabel>(prefabs, "CommanderUILabel");
+        label.iconPos = label.transform;
+        label.icon = Image(label.transform, "Icon");
+        label.grid = Image(label.transform, "Grid");
+        panel.labelPrefab = Set(label, "_name", Text(label.transform, "Name"), "level", Text(label.transform, "Level"), "des", Text(label.transform, "Des"));
+        panel.skillGridPrefab = SkillGridPrefab(prefabs);
+        panel.expendObjGridPrefab = ObjGrid(prefabs);
+        panel.labelListRoot = Go("Commanders", t).transform;
+        panel.expendObjListRoot = Go("Items", t).transform;
+        panel.skillListRoot = Go("Skills", t).transform;
+        Set(panel, "desText", Text(t, "Des"), "expendText", Text(t, "Cost"), "skillText", Text(t, "Skill"),
+            "activate_upgrade_But", Button(t, "Upgrade", panel.UpgradeCommander));
+        Button(t, "UpgradeSkill", panel.UpgradeSkill);
+        group.panels.Add(panel);
+    }
+
     static CharacterUILabel_2 UnitLabel(Transform prefabs, string name, bool inBattle)
     {
         CharacterUILabel_2 label = Add<CharacterUILabel_2>(prefabs, name);

@@ -43,4 +43,24 @@ public class BaseTests
         });
         Assert.Equal("1,2,5,8,", Scalar(dir, "select army from Commander where id = 0"));
     }
+
+    [Fact]
+    public void ACommanderIsActivatedAndOneOfItsSkillsRaised()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Session.Do("call UIWorldMgr OnCommanderBtnClick", "run 2", "call CommanderUILabel#2 OnClick");
+            Assert.Contains("UICommanderPanel/Cost: Oil:300 Iron:300 Rare:50 Money:1000", Session.Show("UICommanderPanel"));
+            Session.Do("call UICommanderPanel UpgradeCommander", "run 1", "call SkillGrid#2 OnClick", "call UICommanderPanel UpgradeSkill", "run 1");
+            Assert.Contains("Level: Lv.2", Session.Show("UICommanderPanel"));
+            Session.Do("call UIWorldMgr OnArmyBtnClick", "run 20", "call UIArmySettingPanel MoveToNextCommander", "call UIArmySettingPanel SelectCommander");
+            Assert.Equal(1, GameController.core.account.currCommand);
+            Session.Quit();
+        });
+        Assert.Equal("1|3,1;4,2;5,1;9,1;|1", string.Join("|", Session.Query(dir, "PlayerData", "select level, skills, activateSt from Commander where id = 1")[0]));
+        Assert.Equal(3000, Scalar(dir, "select money from Asset"));
+        Assert.Equal(2, Scalar(dir, "select num from Object where id = 117"));
+    }
 }

@@ -356,6 +356,7 @@ namespace dscore
             db.CloseSqliteConnection();
             string name = GameController.core.gameResources.GetCommanderInfo(id)._name;
             string message = "Commander " + name + " upgrade success";
+            Dialog.ShowMessagePane("Upgrade", message);
         }
 
         #endregion
