@@ -93,6 +93,33 @@ public static partial class WorldUI
         group.panels.Add(rd);
     }
 
+    static partial void LayEquipment(UIWorldMgr group)
+    {
+        UI_EquipmentPane pane = Panel<UI_EquipmentPane>(group.transform, "UI_EquipmentPane", 5);
+        Transform t = pane.transform;
+        ObjUIGrid objGrid = ObjGrid(Prefabs(t));
+        Set(pane, "soliderPanel", EnhancePanel(t, "Light", ArmourType.Light, objGrid), "machinePanel", EnhancePanel(t, "Machine", ArmourType.Machine, objGrid));
+        Button(t, "ShowLight", pane.ShowSoliderPanel);
+        Button(t, "ShowMachine", pane.ShowMachinePanel);
+        pane.ShowSoliderPanel();
+        group.panels.Add(pane);
+    }
+
+    static Transform EnhancePanel(Transform parent, string name, ArmourType type, ObjUIGrid objGrid)
+    {
+        Transform panel = Go(name, parent).transform;
+        foreach (EnhanceType ehType in new[] { EnhanceType.hp, EnhanceType.def, EnhanceType.att })
+        {
+            CharacterEhUILabel label = Add<CharacterEhUILabel>(panel, name + "_" + ehType);
+            label.type = type;
+            label.ehType = ehType;
+            Set(label, "expendObjListRoot", Go("Items", label.transform).transform, "expendObjGridPrefab", objGrid,
+                "ehExpendText", Text(label.transform, "Cost"), "levelText", Text(label.transform, "Level"));
+            Button(label.transform, "Upgrade", label.UpgradeEnhanceLevel);
+        }
+        return panel;
+    }
+
     static UI_RD_Center.InfoLabel Info(Transform parent, string name)
     {
         Transform t = Go(name, parent).transform;

@@ -63,4 +63,23 @@ public class BaseTests
         Assert.Equal(3000, Scalar(dir, "select money from Asset"));
         Assert.Equal(2, Scalar(dir, "select num from Object where id = 117"));
     }
+
+    [Fact]
+    public void AnEnhancementRaisesEveryUnitOfItsArmour()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            GameController.core.account.level = 10;
+            Session.Do("call UIWorldMgr OnEquipmentBtnClick", "run 2");
+            Assert.Contains("Light_hp/Cost: Oil:50 Iron:100 Rare:10 Money:300", Session.Show("UI_EquipmentPane"));
+            Session.Do("call CharacterEhUILabel#1 UpgradeEnhanceLevel", "run 1");
+            Assert.Contains("Light_hp/Level: 2", Session.Show("UI_EquipmentPane"));
+            Assert.Equal(2, GameController.core.gameResources.GetCharacterItem(4).info.hpEnLv);
+            Session.Quit();
+        });
+        Assert.Equal("1:2,2:1", string.Join(",", Session.Query(dir, "PlayerData", "select distinct defenseTyp, hpEhlevel from CharacterInfo").ConvertAll(r => r[0] + ":" + r[1])));
+        Assert.Equal(4700, Scalar(dir, "select money from Asset"));
+    }
 }
