@@ -120,6 +120,20 @@ public static partial class WorldUI
         return panel;
     }
 
+    static partial void LayBackpack(UIWorldMgr group)
+    {
+        BaseUIPanel panel = Panel<BaseUIPanel>(group.transform, "Backpack", 8);
+        Transform t = panel.transform;
+        Backpack backpack = panel.gameObject.AddComponent<Backpack>();
+        ObjInfoUI info = Panel<ObjInfoUI>(t, "ObjInfoUI", 0);
+        Set(info, "nameText", Text(info.transform, "Name"), "discribeText", Text(info.transform, "Describe"), "objImage", Image(info.transform, "Props"));
+        backpack.selectEffect = Add<SelectUIGrid>(t, "Selected");
+        backpack.selectEffect.gameObject.SetActive(false);
+        Set(backpack, "objListRoot", Go("Items", t).transform, "objGridPrefab", ObjGrid(Prefabs(t)), "objInfoPanel", info);
+        panel.onPanelShow.AddListener(backpack.Show);
+        group.panels.Add(panel);
+    }
+
     static UI_RD_Center.InfoLabel Info(Transform parent, string name)
     {
         Transform t = Go(name, parent).transform;

@@ -82,4 +82,21 @@ public class BaseTests
         Assert.Equal("1:2,2:1", string.Join(",", Session.Query(dir, "PlayerData", "select distinct defenseTyp, hpEhlevel from CharacterInfo").ConvertAll(r => r[0] + ":" + r[1])));
         Assert.Equal(4700, Scalar(dir, "select money from Asset"));
     }
+
+    [Fact]
+    public void TheBackpackListsOwnedItemsByTypeAndSelectsTheFirst()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            Session.StartInWorld();
+            Session.Do("call UIWorldMgr OnBagBtnClick", "run 30");
+            string shown = Session.Show("Backpack");
+            Assert.Contains("ObjInfoUI/Name: Steel Plate", shown);
+            Assert.DoesNotContain("Medical Kit", shown);
+            Assert.True(shown.IndexOf("Engine Part") < shown.IndexOf("Tactics Manual"));
+            Session.Do("call ObjUIGrid#4 OnClick");
+            Assert.Contains("ObjInfoUI/Describe: Upgrades buff skills.", Session.Show("ObjInfoUI"));
+            Session.Quit();
+        });
+    }
 }
