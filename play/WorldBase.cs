@@ -120,6 +120,30 @@ public static partial class WorldUI
         return panel;
     }
 
+    static partial void LayProduction(UIWorldMgr group)
+    {
+        UI_CharacterMakePane pane = Panel<UI_CharacterMakePane>(group.transform, "UI_CharacterMakePane", 6);
+        Transform t = pane.transform;
+        Transform makers = Go("CharacterMakers", group.transform).transform;
+        pane.infantryMaker = Add<CharacterMake>(makers, "Infantry", "globalID", 1);
+        pane.machineMaker = Add<CharacterMake>(makers, "Machine", "globalID", 2);
+        CharacterUILabel label = Add<CharacterUILabel>(Prefabs(t), "CharacterUILabel");
+        label._name = Text(label.transform, "Name");
+        label.level = Text(label.transform, "Level");
+        label.des = Text(label.transform, "Des");
+        label.icon = Image(label.transform, "Icon");
+        pane.labelPrefab = label;
+        UIPanelGroup tabs = Add<UIPanelGroup>(t, "Tabs", "deffault", -1);
+        BaseUIPanel make = Panel<BaseUIPanel>(tabs.transform, "Make", 0);
+        tabs.panels.Add(make);
+        Transform m = make.transform;
+        pane.labelListRoot = Go("Units", m).transform;
+        Set(pane, "numInput", Input(m, "Num"), "expendText", Text(m, "Cost"), "numText", Text(m, "Stock"), "queueText", Text(m, "Queue"));
+        ((UnityEngine.UI.InputField)Get(pane, "numInput")).text = "1";
+        Button(m, "Make", pane.Make);
+        group.panels.Add(pane);
+    }
+
     static partial void LayBackpack(UIWorldMgr group)
     {
         BaseUIPanel panel = Panel<BaseUIPanel>(group.transform, "Backpack", 8);

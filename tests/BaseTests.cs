@@ -99,4 +99,24 @@ public class BaseTests
             Session.Quit();
         });
     }
+
+    [Fact]
+    public void ProducedUnitsJoinTheStockAfterTheirTimeEvenWhileTheGameIsClosed()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            GameController.core.account.level = 4;
+            Session.Do("call UIWorldMgr OnMachineBtnClick", "run 2");
+            Assert.Contains("Make/Cost: Oil:15 Iron:30 Rare:2 Money:60", Session.Show("UI_CharacterMakePane"));
+            Session.Do("type UI_CharacterMakePane numInput 2", "call UI_CharacterMakePane Make", "run 2");
+            Assert.Contains("Make/Queue: Jeep x2", Session.Show("UI_CharacterMakePane"));
+            Session.Quit();
+        });
+        Assert.Equal("5,2;|1|200|4880", string.Join("|", Session.Query(dir, "PlayerData", "select queue, activate, gold, money from CharacterMaker, Asset where id = 2")[0]));
+        Session.Query(dir, "PlayerData", "update CharacterMaker set clearTime = clearTime - 45 where id = 2");
+        Session.Run(dir, () => { Session.StartInWorld(); Session.Do("run 5"); Session.Quit(); });
+        Assert.Equal("|17", string.Join("|", Session.Query(dir, "PlayerData", "select queue, num from CharacterMaker, CharacterInfo where CharacterMaker.id = 2 and CharacterInfo.id = 5")[0]));
+    }
 }
