@@ -119,4 +119,43 @@ public class BaseTests
         Session.Run(dir, () => { Session.StartInWorld(); Session.Do("run 5"); Session.Quit(); });
         Assert.Equal("|17", string.Join("|", Session.Query(dir, "PlayerData", "select queue, num from CharacterMaker, CharacterInfo where CharacterMaker.id = 2 and CharacterInfo.id = 5")[0]));
     }
+
+    [Fact]
+    public void RefusedUpgradesAndOrdersSpendNothing()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Session.Do("call UIWorldMgr OnInfantryBtnClick", "call UIWorldMgr OnEquipmentBtnClick", "run 1");
+            Assert.Null(UnityEngine.Object.FindObjectOfType<UI_CharacterMakePane>());
+            Assert.Null(UnityEngine.Object.FindObjectOfType<UI_EquipmentPane>());
+
+            Session.Do("call UIWorldMgr OnRDCenterBtnClick", "run 20", "call UI_RD_Center ClickCharacterGrid 1", "call UI_RD_Center UpgradeCharacter");
+            Assert.Contains("can not exceed player level", Session.Show("Dialog"));
+            GameController.core.account.level = 30;
+            GameController.core.gameResources.GetCharacterItem(2).info.level = 21;
+            Session.Do("call UI_RD_Center ClickCharacterGrid 2", "call UI_RD_Center UpgradeCharacter");
+            Assert.Contains("Has reached the highest level", Session.Show("Dialog"));
+            Session.Do("call UI_RD_Center ClickCharacterGrid 8", "call UI_RD_Center UpgradeCharacter", "call UI_RD_Center UpgradeCharacter");
+            Assert.Contains("Title: Not Enough", Session.Show("Dialog"));
+
+            GameController.core.gameResources.commanders[0].skillinfoList[0].level = GlobalDefine.COMMANDER_SKILL_LEVEL_MAX;
+            Session.Do("call UIWorldMgr OnCommanderBtnClick", "run 2", "call SkillGrid#1 OnClick", "call UICommanderPanel UpgradeSkill");
+            Assert.Contains("Has reached the highest level", Session.Show("Dialog"));
+
+            Session.Do("call UIWorldMgr OnEquipmentBtnClick", "run 2");
+            GameController.core.account.level = 1;
+            Session.Do("call CharacterEhUILabel#1 UpgradeEnhanceLevel");
+            Assert.Contains("cannot exceed the player level", Session.Show("Dialog"));
+
+            GameController.core.account.level = 4;
+            Session.Do("call UIWorldMgr OnInfantryBtnClick", "run 2", "type UI_CharacterMakePane numInput 1000", "call UI_CharacterMakePane Make");
+            Assert.Contains("Title: Not Enough", Session.Show("Dialog"));
+            Session.Quit();
+        });
+        Assert.Equal(2750, Scalar(dir, "select money from Asset"));
+        Assert.Equal(1, Scalar(dir, "select hpEhlevel from CharacterInfo where id = 1"));
+        Assert.Equal("", Scalar(dir, "select queue from CharacterMaker where id = 1"));
+    }
 }
