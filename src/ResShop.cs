@@ -74,6 +74,7 @@ public class ResShop : MonoBehaviour
 
     public void Reset()
     {
+        totalPrice = 0;
         totalPriceText.text = "0";
         for (int i = 0; i < resLabels.Length; i++)
         {

@@ -34,4 +34,52 @@ public class MarketTests
             Session.Quit();
         });
     }
+
+    [Fact]
+    public void TheRefinerySellsAndBuysResourcesAtTheListedPrices()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            Session.StartInWorld();
+            GameController.core.account.level = 5;
+            Session.Do("call UIWorldMgr OnRefineryBtnClick", "run 5", "call ResUILabel#5 SetNum 20", "call ResShop#2 OnValueChanged", "call ResUILabel#1 SetNum 10", "call ResShop#1 OnValueChanged");
+            string shown = Session.Show("UIWorldMgr");
+            Assert.Contains("Sell/Iron/Price: 1.5/kg", shown);
+            Assert.Contains("Sell/Total: Total：30", shown);
+            Assert.Contains("Buy/Total: Total：20", shown);
+            BaseAsset before = GameController.core.gameResources.baseAsset;
+            Session.Do("call ResShop#2 BuyAndSell", "call Dialog OK", "call ResShop#1 BuyAndSell");
+            Assert.Equal(before + new BaseAsset(10, -20, 0, 10, 0), GameController.core.gameResources.baseAsset);
+            Session.Do("call ResUILabel#3 SetNum 5", "call ResShop#1 ClearAll");
+            Assert.Contains("Buy/Total: Total：0", Session.Show("UIWorldMgr"));
+            Session.Quit();
+        });
+    }
+
+    [Fact]
+    public void RefusalsChangeNothing()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            Session.StartInWorld();
+            GameController.core.account.level = 5;
+            Session.Do("call UIWorldMgr OnStoreBtnClick", "run 30");
+            BaseAsset before = GameController.core.gameResources.baseAsset;
+            List<DSObject> list = GameController.core.objShopList[0].ObjList;
+            int n = list.FindIndex(o => o.price_m * o.num > 5000), count = list.Count;
+            Session.Do("call ObjUIGrid#" + (n + 1) + " OnClick", "call ObjShopUI Buy true");
+            Assert.Contains("Title: Not Enough", Session.Show("Dialog"));
+            Session.Do("call Dialog OK", "call UIPanelGroup#2 ShowPanel 2", "call Dialog Cancel", "run 1");
+            Assert.Equal(1, Object.FindObjectOfType<ObjShopUI>().currentShop.id);
+            Assert.Contains("Market1/Title", Session.Show("UIPanelGroup#2"));
+            Assert.Equal(count, list.Count);
+
+            Session.Do("call UIWorldMgr OnRefineryBtnClick", "run 5", "call ResUILabel#5 SetNum 5000", "call ResShop#2 OnValueChanged", "call ResShop#2 BuyAndSell");
+            Assert.Contains("Title: Not Enough", Session.Show("Dialog"));
+            Session.Do("call Dialog OK", "call ResUILabel#5 SetNum 20", "call ResShop#2 OnValueChanged", "call ResShop#2 BuyAndSell", "call Dialog OK", "call ResShop#2 BuyAndSell");
+            Assert.Contains("Please input the quantity", Session.Show("Dialog"));
+            Assert.Equal(before + new BaseAsset(0, -20, 0, 30, 0), GameController.core.gameResources.baseAsset);
+            Session.Quit();
+        });
+    }
 }
