@@ -57,6 +57,22 @@ public class MarketTests
     }
 
     [Fact]
+    public void ExchangeTurnsTheChosenDiamondsIntoMoney()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            Session.StartInWorld();
+            BaseAsset before = GameController.core.gameResources.baseAsset;
+            Session.Do("call UIWorldMgr OnStoreBtnClick", "run 30", "call UIExchangeMoney AddDiamond -1", "call UIExchangeMoney AddDiamond 3");
+            Assert.Contains("UIExchangeMoney/Money: 300", Session.Show("UIExchangeMoney"));
+            Session.Do("call UIExchangeMoney Exchange");
+            Assert.Contains("Get money：300", Session.Show("Dialog"));
+            Assert.Equal(before + new BaseAsset(0, 0, 0, 300, -3), GameController.core.gameResources.baseAsset);
+            Session.Quit();
+        });
+    }
+
+    [Fact]
     public void RefusalsChangeNothing()
     {
         Session.Run(Session.NewDataDir(), () =>
@@ -73,6 +89,8 @@ public class MarketTests
             Assert.Equal(1, Object.FindObjectOfType<ObjShopUI>().currentShop.id);
             Assert.Contains("Market1/Title", Session.Show("UIPanelGroup#2"));
             Assert.Equal(count, list.Count);
+            Session.Do("call UIExchangeMoney AddDiamond 301", "call UIExchangeMoney Exchange");
+            Assert.Contains("Diamond x1", Session.Show("Dialog"));
 
             Session.Do("call UIWorldMgr OnRefineryBtnClick", "run 5", "call ResUILabel#5 SetNum 5000", "call ResShop#2 OnValueChanged", "call ResShop#2 BuyAndSell");
             Assert.Contains("Title: Not Enough", Session.Show("Dialog"));
