@@ -73,6 +73,36 @@ public class MarketTests
     }
 
     [Fact]
+    public void DailyRewardsGiveOneRowADayAndStartAgainAfterTheLastDay()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Session.Do("run 40");
+            BaseAsset before = GameController.core.gameResources.baseAsset;
+            Session.Do("call UIDailyRewardPanel Take", "call UIDailyRewardPanel Take");
+            Assert.Equal(before + new BaseAsset(300, 300, 50, 1000, 0), GameController.core.gameResources.baseAsset);
+            Session.Quit();
+        });
+        Assert.Equal("1", Session.Query(dir, "PlayerData", "select state from NewbieAward where _index = 1")[0][0]);
+        string yesterday = System.DateTime.Now.AddDays(-1).ToString(System.Globalization.CultureInfo.InvariantCulture);
+        Session.Query(dir, "PlayerData", "update NewbieAward set state = '1', day = '" + yesterday + "'");
+        Session.Query(dir, "PlayerData", "update DailyAward set state = '1', day = '" + yesterday + "' where _index < 7");
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Session.Do("run 40");
+            Assert.Contains("Describe: Day 7", Session.Show("UIDailyRewardPanel"));
+            int gold = GameController.core.gameResources.baseAsset.gold;
+            Session.Do("call UIDailyRewardPanel Take");
+            Assert.Equal(gold + 30, GameController.core.gameResources.baseAsset.gold);
+            Session.Quit();
+        });
+        Assert.Empty(Session.Query(dir, "PlayerData", "select * from DailyAward where state = '1'"));
+    }
+
+    [Fact]
     public void RefusalsChangeNothing()
     {
         Session.Run(Session.NewDataDir(), () =>

@@ -1077,10 +1077,10 @@ namespace dscore
             if (state)
                 str = "1";
 
-            string sql = "update " + tabel + " set state = '" + str + "',";
+            string sql = "update " + tabel + " set state = '" + str + "'";
             if (setTime)
             {
-                sql += "day = '" + DateTime.Now.ToString() + "'";
+                sql += ",day = '" + DateTime.Now.ToString() + "'";
             }
             sql += " where _index = " + index;
             db.ExecuteQuery(sql);
