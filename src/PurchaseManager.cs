@@ -15,6 +15,7 @@ public class PurchaseManager : MonoBehaviour
     // Use this for initialization
     private void Start()
     {
+        EventModule.registerIn("reqPurchase", this, "reqPurchase");
         StartCoroutine(CreateProductList());
     }
 
@@ -30,15 +31,23 @@ public class PurchaseManager : MonoBehaviour
         }
     }
 
+    private void reqPurchase(string sku)
+    {
+        Billing.Purchase(gameObject, sku);
+    }
+
     public void purchaseSucceeded(string productId)
     {
+        EventModule.fireOut("onPurchaseSucceeded", productId);
     }
 
     public void purchaseFailed(string err)
     {
+        EventModule.fireOut("onPurchaseFailed", err);
     }
 
     void OnDestroy()
     {
+        EventModule.deregisterIn(this);
     }
 }

@@ -103,6 +103,21 @@ public class MarketTests
     }
 
     [Fact]
+    public void APaidPurchaseAddsTheProductsDiamonds()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            Session.StartInWorld();
+            Billing.paid = true;
+            Session.Do("call UIWorldMgr OnStoreBtnClick", "run 30", "call ProductUILabel#2 Purchase", "run 5");
+            Assert.Contains("get diamond：330", Session.Show("Dialog"));
+            Assert.Equal(630, GameController.core.gameResources.baseAsset.gold);
+            Assert.Contains("TalkingData: purchase diamond_330 x1", Session.Output);
+            Session.Quit();
+        });
+    }
+
+    [Fact]
     public void RefusalsChangeNothing()
     {
         Session.Run(Session.NewDataDir(), () =>
@@ -119,6 +134,8 @@ public class MarketTests
             Assert.Equal(1, Object.FindObjectOfType<ObjShopUI>().currentShop.id);
             Assert.Contains("Market1/Title", Session.Show("UIPanelGroup#2"));
             Assert.Equal(count, list.Count);
+            Session.Do("call Dialog OK", "call ProductUILabel#1 Purchase", "run 2");
+            Assert.Contains("Title: Purchase Failed", Session.Show("Dialog"));
             Session.Do("call UIExchangeMoney AddDiamond 301", "call UIExchangeMoney Exchange");
             Assert.Contains("Diamond x1", Session.Show("Dialog"));
 
