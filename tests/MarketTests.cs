@@ -26,8 +26,7 @@ public class MarketTests
             Assert.Equal(stock + 20, Stock(item.id));
             Assert.Equal(count - 1, list.Count);
             Assert.Equal(count - 1, ((string)Session.Query(Application.persistentDataPath, "PlayerData", "select currentList from ObjShop where id = 1")[0][0]).Split(':').Length - 1);
-            Session.Do("call Dialog OK", "call UIPanelGroup#2 ShowPanel 1", "call Dialog OK", "run 30", "call ObjShopUI RefreshList", "call ObjShopUI RefreshList");
-            Session.Do("run 1");
+            Session.Do("call Dialog OK", "call UIPanelGroup#2 ShowPanel 1", "call Dialog OK", "run 30", "call ObjShopUI RefreshList", "call ObjShopUI RefreshList", "run 1");
             Assert.Equal(2, Object.FindObjectOfType<ObjShopUI>().currentShop.id);
             Assert.Contains("RefreshCD: 03:59:", Session.Show("ObjShopUI"));
             Assert.Equal(100 - item.price_g * 20, GameController.core.gameResources.baseAsset.gold);
@@ -134,7 +133,7 @@ public class MarketTests
             Assert.Equal(1, Object.FindObjectOfType<ObjShopUI>().currentShop.id);
             Assert.Contains("Market1/Title", Session.Show("UIPanelGroup#2"));
             Assert.Equal(count, list.Count);
-            Session.Do("call Dialog OK", "call ProductUILabel#1 Purchase", "run 2");
+            Session.Do("call ProductUILabel#1 Purchase", "run 2");
             Assert.Contains("Title: Purchase Failed", Session.Show("Dialog"));
             Session.Do("call UIExchangeMoney AddDiamond 301", "call UIExchangeMoney Exchange");
             Assert.Contains("Diamond x1", Session.Show("Dialog"));
