@@ -14,6 +14,13 @@ public static partial class Scenes
             case "World":
                 WorldScene.Lay();
                 break;
+            case "Common001": case "Common002": case "Common003": case "Rock001": case "Rock002": case "Rock003":
+            case "Winter001": case "Winter002": case "Winter003":
+                BattleScene.LayProvince(name);
+                break;
+            case "Event1": case "Event2": case "Event3":
+                BattleScene.LayEvent(name);
+                break;
         }
     }
 }

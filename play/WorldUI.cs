@@ -31,7 +31,7 @@ public static partial class WorldUI
 
         UIWorldMgr group = Add<UIWorldMgr>(root, "UIWorldMgr", "deffault", -1);
         group.gameObject.tag = "UIPanelManager";
-        group.panels.Add(Plain(group.transform, "BuildPanel", 1));
+        LayBuild(group);
         LayArmy(group);
         LayCommanders(group);
         LayResearch(group);
@@ -39,7 +39,7 @@ public static partial class WorldUI
         LayProduction(group);
         LayStore(group);
         LayBackpack(group);
-        group.panels.Add(Plain(group.transform, "MapPanel", 9));
+        LayMap(group);
         LayArena(group);
         LayRefinery(group);
         LayEvents(group);

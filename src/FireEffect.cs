@@ -4,5 +4,6 @@ public class FireEffect : MonoBehaviour
 {
     public void Hide()
     {
+        gameObject.SetActive(false);
     }
 }

@@ -4,9 +4,11 @@ public class PlayParticle : MonoBehaviour
 {
     public void Play()
     {
+        gameObject.SetActive(true);
     }
 
     public void Stop()
     {
+        gameObject.SetActive(false);
     }
 }

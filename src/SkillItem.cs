@@ -1,3 +1,4 @@
+using dscore;
 using UnityEngine;
 
 public class SkillItem : MonoBehaviour
@@ -13,6 +14,16 @@ public class SkillItem : MonoBehaviour
 
     public virtual void Init()
     {
+        if (player == null)
+        {
+            info.flag = GlobalDefine.PLAYER_FLAG;
+        }
+        EventModule.registerOut("onCharacterSpawn", this, "AutoRelease");
+    }
+
+    void OnDestroy()
+    {
+        EventModule.deregisterOut(this);
     }
 
     public virtual void AutoRelease(BaseCharacter character)

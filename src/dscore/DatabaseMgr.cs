@@ -983,7 +983,7 @@ namespace dscore
             eventUI._name = db.GetValue_m(1);
             eventUI.describe = db.GetValue_m(2);
             eventUI.count = db.GetInt(3);
-            eventUI.maxCount = db.GetInt(4);
+            eventUI.maxCount = db.GetInt(5);
 
             if (!DateTime.TryParse(db.GetValue_m(6), out eventUI.lastRefreshTime))
             {
