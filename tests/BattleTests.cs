@@ -1,0 +1,144 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+    static void EnterBattle()
+    {
+        Session.StartInWorld();
+        Session.Do("call WorldMapMgr ClickById 2", "run 1", "call UIMapPanel Attack", "run 3");
+    }
+
+    static BaseCharacterUnit[] Units(Transform root)
+    {
+        return root.GetComponentsInChildren<BaseCharacterUnit>();
+    }
+
+    [Fact]
+    public void AWonBattleOccupiesTheProvinceAndOpensItsNeighbours()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Session.Do("call WorldMapMgr ClickById 1", "run 1", "call UIMapPanel Attack", "run 1");
+            Assert.DoesNotContain("Attack", Session.Show("UIMapPanel"));
+            Session.Do("call WorldMapMgr ClickById 2", "run 1");
+            string panel = Session.Show("UIMapPanel");
+            Assert.Contains("Name: Ashfield", panel);
+            Assert.Contains("Drops: Steel Plate x3 Medical Kit x1", panel);
+            Session.Do("call UIMapPanel Attack", "run 500", "call SpawnFirendUI#4 Release", "call SpawnFirendUI#5 Release", "run 3000", "scene");
+            Assert.Contains("scene: Common002", Session.Output);
+            Assert.Contains("Drops/ObjGrid(Clone)/Name: Steel Plate", Session.Show("CombatResult"));
+            Session.Do("call CombatResult ExitCombat", "run 2", "call WorldMapMgr ClickById 4", "run 1");
+            Assert.Contains("State: Can be occupied", Session.Show("UIMapPanel"));
+            Assert.Contains("Growth/Rare: 360", Session.Show("PlayerUI"));
+            Session.Quit();
+        });
+        Assert.Equal(1, Session.Query(dir, "PlayerData", "select state from MapConfig where id = 2")[0][0]);
+        Assert.Equal(13, Session.Query(dir, "PlayerData", "select num from Object where id = 101")[0][0]);
+    }
+
+    [Fact]
+    public void ADeployTakesOilPopulationAndStockAndIsRefusedWhenShort()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            EnterBattle();
+            BattleAssetInfo info = BattleAssetManager.Instance.info;
+            Session.Do("call SpawnFirendUI#4 Release", "run 1");
+            Assert.Equal(new[] { 15, 3 }, new[] { info.oil, info.people });
+            Assert.Contains("Slot4/TankNum: 9", Session.Show("CommanderPanel"));
+            Assert.False(Object.FindObjectOfType<CommanderPanel>().characterUIItems[3].GetComponent<DGButton>().interactable);
+            Assert.Single(Units(BattleManager.instance.friendRoot));
+            Session.Do("call SpawnFirendUI#5 Release", "call SpawnFirendUI#4 Release");
+            Assert.Contains("not enough oil,please wait...", Session.Output);
+            Assert.Equal(7, info.oil);
+            info.oil = 30;
+            info.people = 19;
+            Session.Do("call SpawnFirendUI#4 Release", "run 320");
+            Assert.Contains("The population has reached the upper limit", Session.Output);
+            Assert.Equal(2, Units(BattleManager.instance.friendRoot).Length);
+            Assert.True(Object.FindObjectOfType<CommanderPanel>().characterUIItems[3].GetComponent<DGButton>().interactable);
+            Session.Quit();
+        });
+    }
+
+    [Fact]
+    public void EnemyWavesComeAtTheirTimes()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            EnterBattle();
+            Session.Do("run 600");
+            Assert.Single(Units(BattleManager.instance.enemyRoot));
+            Session.Do("run 100");
+            Assert.Equal(2, Units(BattleManager.instance.enemyRoot).Length);
+            Session.Quit();
+        });
+    }
+
+    [Fact]
+    public void DamageIsReducedByDefenceUnlessItIsReal()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            EnterBattle();
+            Session.Do("call SpawnFirendUI#1 Release", "run 1");
+            BaseCharacterUnit unit = Units(BattleManager.instance.friendRoot)[0];
+            unit.info.baseAttribute.defence = 10;
+            float hp = unit.info.baseAttribute.hp;
+            unit.SendMessage("OnAttack", new Damage(null, 30, false));
+            Assert.Equal(hp - 22.5f, unit.info.baseAttribute.hp, 3);
+            unit.SendMessage("OnAttack", new Damage(null, 30, true));
+            Assert.Equal(hp - 52.5f, unit.info.baseAttribute.hp, 3);
+            Session.Quit();
+        });
+    }
+
+    [Fact]
+    public void TheCommandersPassiveSkillsBuffHisUnitsStationAndOil()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            EnterBattle();
+            Session.Do("run 300", "call SpawnFirendUI#1 Release", "run 2");
+            BaseInfo soldier = GameController.core.gameResources.GetCharacterItem(1).info;
+            soldier.init();
+            BaseCharacterUnit friend = Units(BattleManager.instance.friendRoot)[0];
+            BaseCharacterUnit enemy = Units(BattleManager.instance.enemyRoot)[0];
+            Assert.Equal(soldier.baseAttribute.damage * 1.11f, friend.info.baseAttribute.damage, 3);
+            Assert.Equal(soldier.baseAttribute.defence * 1.11f, friend.info.baseAttribute.defence, 3);
+            Assert.Equal(soldier.baseAttribute.damage, enemy.info.baseAttribute.damage, 3);
+            Assert.Equal(110 * 1.11f, BattleManager.instance.friendStation.info.baseAttribute.hp, 3);
+            Assert.Equal(33, BattleAssetManager.Instance.info.maxOil);
+            Session.Quit();
+        });
+    }
+
+    [Fact]
+    public void TheResultCountsTheLossesGivesExpAndSavesTheUnitsLeft()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            EnterBattle();
+            Session.Do("call SpawnFirendUI#1 Release", "call SpawnFirendUI#2 Release", "run 300");
+            foreach (BaseCharacterUnit unit in Units(BattleManager.instance.friendRoot).Concat(Units(BattleManager.instance.enemyRoot)))
+            {
+                unit.info.baseAttribute.hp = 0;
+            }
+            Session.Do("run 2");
+            BattleManager.instance.enemyStation.info.baseAttribute.hp = 0;
+            Session.Do("run 2");
+            string result = Session.Show("CombatResult");
+            Assert.Contains("FriendTotal: unit:2  oil:5  popu:2", result);
+            Assert.Contains("EnemyTotal: unit:1  oil:2  popu:1", result);
+            Assert.Equal(1, GameController.core.account.exp);
+            Session.Quit();
+        });
+        Assert.Equal(1995, Session.Query(dir, "PlayerData", "select oil from Asset")[0][0]);
+        Assert.Equal(new object[] { 19, 14 }, Session.Query(dir, "PlayerData", "select num from CharacterInfo where id <= 2 order by id").Select(r => r[0]).ToArray());
+    }
+}
