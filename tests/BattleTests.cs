@@ -141,4 +141,27 @@ public class BattleTests
         Assert.Equal(1995, Session.Query(dir, "PlayerData", "select oil from Asset")[0][0]);
         Assert.Equal(new object[] { 19, 14 }, Session.Query(dir, "PlayerData", "select num from CharacterInfo where id <= 2 order by id").Select(r => r[0]).ToArray());
     }
+
+    [Fact]
+    public void BuildingAMineSpendsItsCostAndRaisesTheGrowthUpToThreeMines()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Session.Do("call UIWorldMgr OnBuildBtnClick", "run 1", "call MapUILabel Create", "run 1");
+            string shown = Session.Show("UIWorldMgr") + Session.Show("PlayerUI");
+            Assert.Contains("Mines/Mine2: mine", shown);
+            Assert.Contains("Output: 480", shown);
+            Assert.Contains("Growth/Oil: 1680", shown);
+            Assert.Contains("Stocks/Iron: 1200", shown);
+            Session.Do("call Dialog OK", "call MapUILabel Create", "run 1");
+            Assert.Contains("Title: Not Enough", Session.Show("Dialog"));
+            Object.FindObjectOfType<WorldMapMgr>().GetMap(1).info.building = 3;
+            Session.Do("call Dialog OK", "call MapUILabel Create", "run 1");
+            Assert.Contains("Content: At most 3 mines in a province", Session.Show("Dialog"));
+            Session.Quit();
+        });
+        Assert.Equal(new object[] { 2000, 350, 1200, 2, 1680 }, Session.Query(dir, "PlayerData", "select money, rare, iron, (select building from MapConfig where id = 1), oilGrowthRate from Asset")[0]);
+    }
 }
