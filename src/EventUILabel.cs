@@ -55,6 +55,7 @@ public class EventUILabel : MonoBehaviour
 
     public void Check()
     {
+        DatabaseMgr.GetEventLabel(this);
         if (count <= 0 && !done)
         {
             DatabaseMgr.AddBaseAsset(new BaseAsset()
@@ -71,6 +72,7 @@ public class EventUILabel : MonoBehaviour
     {
         for (int i = 0; i < grids.Count; i++)
         {
+            grids[i].onClick -= grid_onClick;
             grids[i].onClick += grid_onClick;
         }
     }

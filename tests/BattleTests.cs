@@ -164,4 +164,66 @@ public class BattleTests
         });
         Assert.Equal(new object[] { 2000, 350, 1200, 2, 1680 }, Session.Query(dir, "PlayerData", "select money, rare, iron, (select building from MapConfig where id = 1), oilGrowthRate from Asset")[0]);
     }
+
+    static void EnterEvent(int grid)
+    {
+        Session.StartInWorld();
+        GameController.core.account.level = 6;
+        Session.Do("call UIWorldMgr OnEventBtnClick", "run 1", "call UIEventGrid#" + grid + " OnClick", "call Dialog OK", "run 3");
+    }
+
+    [Fact]
+    public void AnEventIsLockedBelowItsLevelAndTheLastOpportunityPaysTheBonus()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            GameController.core.account.level = 6;
+            Session.Do("call UIWorldMgr OnEventBtnClick", "run 1", "call UIEventGrid#12 OnClick");
+            Assert.Contains("Content: Unlock at level 15", Session.Show("Dialog"));
+            Session.Query(Application.persistentDataPath, "PlayerData", "update Events set count = 1 where id = 3");
+            Session.Do("call Dialog OK", "call UIEventGrid#11 OnClick", "call Dialog OK", "run 3", "scene");
+            Assert.Contains("scene: Event3", Session.Output);
+            Session.Do("call SpawnFirendUI#4 Release", "call SpawnFirendUI#5 Release", "run 3000", "call CombatResult ExitCombat", "run 2", "call UIWorldMgr OnEventBtnClick", "run 1");
+            Assert.Contains("Event3/Counter: Opportunities:0", Session.Show("UIEventPanel"));
+            Session.Quit();
+        });
+        Assert.Equal(new object[] { 0, 1, "1", 10000 }, Session.Query(dir, "PlayerData", "select count, totalCount, done, (select money from Asset) from Events where id = 3")[0]);
+        Assert.Equal(7, Session.Query(dir, "PlayerData", "select num from Object where id = 102")[0][0]);
+    }
+
+    [Fact]
+    public void SurvivalPaysForKillsAndAnEscortPaysItsBonusLessItsLosses()
+    {
+        string survival = Session.NewDataDir();
+        Session.Run(survival, () =>
+        {
+            EnterEvent(1);
+            Session.Do("run 700");
+            foreach (BaseCharacterUnit unit in Units(BattleManager.instance.enemyRoot))
+            {
+                unit.info.baseAttribute.hp = 0;
+            }
+            Session.Do("run 2");
+            BattleManager.instance.friendStation.info.baseAttribute.hp = 0;
+            Session.Do("run 2");
+            Assert.Contains("Result: Finished", Session.Show("CombatResult"));
+            Assert.Contains("Bonus: Rewards：200", Session.Show("Event1Settlement"));
+            Session.Quit();
+        });
+        Assert.Equal(new object[] { 2, 5200 }, Session.Query(survival, "PlayerData", "select count, (select money from Asset) from Events where id = 1")[0]);
+        string escort = Session.NewDataDir();
+        Session.Run(escort, () =>
+        {
+            EnterEvent(6);
+            Session.Do("call SpawnFirendUI#1 Release", "run 2");
+            Units(BattleManager.instance.friendRoot)[0].info.baseAttribute.hp = 0;
+            Session.Do("run 2");
+            BattleManager.instance.enemyStation.info.baseAttribute.hp = 0;
+            Session.Do("run 2");
+            Session.Quit();
+        });
+        Assert.Equal(new object[] { 2, 8900 }, Session.Query(escort, "PlayerData", "select count, (select money from Asset) from Events where id = 2")[0]);
+    }
 }
