@@ -44,6 +44,7 @@ public class Map : MonoBehaviour {
         }
 
         private void InitDropObjs(string dropListStr) {
+            dropObjList.Clear();
             string[] objArr = dropObjsStr.Split(new[]{';'},System.StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < objArr.Length; i++) {
                 string[] halfArr = objArr[i].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);

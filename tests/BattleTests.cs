@@ -183,7 +183,7 @@ public class BattleTests
             Session.Do("call UIWorldMgr OnEventBtnClick", "run 1", "call UIEventGrid#12 OnClick");
             Assert.Contains("Content: Unlock at level 15", Session.Show("Dialog"));
             Session.Query(Application.persistentDataPath, "PlayerData", "update Events set count = 1 where id = 3");
-            Session.Do("call Dialog OK", "call UIEventGrid#11 OnClick", "call Dialog OK", "run 3", "scene");
+            Session.Do("call Dialog OK", "call UIEventGrid#11 OnClick", "call Dialog Cancel", "call UIEventGrid#11 OnClick", "call Dialog OK", "run 3", "scene");
             Assert.Contains("scene: Event3", Session.Output);
             Session.Do("call SpawnFirendUI#4 Release", "call SpawnFirendUI#5 Release", "run 3000", "call CombatResult ExitCombat", "run 2", "call UIWorldMgr OnEventBtnClick", "run 1");
             Assert.Contains("Event3/Counter: Opportunities:0", Session.Show("UIEventPanel"));
