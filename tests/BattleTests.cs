@@ -57,8 +57,10 @@ public class BattleTests
             Assert.Equal(7, info.oil);
             info.oil = 30;
             info.people = 19;
-            Session.Do("call SpawnFirendUI#4 Release", "run 320");
+            Session.Do("call SpawnFirendUI#4 Release", "run 100");
             Assert.Contains("The population has reached the upper limit", Session.Output);
+            Assert.Equal(32, info.oil);
+            Session.Do("run 220");
             Assert.Equal(2, Units(BattleManager.instance.friendRoot).Length);
             Assert.True(Object.FindObjectOfType<CommanderPanel>().characterUIItems[3].GetComponent<DGButton>().interactable);
             Session.Quit();
