@@ -1,7 +1,8 @@
 /*
- * Friends list: Start sizes the list root from the height saved in Awake, then builds one
- * FriendUILabel per FriendInfo, one per frame. A label's delete request stores it as Current and
- * opens a confirmation panel, and DeleteFriend destroys that label and hides the panel.
+ * Friends list: Awake reads the friends from the save; Start sizes the list root from the height
+ * saved in Awake, then builds one FriendUILabel per FriendInfo, one per frame. A label's delete
+ * request stores it as Current and opens a confirmation panel, and DeleteFriend removes that
+ * friend from the save, destroys the label and hides the panel.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -22,6 +23,7 @@ public class FriendsUIPanel : MonoBehaviour {
         }
     }
     void Awake() {
+        friends = dscore.DatabaseMgr.GetFriendList();
         defaultSize = friendsListRoot.GetComponent<RectTransform>().sizeDelta.y;
     }
     void Start() {
@@ -45,7 +47,8 @@ public class FriendsUIPanel : MonoBehaviour {
     }
     public void DeleteFriend() {
         if (Current != null) {
-            // Only the label's GameObject is destroyed; the friends list keeps its FriendInfo.
+            // The friends list keeps its FriendInfo.
+            dscore.DatabaseMgr.DeleteFriend(Current.info.id);
             Current.Delete();
         }
         panel.Hide();

@@ -76,6 +76,7 @@ public class UIPanel_PlayerInfo : MonoBehaviour
             Dialog.ShowMessagePane("Too long", "The length of the ID seems to be too long");
             return;
         }
+        dscore.DatabaseMgr.AddFriend(dscore.DatabaseMgr.GetTableCount("PlayerData", "Friends") + 1, id, id);
     }
 
     public void Refresh()
