@@ -76,7 +76,11 @@ public class DefenceType
 public enum Battlemsg_ID
 {
     SyncHp,
-    Chat
+    Chat,
+    PlayerInfo,
+    Spawn,
+    Skill,
+    Quit
 }
 
 public delegate void ClickHandler<T>(T sender);

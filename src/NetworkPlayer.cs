@@ -15,5 +15,6 @@ public class NetworkPlayer
 
     public void SpwnCharacter(int id)
     {
+        BattleMessageHandler.Instance.SendBattleMsg(Battlemsg_ID.Spawn, id);
     }
 }

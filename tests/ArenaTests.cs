@@ -1,27 +1,118 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Xunit;
 
 public class ArenaTests
 {
-    [Fact]
-    public void AFriendAddedByIdIsListedUntilDeleted()
+    // A session of its own AppDomain, alive beside others, that arrives in the World at the given
+    // level with the arena panel open; the game server stand-in runs in the test's domain.
+    class Player : IDisposable
     {
-        string dir = Session.NewDataDir();
-        Session.Run(dir, () =>
+        readonly AppDomain domain = AppDomain.CreateDomain("player", null, AppDomain.CurrentDomain.SetupInformation);
+        public string Output = "";
+
+        public Player(int level = 30)
         {
-            Session.StartInWorld();
-            Session.Do("type UIPanel_PlayerInfo idInput 0123", "call UIPanel_PlayerInfo AddFriend",
-                "type UIPanel_PlayerInfo idInput " + new string('f', 36), "call UIPanel_PlayerInfo AddFriend");
-            Session.Quit();
-        });
-        Assert.Single(Session.Query(dir, "PlayerData", "select id from Friends"));
-        Session.Run(dir, () =>
+            domain.SetData("dataDir", Session.NewDataDir());
+            domain.SetData("level", level);
+            Do("call UIWorldMgr OnArenaBtnClick", "run 5");
+        }
+
+        public string Do(params string[] lines)
         {
-            Session.StartInWorld();
-            Assert.Contains(new string('f', 36), Session.Show("FriendsUIPanel"));
-            Session.Do("call FriendUILabel OnDelete", "call FriendsUIPanel DeleteFriend", "run 2");
-            Session.Quit();
-        });
-        Assert.Empty(Session.Query(dir, "PlayerData", "select id from Friends"));
+            domain.SetData("lines", lines);
+            domain.DoCallBack(Execute);
+            Output += (string)domain.GetData("output");
+            return (string)domain.GetData("output");
+        }
+
+        static void Execute()
+        {
+            int mark = GameController.core == null ? 0 : Session.Mark;
+            if (mark == 0)
+            {
+                Session.StartInWorld();
+                GameController.core.account.level = (int)AppDomain.CurrentDomain.GetData("level");
+            }
+            Session.Do((string[])AppDomain.CurrentDomain.GetData("lines"));
+            AppDomain.CurrentDomain.SetData("output", Session.Since(mark));
+        }
+
+        public void Dispose()
+        {
+            domain.DoCallBack(Session.Quit);
+            AppDomain.Unload(domain);
+        }
+    }
+
+    static void Run(Func<bool> done, params Player[] players)
+    {
+        for (int i = 0; i < 300 && !done(); i++)
+        {
+            Array.ForEach(players, p => p.Do("run 1"));
+            Thread.Sleep(10);
+        }
+    }
+
+    static void UsePort(bool server)
+    {
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        Environment.SetEnvironmentVariable("KBE_PORT", ((IPEndPoint)free.LocalEndpoint).Port.ToString());
+        free.Stop();
+        if (server)
+        {
+            new Thread(new KBEngine.GameServer(1).Run) { IsBackground = true }.Start();
+        }
+    }
+
+    [Fact]
+    public void WithoutTheServerTheGameStaysOfflineAndSearchOffersARestart()
+    {
+        UsePort(false);
+        using (Player a = new Player())
+        {
+            Assert.Contains("connect to 127.0.0.1", a.Output);
+            Assert.Contains("Title: Disconnected", a.Do("call UIArenaPanel SearchGame True", "show Dialog"));
+        }
+    }
+
+    [Fact]
+    public void TheServerTimesOutALoneSearchAndTakesACancel()
+    {
+        UsePort(true);
+        using (Player a = new Player(29))
+        {
+            Assert.Contains("login to game server successfully", a.Output);
+            Assert.DoesNotContain("Searching...", a.Do("call UIArenaPanel SearchGame True", "run 1", "show UIArenaPanel"));
+            a.Do("call UIArenaPanel SearchGame False", "run 1", "call UIArenaPanel SearchGame False");
+            Assert.Contains("Hold on", a.Do("show Dialog"));
+            Assert.Contains("Searching...", a.Do("show UIWaitForMatch"));
+            Run(() => a.Output.Contains("search timeout"), a);
+            Assert.DoesNotContain("Searching...", a.Do("run 1", "show UIArenaPanel"));
+            a.Do("call UIArenaPanel SearchGame False", "run 1", "call UIArenaPanel CancelSearchGame");
+            Run(() => a.Output.Contains("search canceled"), a);
+            Thread.Sleep(1200);
+            Assert.DoesNotContain("search timeout", a.Do("run 5"));
+        }
+    }
+
+    [Fact]
+    public void TwoSearchingPlayersEnterTheNetworkBattleWithEachOthersCommanderAndArmy()
+    {
+        UsePort(true);
+        using (Player a = new Player())
+        using (Player b = new Player())
+        {
+            a.Do("call UIArenaPanel SearchGame True", "run 1");
+            b.Do("call UIArenaPanel SearchGame True", "run 1");
+            Run(() => a.Output.Contains("scene loaded: Network1V1") && b.Output.Contains("scene loaded: Network1V1"), a, b);
+            foreach (Player p in new[] { a, b })
+            {
+                Assert.Contains("commander skills：1,1;2,1;7,1;8,1;\ncommander skills：1,1;2,1;7,1;8,1;\narmy skill level：1\narmy skill level：1", p.Output);
+            }
+        }
     }
 }
