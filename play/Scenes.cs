@@ -21,6 +21,9 @@ public static partial class Scenes
             case "Event1": case "Event2": case "Event3":
                 BattleScene.LayEvent(name);
                 break;
+            case "Network1V1":
+                NetworkBattleScene.Lay(name);
+                break;
         }
     }
 }

@@ -2,7 +2,8 @@
  * Room messages of the network battle. Start tells the server the map is loaded and syncs the
  * health of the local player's units every second. A received message spawns a player's unit
  * (named by the sender's id and the spawn count), sets a unit's health, shows a chat line,
- * releases a skill or hands the battle to the other player when one quits.
+ * releases a skill or hands the battle to the other player when one quits. Leaving the battle gives
+ * the standalone battles their player flag back.
  */
 using System.Collections;
 using dscore;
@@ -32,6 +33,7 @@ public class BattleMessageHandler : MonoBehaviour
 
     private void OnDestroy()
     {
+        GlobalDefine.PLAYER_FLAG = 1;
         EventModule.deregisterOut(this);
     }
 

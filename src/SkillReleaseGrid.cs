@@ -11,6 +11,11 @@ public class SkillReleaseGrid : MonoBehaviour
 
     public void Release()
     {
+        if (BattleManager.IsNetBattle)
+        {
+            BattleMessageHandler.Instance.SendBattleMsg(Battlemsg_ID.Skill, item.info.id);
+            return;
+        }
         item.Release();
     }
 

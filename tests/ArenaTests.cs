@@ -28,6 +28,18 @@ public class ArenaTests
             return (string)domain.GetData("output");
         }
 
+        public object Get(Func<object> value)
+        {
+            domain.SetData("value", value);
+            domain.DoCallBack(Evaluate);
+            return domain.GetData("value");
+        }
+
+        static void Evaluate()
+        {
+            AppDomain.CurrentDomain.SetData("value", ((Func<object>)AppDomain.CurrentDomain.GetData("value"))());
+        }
+
         static void Execute()
         {
             int mark = GameController.core == null ? 0 : Session.Mark;
@@ -68,6 +80,21 @@ public class ArenaTests
         }
     }
 
+    static void EnterBattle(Player a, Player b, bool rank)
+    {
+        a.Do("call UIArenaPanel SearchGame " + rank, "run 1");
+        b.Do("call UIArenaPanel SearchGame " + rank, "run 1");
+        Run(() => a.Output.Contains("scene loaded: Network1V1") && b.Output.Contains("scene loaded: Network1V1"), a, b);
+        a.Do("run 1");
+        b.Do("run 1");
+    }
+
+    static object UnitHp()
+    {
+        BaseCharacterUnit[] units = BattleManager.instance.friendRoot.GetComponentsInChildren<BaseCharacterUnit>();
+        return units.Length == 1 ? units[0].info.baseAttribute.hp : -1;
+    }
+
     [Fact]
     public void WithoutTheServerTheGameStaysOfflineAndSearchOffersARestart()
     {
@@ -106,13 +133,56 @@ public class ArenaTests
         using (Player a = new Player())
         using (Player b = new Player())
         {
-            a.Do("call UIArenaPanel SearchGame True", "run 1");
-            b.Do("call UIArenaPanel SearchGame True", "run 1");
-            Run(() => a.Output.Contains("scene loaded: Network1V1") && b.Output.Contains("scene loaded: Network1V1"), a, b);
+            EnterBattle(a, b, false);
             foreach (Player p in new[] { a, b })
             {
                 Assert.Contains("commander skills：1,1;2,1;7,1;8,1;\ncommander skills：1,1;2,1;7,1;8,1;\narmy skill level：1\narmy skill level：1", p.Output);
+                Assert.Matches("Players1/PlayerLabel.*/Name: Ada(.|\n)*Players2/PlayerLabel.*/Name: Ada", p.Do("show"));
             }
+            Assert.Equal(2, b.Get(() => GlobalDefine.PLAYER_FLAG));
+        }
+    }
+
+    [Fact]
+    public void AUnitDeployedByOnePlayerIsOnBothScreensAndALeaverHandsTheRankedWinToTheOther()
+    {
+        UsePort(true);
+        using (Player a = new Player())
+        using (Player b = new Player())
+        {
+            a.Get(() => GameController.core.gameResources.PVPInfo.star = 1);
+            b.Get(() => GameController.core.gameResources.PVPInfo.star = 1);
+            EnterBattle(a, b, true);
+            a.Do("run 300", "call SpawnFirendUI#1 Release");
+            Run(() => (float)a.Get(UnitHp) > 0 && (float)b.Get(UnitHp) > 0, a, b);
+            a.Get(() => BattleManager.instance.friendRoot.GetComponentInChildren<BaseCharacterUnit>().info.baseAttribute.hp = 50);
+            Run(() => (float)b.Get(UnitHp) == 50, a, b);
+            Assert.Equal(50f, b.Get(UnitHp));
+            a.Do("call CombatResult ExitCombat");
+            Run(() => a.Output.Contains("scene loaded: World") && b.Do("show Dialog").Contains("your enemy has surrendered"), a, b);
+            Assert.Contains("Title: Surrendered", b.Do("run 5", "show"));
+            b.Do("call CombatResult ExitCombat");
+            Run(() => b.Output.Contains("scene loaded: World"), b);
+            Assert.Contains("Victories: 1", b.Do("call UIWorldMgr OnArenaBtnClick", "run 1", "show RankInfoUIPanel"));
+            Assert.Equal("0:0:1:0", a.Get(() => GameController.core.gameResources.PVPInfo.ToString()));
+            Assert.Equal("0:2:1:1", b.Get(() => GameController.core.gameResources.PVPInfo.ToString()));
+        }
+    }
+
+    [Fact]
+    public void AChatLineOfOneTo20CharactersShowsInTheSendersBubbleOnBothScreens()
+    {
+        UsePort(true);
+        using (Player a = new Player())
+        using (Player b = new Player())
+        {
+            EnterBattle(a, b, false);
+            Assert.Contains("Title: Filed", a.Do("call ChatButton OnClick", "call ChatUIPanel ChatCustomMsg", "show Dialog"));
+            Assert.Contains("Title: Limit Exceeded", a.Do("type ChatUIPanel input " + new string('x', 21), "call ChatUIPanel ChatCustomMsg", "show Dialog"));
+            a.Do("call Dialog OK", "type ChatUIPanel input Hello there", "call ChatUIPanel ChatCustomMsg");
+            Run(() => Array.TrueForAll(new[] { a, b }, p => p.Do("show CreateBattlePlayerList#1").Contains("BubbleRight/Text: Hello there")), a, b);
+            Assert.Contains("BubbleRight/Text: Hello there", b.Do("show CreateBattlePlayerList#1"));
+            Assert.DoesNotContain("Hello there", a.Do("show CreateBattlePlayerList#2"));
         }
     }
 }
