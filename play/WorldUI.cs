@@ -1,7 +1,7 @@
 // The World's UI under UIMgr (state 1), kept across scenes: the HUD (PlayerUI), the welcome pane,
 // the player's panel and UIWorldMgr (tag "UIPanelManager") with the panels in the order of their
 // ids, so that the army panel (2) is second in the list. Each panel is laid out in a file of its
-// own; panels 1 and 9 stay plain until their classes exist.
+// own.
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -59,13 +59,6 @@ public static partial class WorldUI
     static partial void LayEvents(UIWorldMgr group);
     static partial void LayDailyReward(Transform root);
     static partial void LayGuide(Transform root);
-
-    static BaseUIPanel Plain(Transform parent, string name, int panelID)
-    {
-        BaseUIPanel panel = Panel<BaseUIPanel>(parent, name, panelID);
-        Text(panel.transform, "Title", name);
-        return panel;
-    }
 
     static PlayerUI.AssetLabel Assets(Transform parent, string name)
     {
