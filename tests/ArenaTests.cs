@@ -4,8 +4,13 @@ using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
-public class ArenaTests
+public class ArenaTests : IDisposable
 {
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("KBE_PORT", null);
+    }
+
     // A session of its own AppDomain, alive beside others, that arrives in the World at the given
     // level with the arena panel open; the game server stand-in runs in the test's domain.
     class Player : IDisposable
@@ -61,7 +66,7 @@ public class ArenaTests
 
     static void Run(Func<bool> done, params Player[] players)
     {
-        for (int i = 0; i < 300 && !done(); i++)
+        for (DateTime until = DateTime.Now.AddSeconds(30); DateTime.Now < until && !done();)
         {
             Array.ForEach(players, p => p.Do("run 1"));
             Thread.Sleep(10);
@@ -83,6 +88,7 @@ public class ArenaTests
     static void EnterBattle(Player a, Player b, bool rank)
     {
         a.Do("call UIArenaPanel SearchGame " + rank, "run 1");
+        Thread.Sleep(100);
         b.Do("call UIArenaPanel SearchGame " + rank, "run 1");
         Run(() => a.Output.Contains("scene loaded: Network1V1") && b.Output.Contains("scene loaded: Network1V1"), a, b);
         a.Do("run 1");
@@ -93,6 +99,28 @@ public class ArenaTests
     {
         BaseCharacterUnit[] units = BattleManager.instance.friendRoot.GetComponentsInChildren<BaseCharacterUnit>();
         return units.Length == 1 ? units[0].info.baseAttribute.hp : -1;
+    }
+
+    [Fact]
+    public void AFriendAddedByIdIsListedUntilDeleted()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Session.Do("type UIPanel_PlayerInfo idInput 0123", "call UIPanel_PlayerInfo AddFriend",
+                "type UIPanel_PlayerInfo idInput " + new string('f', 36), "call UIPanel_PlayerInfo AddFriend");
+            Session.Quit();
+        });
+        Assert.Single(Session.Query(dir, "PlayerData", "select id from Friends"));
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Assert.Contains(new string('f', 36), Session.Show("FriendsUIPanel"));
+            Session.Do("call FriendUILabel OnDelete", "call FriendsUIPanel DeleteFriend", "run 2");
+            Session.Quit();
+        });
+        Assert.Empty(Session.Query(dir, "PlayerData", "select id from Friends"));
     }
 
     [Fact]
@@ -117,12 +145,12 @@ public class ArenaTests
             a.Do("call UIArenaPanel SearchGame False", "run 1", "call UIArenaPanel SearchGame False");
             Assert.Contains("Hold on", a.Do("show Dialog"));
             Assert.Contains("Searching...", a.Do("show UIWaitForMatch"));
-            Run(() => a.Output.Contains("search timeout"), a);
+            Run(() => a.Output.Contains("on search game result 2"), a);
             Assert.DoesNotContain("Searching...", a.Do("run 1", "show UIArenaPanel"));
             a.Do("call UIArenaPanel SearchGame False", "run 1", "call UIArenaPanel CancelSearchGame");
-            Run(() => a.Output.Contains("search canceled"), a);
+            Run(() => a.Output.Contains("on search game result 3"), a);
             Thread.Sleep(1200);
-            Assert.DoesNotContain("search timeout", a.Do("run 5"));
+            Assert.DoesNotContain("on search game result 2", a.Do("run 5"));
         }
     }
 

@@ -4,6 +4,8 @@ using System.IO;
 using Mono.Data.Sqlite;
 using UnityEngine;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 // Runs a typed session of the host in an AppDomain of its own, so that each session starts with
 // the game's static state fresh, as a new start of the program does.
 public static class Session
