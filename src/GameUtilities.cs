@@ -5,24 +5,7 @@ public class GameUtilities
 {
     public static object CreateInstance(string typeName, Dictionary<string, object> param)
     {
-        Type type = null;
-        foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-        {
-            type = assembly.GetType(typeName);
-            if (type != null)
-            {
-                break;
-            }
-        }
-        object instance = Activator.CreateInstance(type);
-        if (param != null)
-        {
-            foreach (KeyValuePair<string, object> kv in param)
-            {
-                type.GetField(kv.Key).SetValue(instance, kv.Value);
-            }
-        }
-        return instance;
+        return Activator.CreateInstance(Type.GetType(typeName));
     }
 
     public static string IntToRoman(int number)

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.SceneManagement): scenes and SceneManager. A scene load destroys the
 // objects not kept by DontDestroyOnLoad and raises sceneLoaded, where the host lays out the new scene.
 // Plain replacement so the game's scripts run outside Unity.
-using System.Linq;
 using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
@@ -20,11 +19,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public string name { get; }
-
-        public GameObject[] GetRootGameObjects()
-        {
-            return name == EngineLoop.activeScene ? EngineLoop.Roots.Where(o => !o.keepOnLoad).ToArray() : new GameObject[0];
-        }
     }
 
     public static class SceneManager
