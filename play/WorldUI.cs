@@ -83,7 +83,7 @@ public static partial class WorldUI
             "audioEffectSwitch", Switch(t, "Sound", info.ChangeAudioEffect),
             "nameInput", Input(changeName.transform, "NameInput"),
             "idInput", Input(t, "FriendIdInput"),
-            "nameText", new[] { Text(t, "Name") },
+            "nameText", new[] { Text(t, "Name"), root.Find("PlayerUI/Name").GetComponent<Text>() },
             "idText", Text(t, "Id"),
             "levelText", Text(t, "Level"),
             "rankText", Text(t, "Rank"),

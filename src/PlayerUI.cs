@@ -27,6 +27,12 @@ public class PlayerUI : MonoBehaviour
     private void Awake()
     {
         instance = this;
+        EventModule.registerOut("onPlayerLevelChanged", this, "onPlayerLevelChanged");
+    }
+
+    private void OnDestroy()
+    {
+        EventModule.deregisterOut(this);
     }
 
     // Use this for initialization
@@ -45,6 +51,11 @@ public class PlayerUI : MonoBehaviour
     public void TestNotif()
     {
         NotificationPluginHelper.RegisterNotification(string.Empty, "速度来玩！！！", System.DateTime.Now.AddSeconds(5), false);
+    }
+
+    private void onPlayerLevelChanged(Account account)
+    {
+        RefreshPlayerInfo();
     }
 
     public void RefreshPlayerInfo()

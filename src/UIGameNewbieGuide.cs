@@ -65,6 +65,8 @@ public class UIGameNewbieGuide : MonoBehaviour
         Progress = t.progress + 1;
         dscore.DatabaseMgr.SaveNewbieInfo(this);
         t.gameObject.SetActive(false);
+        if (Progress == maxNodeNum)
+            Finish();
         Check();
     }
 

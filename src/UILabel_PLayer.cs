@@ -67,6 +67,7 @@ public class UILabel_PLayer : MonoBehaviour
 
     public void AddToFriends()
     {
+        dscore.DatabaseMgr.AddFriend(dscore.DatabaseMgr.GetTableCount("PlayerData", "Friends") + 1, playerInfo.name, playerInfo.id);
         addButton.StartFade(true);
     }
 

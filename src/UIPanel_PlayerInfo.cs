@@ -67,7 +67,7 @@ public class UIPanel_PlayerInfo : MonoBehaviour
     ////Add friend
     public void AddFriend() {
         string id = idInput.text;
-        if (id.Length<36) {
+        if (id.Length<32) {
             Dialog.ShowMessagePane("Too short", "The length of the ID seems too short");
             return;
         }

@@ -124,6 +124,34 @@ public class ArenaTests : IDisposable
     }
 
     [Fact]
+    public void FriendsAfterADeletedOneStayListedAndANewOneTakesAFreeIndex()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            foreach (char c in "abc")
+            {
+                Session.Do("type UIPanel_PlayerInfo idInput " + new string(c, 32), "call UIPanel_PlayerInfo AddFriend");
+            }
+            Session.Quit();
+        });
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Session.Do("call FriendUILabel#2 OnDelete", "call FriendsUIPanel DeleteFriend",
+                "type UIPanel_PlayerInfo idInput " + new string('d', 32), "call UIPanel_PlayerInfo AddFriend");
+            Session.Quit();
+        });
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Assert.Matches("a{32}(.|\n)*c{32}(.|\n)*d{32}", Session.Show("FriendsUIPanel"));
+            Session.Quit();
+        });
+    }
+
+    [Fact]
     public void WithoutTheServerTheGameStaysOfflineAndSearchOffersARestart()
     {
         UsePort(false);

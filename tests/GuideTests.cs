@@ -37,6 +37,19 @@ public class GuideTests
     }
 
     [Fact]
+    public void FinishingTheLastStepEndsTheGuide()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Session.Do("call NewbieGuideNode Finish", "call NewbieGuideNode Finish", "call NewbieGuideNode Finish");
+            Session.Quit();
+        });
+        Assert.Equal(new object[] { 3, "1" }, Session.Query(dir, "PlayerData", "select * from NewbieGuide")[0]);
+    }
+
+    [Fact]
     public void PauseSchedulesTheDailyReminderAndOneForAFreshlyRefreshedMarketResumeClearsThem()
     {
         Session.Run(Session.NewDataDir(), () =>

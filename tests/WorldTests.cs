@@ -87,6 +87,19 @@ public class WorldTests
     }
 
     [Fact]
+    public void TheHudFollowsALevelGained()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            Session.StartInWorld();
+            GameController.core.account.AddExp(90);
+            Session.Do("run 1");
+            Assert.Contains("PlayerUI/Level: 2", Session.Show("PlayerUI"));
+            Session.Quit();
+        });
+    }
+
+    [Fact]
     public void ThePlayerPanelRenamesForDiamondsAndKeepsTheMusicSwitch()
     {
         string dir = Session.NewDataDir();

@@ -1105,6 +1105,9 @@ namespace dscore
 
         internal static void AddFriend(int index, string name, string id)
         {
+            foreach (FriendInfo friend in GetFriendList())
+                if (friend.index == index)
+                    index++;
             db = DatabaseMgr.GetDB("PlayerData");
             db.ExecuteQuery("insert into Friends values ('" + EscapeSql(name) + "','" + EscapeSql(id) + "'," + index + ")");
 
@@ -1132,7 +1135,7 @@ namespace dscore
                 index++;
                 if (index > 256)
                     break;
-                db.ExecuteQuery("select * from Friends where _index = '" + i + "'");
+                db.ExecuteQuery("select * from Friends where _index = '" + index + "'");
                 if (db.GetValue_m(0).Equals(string.Empty) || (db.GetValue_m(0) == null))
                 {
                 }
