@@ -56,6 +56,7 @@ public class UIArmySettingPanel : BaseUIPanel
     public void ShowDefaultCommanderInfo()
     {
         currentCommander = GlobalDefine.SELECTED_COMMANDER;
+        comCount = activateComList.IndexOf(currentCommander);
         SetComIcon();
     }
 

@@ -88,6 +88,11 @@ public class UICommanderPanel : BaseUIPanel
     public void UpgradeCommander()
     {
         Commander commander = currentLabel.target;
+        if (commander.info.expend == BaseAsset.Zero)
+        {
+            Dialog.ShowMessagePane("Upgrade", "Has reached the highest level");
+            return;
+        }
         if (GameController.core.gameResources.ResEnough(commander.info.expend) && GameController.core.gameResources.ObjEnough(commander.costObjList))
         {
             GameController.core.gameResources.Expend(commander.info.expend);
@@ -120,6 +125,7 @@ public class UICommanderPanel : BaseUIPanel
             GameController.core.gameResources.ExpendObj(objs);
             currentSkill.info.level++;
             dscore.DatabaseMgr.SaveCommanderSkill(currentLabel.target);
+            GameController.core.gameResources.InitCommanders();
             currentSkill.Init(currentSkill.info);
             skill_onClick(currentSkill);
         }

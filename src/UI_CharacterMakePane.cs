@@ -78,7 +78,12 @@ public class UI_CharacterMakePane : BaseUIPanel
     public void Make()
     {
         CharacterMake maker = GetMaker();
-        int num = int.Parse(numInput.text);
+        int num;
+        if (!int.TryParse(numInput.text, out num) || num < 1)
+        {
+            Dialog.ShowMessagePane("Make", "Please input the quantity to be made");
+            return;
+        }
         BaseAsset cost = current.expendRes * num;
         if (!maker.activate)
         {

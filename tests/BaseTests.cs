@@ -158,4 +158,24 @@ public class BaseTests
         Assert.Equal(1, Scalar(dir, "select hpEhlevel from CharacterInfo where id = 1"));
         Assert.Equal("", Scalar(dir, "select queue from CharacterMaker where id = 1"));
     }
+
+    [Fact]
+    public void TheTopCommanderLevelAndOrdersOfFewerThanOneUnitAreRefused()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld();
+            Session.Do("call UIWorldMgr OnCommanderBtnClick", "run 2");
+            GameController.core.gameResources.commanders[0].info.level = 21;
+            Session.Do("call CommanderUILabel#1 OnClick", "call UICommanderPanel UpgradeCommander");
+            Assert.Contains("Has reached the highest level", Session.Show("Dialog"));
+            GameController.core.account.level = 4;
+            Session.Do("call UIWorldMgr OnInfantryBtnClick", "run 2", "type UI_CharacterMakePane numInput -100", "call UI_CharacterMakePane Make");
+            Assert.Contains("Please input the quantity", Session.Show("Dialog"));
+            Session.Quit();
+        });
+        Assert.Equal(5000, Scalar(dir, "select money from Asset"));
+        Assert.Equal("", Scalar(dir, "select queue from CharacterMaker where id = 1"));
+    }
 }

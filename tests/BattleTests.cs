@@ -120,6 +120,19 @@ public class BattleTests
     }
 
     [Fact]
+    public void ASkillRaisedInTheCommandersPanelReachesTheNextBattle()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            Session.StartInWorld();
+            Session.Do("call UIWorldMgr OnCommanderBtnClick", "run 2", "call SkillGrid#1 OnClick", "call UICommanderPanel UpgradeSkill",
+                "call WorldMapMgr ClickById 2", "run 1", "call UIMapPanel Attack", "run 3", "call SkillReleaseGrid#1 ShowDisOnInformation");
+            Assert.Contains("Firepower | Effect: Friendly units deal 10% more damage, +1% per level. | Level: 2", Session.Show("InformationBar"));
+            Session.Quit();
+        });
+    }
+
+    [Fact]
     public void TheResultCountsTheLossesGivesExpAndSavesTheUnitsLeft()
     {
         string dir = Session.NewDataDir();

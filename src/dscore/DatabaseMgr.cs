@@ -398,10 +398,10 @@ namespace dscore
         {
             db = DatabaseMgr.GetDB("MainData");
             db.ExecuteQuery("select * from CommanderCost where lv = " + info.level);
-            info.expend.oil = int.Parse(db.GetValue(db.dbReader, 1));//oil
-            info.expend.iron = int.Parse(db.GetValue(db.dbReader, 2));//iron
-            info.expend.rare = int.Parse(db.GetValue(db.dbReader, 3));//rare
-            info.expend.money = int.Parse(db.GetValue(db.dbReader, 4));//money
+            int.TryParse(db.GetValue(db.dbReader, 1), out info.expend.oil);//oil
+            int.TryParse(db.GetValue(db.dbReader, 2), out info.expend.iron);//iron
+            int.TryParse(db.GetValue(db.dbReader, 3), out info.expend.rare);//rare
+            int.TryParse(db.GetValue(db.dbReader, 4), out info.expend.money);//money
             string objStr = db.GetValue(db.dbReader, 5);//expObj
             info.costObjectStr = objStr;
             info.Init();
