@@ -104,6 +104,7 @@ public static class BattleScene
         inditace.icons = new[] { Image(inditace.transform, "Pos1"), Image(inditace.transform, "Pos2"), Image(inditace.transform, "Pos3") };
         LayInformationBar(t);
         Add<UIGameConsole>(t, "UIGameConsole").text = Text(t.Find("UIGameConsole"), "Text");
+        Add<BattleHUDText>(t, "HUDText").gameObject.AddComponent<bl_HUDText>();
         if (capo != null)
         {
             Go("EnemyCapo", t).AddComponent(capo);

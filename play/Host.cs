@@ -46,6 +46,7 @@ public static class Host
                     Run(words.Length > 1 ? int.Parse(words[1]) : 1);
                     break;
                 case "call":
+                    if (words[2] == "purchaseSucceeded" || words[2] == "purchaseFailed") { Console.WriteLine("refused: only the billing store answers a purchase"); break; }
                     Call(Find(words[1]), words[2], words.Skip(3).ToArray());
                     break;
                 case "type":

@@ -184,7 +184,7 @@ public class Map : MonoBehaviour {
     }
 
     public void OnCreat() {
-        DatabaseMgr.CreateMapBuilding(info.id, info.building + 1, GetGrowthRate(info.building + 1));
+        DatabaseMgr.CreateMapBuilding(info.id, info.building + 1, GetGrowthRate(1));
         info.building++;
     }
     public BaseAsset GetGrowthRate(int building) {

@@ -110,7 +110,7 @@ public class SpawnFirendUI : MonoBehaviour
             return false;
         }
 
-        if (oil <= expendOil)
+        if (oil < expendOil)
         {
             UIGameConsole.AddMessage("not enough oil,please wait...");
             return false;

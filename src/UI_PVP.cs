@@ -75,6 +75,7 @@ public class PVPInfo {
     }
     public void MinusStar(int star) {
         if (level == 0 && this.star == 0) {
+            Save();
             return;
         }
         if (this.star >= 0) {

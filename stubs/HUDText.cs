@@ -1,5 +1,5 @@
 // Stand-in for the floating combat text asset (bl_HUDText, bl_Guidance).
-// Plain replacement: it keeps the last text it is asked to float instead of drawing it.
+// Plain replacement: it prints each text it is asked to float instead of drawing it.
 using UnityEngine;
 
 public enum bl_Guidance
@@ -17,10 +17,8 @@ public enum bl_Guidance
 
 public class bl_HUDText : MonoBehaviour
 {
-    public string lastText;
-
     public void NewText(string text, Transform trans, Color color, int size, bl_Guidance guidance)
     {
-        lastText = text;
+        Debug.Log("HUDText: " + text + " at " + trans.name);
     }
 }

@@ -178,7 +178,6 @@ public class ArenaTests : IDisposable
         using (Player a = new Player())
         using (Player b = new Player())
         {
-            a.Get(() => GameController.core.gameResources.PVPInfo.star = 1);
             b.Get(() => GameController.core.gameResources.PVPInfo.star = 1);
             EnterBattle(a, b, true);
             a.Do("run 300", "call SpawnFirendUI#1 Release");
@@ -193,6 +192,7 @@ public class ArenaTests : IDisposable
             Run(() => b.Output.Contains("scene loaded: World"), b);
             Assert.Contains("Victories: 1", b.Do("call UIWorldMgr OnArenaBtnClick", "run 1", "show RankInfoUIPanel"));
             Assert.Equal("0:0:1:0", a.Get(() => GameController.core.gameResources.PVPInfo.ToString()));
+            Assert.Equal(1, a.Get(() => Session.Query(UnityEngine.Application.persistentDataPath, "PlayerData", "select total from PVP")[0][0]));
             Assert.Equal("0:2:1:1", b.Get(() => GameController.core.gameResources.PVPInfo.ToString()));
         }
     }

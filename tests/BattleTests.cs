@@ -52,16 +52,17 @@ public class BattleTests
             Assert.Contains("Slot4/TankNum: 9", Session.Show("CommanderPanel"));
             Assert.False(Object.FindObjectOfType<CommanderPanel>().characterUIItems[3].GetComponent<DGButton>().interactable);
             Assert.Single(Units(BattleManager.instance.friendRoot));
-            Session.Do("call SpawnFirendUI#5 Release", "call SpawnFirendUI#4 Release");
+            Session.Do("call SpawnFirendUI#5 Release", "call SpawnFirendUI#5 Release");
             Assert.Contains("not enough oil,please wait...", Session.Output);
-            Assert.Equal(7, info.oil);
+            Session.Do("call SpawnFirendUI#4 Release");
+            Assert.Equal(0, info.oil);
             info.oil = 30;
             info.people = 19;
             Session.Do("call SpawnFirendUI#4 Release", "run 100");
             Assert.Contains("The population has reached the upper limit", Session.Output);
             Assert.Equal(32, info.oil);
             Session.Do("run 220");
-            Assert.Equal(2, Units(BattleManager.instance.friendRoot).Length);
+            Assert.Equal(3, Units(BattleManager.instance.friendRoot).Length);
             Assert.True(Object.FindObjectOfType<CommanderPanel>().characterUIItems[3].GetComponent<DGButton>().interactable);
             Session.Quit();
         });
@@ -155,7 +156,7 @@ public class BattleTests
             string shown = Session.Show("UIWorldMgr") + Session.Show("PlayerUI");
             Assert.Contains("Mines/Mine2: mine", shown);
             Assert.Contains("Output: 480", shown);
-            Assert.Contains("Growth/Oil: 1680", shown);
+            Assert.Contains("Growth/Oil: 1440", shown);
             Assert.Contains("Stocks/Iron: 1200", shown);
             Session.Do("call Dialog OK", "call MapUILabel Create", "run 1");
             Assert.Contains("Title: Not Enough", Session.Show("Dialog"));
@@ -164,7 +165,7 @@ public class BattleTests
             Assert.Contains("Content: At most 3 mines in a province", Session.Show("Dialog"));
             Session.Quit();
         });
-        Assert.Equal(new object[] { 2000, 350, 1200, 2, 1680 }, Session.Query(dir, "PlayerData", "select money, rare, iron, (select building from MapConfig where id = 1), oilGrowthRate from Asset")[0]);
+        Assert.Equal(new object[] { 2000, 350, 1200, 2, 1440 }, Session.Query(dir, "PlayerData", "select money, rare, iron, (select building from MapConfig where id = 1), oilGrowthRate from Asset")[0]);
     }
 
     static void EnterEvent(int grid)

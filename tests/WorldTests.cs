@@ -76,7 +76,7 @@ public class WorldTests
             Assert.Contains("Stocks/Diamond: 300", hud);
             Assert.Contains("Growth/Rare: 240", hud);
             Map home = UnityEngine.Object.FindObjectOfType<WorldMapMgr>().GetMap(1);
-            int rise = home.GetGrowthRate(2).Max;
+            int rise = home.GetGrowthRate(1).Max;
             home.OnCreat();
             Assert.Contains("Growth/Oil: " + (1200 + rise), Session.Show("PlayerUI"));
             GameController.core.gameResources.baseAsset.money += 7;
