@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 [System.Serializable]
 public struct BaseAsset
@@ -25,7 +26,7 @@ public struct BaseAsset
 
     public int Max
     {
-        get { return System.Math.Max(System.Math.Max(System.Math.Max(oil, iron), System.Math.Max(rare, money)), gold); }
+        get { return Mathf.Max(oil, iron, rare, money, gold); }
     }
 
     public static BaseAsset operator +(BaseAsset l, BaseAsset r)

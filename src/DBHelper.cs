@@ -128,7 +128,7 @@ public class DBHelper
         command.CommandText = sql;
         for (int i = 0; i < values.Length; i++)
         {
-            command.Parameters.Add(new SqliteParameter("@p" + i, values[i] ?? DBNull.Value));
+            command.Parameters.Add(new SqliteParameter("@p" + i, values[i] == null ? DBNull.Value : values[i]));
         }
         return command;
     }

@@ -56,7 +56,7 @@ public class Dialog : MonoBehaviour
         contentText.text = content;
         okText.text = okLabel;
         cancelButton.SetActive(cancelLabel != null);
-        cancelText.text = cancelLabel ?? string.Empty;
+        cancelText.text = cancelLabel == null ? string.Empty : cancelLabel;
         onOK = ok;
         onCancel = cancel;
         iconListPane.Hide();

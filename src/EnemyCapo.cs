@@ -63,7 +63,7 @@ public class EnemyCapo : MonoBehaviour
         }
 
         tmp.Init(GetCharacter(tmp.info.id));
-        currentTime = orderList[System.Math.Min(currentOrder + 1, orderList.Count - 1)].time;
+        currentTime = orderList[Mathf.Min(currentOrder + 1, orderList.Count - 1)].time;
         currentOrder++;
     }
 

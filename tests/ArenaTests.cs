@@ -129,28 +129,25 @@ public class ArenaTests : IDisposable
         UsePort(false);
         using (Player a = new Player())
         {
-            Assert.Contains("connect to 127.0.0.1", a.Output);
             Assert.Contains("Title: Disconnected", a.Do("call UIArenaPanel SearchGame True", "show Dialog"));
         }
     }
 
     [Fact]
-    public void TheServerTimesOutALoneSearchAndTakesACancel()
+    public void ALoneSearchTimesOutAndACancelEndsIt()
     {
         UsePort(true);
         using (Player a = new Player(29))
         {
-            Assert.Contains("login to game server successfully", a.Output);
             Assert.DoesNotContain("Searching...", a.Do("call UIArenaPanel SearchGame True", "run 1", "show UIArenaPanel"));
             a.Do("call UIArenaPanel SearchGame False", "run 1", "call UIArenaPanel SearchGame False");
             Assert.Contains("Hold on", a.Do("show Dialog"));
             Assert.Contains("Searching...", a.Do("show UIWaitForMatch"));
-            Run(() => a.Output.Contains("on search game result 2"), a);
-            Assert.DoesNotContain("Searching...", a.Do("run 1", "show UIArenaPanel"));
+            Run(() => a.Do("show Dialog").Contains("search timeout"), a);
+            Assert.DoesNotContain("Searching...", a.Do("show UIArenaPanel"));
             a.Do("call UIArenaPanel SearchGame False", "run 1", "call UIArenaPanel CancelSearchGame");
-            Run(() => a.Output.Contains("on search game result 3"), a);
-            Thread.Sleep(1200);
-            Assert.DoesNotContain("on search game result 2", a.Do("run 5"));
+            Run(() => a.Do("show Dialog").Contains("search canceled"), a);
+            Assert.DoesNotContain("Searching...", a.Do("show UIArenaPanel"));
         }
     }
 

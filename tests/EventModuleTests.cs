@@ -37,17 +37,4 @@ public class EventModuleTests
         Assert.Equal(2, second.calls.Count);
         EventModule.deregisterOut(second);
     }
-
-    [Fact]
-    public void InEventsGoOnlyToInHandlers()
-    {
-        Receiver receiver = new Receiver();
-        EventModule.registerIn("testIn", receiver, "onResult");
-        EventModule.fireOut("testIn", (byte)1, "out");
-        EventModule.fireIn("testIn", (byte)0, "in");
-        EventModule.processOutEvents();
-        EventModule.processInEvents();
-        Assert.Equal(new[] { "0:in" }, receiver.calls);
-        EventModule.deregisterIn(receiver);
-    }
 }

@@ -6,7 +6,7 @@ public class MarketTests
 {
     static int Stock(int id)
     {
-        return (int)Session.Query(Application.persistentDataPath, "PlayerData", "select num from Object where id = " + id)[0][0];
+        return (int)Session.Query(Application.persistentDataPath, "PlayerData", "select num from Object where id = @p0", id)[0][0];
     }
 
     [Fact]
@@ -86,8 +86,8 @@ public class MarketTests
         });
         Assert.Equal("1", Session.Query(dir, "PlayerData", "select state from NewbieAward where _index = 1")[0][0]);
         string yesterday = System.DateTime.Now.AddDays(-1).ToString(System.Globalization.CultureInfo.InvariantCulture);
-        Session.Query(dir, "PlayerData", "update NewbieAward set state = '1', day = '" + yesterday + "'");
-        Session.Query(dir, "PlayerData", "update DailyAward set state = '1', day = '" + yesterday + "' where _index < 7");
+        Session.Query(dir, "PlayerData", "update NewbieAward set state = '1', day = @p0", yesterday);
+        Session.Query(dir, "PlayerData", "update DailyAward set state = '1', day = @p0 where _index < 7", yesterday);
         Session.Run(dir, () =>
         {
             Session.StartInWorld();

@@ -101,7 +101,7 @@ public static class Session
         EngineLoop.Shutdown();
     }
 
-    public static List<object[]> Query(string dataDir, string database, string sql)
+    public static List<object[]> Query(string dataDir, string database, string sql, params object[] values)
     {
         List<object[]> rows = new List<object[]>();
         using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(dataDir, database + ".db")))
@@ -109,6 +109,10 @@ public static class Session
             connection.Open();
             SqliteCommand command = connection.CreateCommand();
             command.CommandText = sql;
+            for (int i = 0; i < values.Length; i++)
+            {
+                command.Parameters.Add(new SqliteParameter("@p" + i, values[i]));
+            }
             using (SqliteDataReader reader = command.ExecuteReader())
             {
                 while (reader.Read())

@@ -33,6 +33,6 @@ public class StartTests
             Assert.Contains("MainData.db to", Session.Output);
             Session.Quit();
         });
-        Assert.Single(Session.Query(dir, "PlayerData", "select v_userId from tbl_StoredUserIdPassworld where v_userId = '" + userId + "'"));
+        Assert.Single(Session.Query(dir, "PlayerData", "select v_userId from tbl_StoredUserIdPassworld where v_userId = @p0", userId));
     }
 }

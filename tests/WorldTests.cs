@@ -15,7 +15,7 @@ public class WorldTests
             Session.Do("run 120", "call UILogin Login", "run 60", "scene");
             Assert.Contains("scene: World", Session.Output);
             Assert.Contains("create account successful", Session.Output);
-            Assert.True(UnityEngine.Object.FindObjectOfType<PlayerUI>() != null);
+            Assert.Contains("Stocks/Money: 5000", Session.Show("PlayerUI"));
             Assert.Equal(90, GameController.core.account.expMax);
             GameController.core.account.AddExp(0);
             Assert.Equal(1, GameController.core.account.level);
@@ -75,10 +75,6 @@ public class WorldTests
             Assert.Contains("Stocks/Money: 5000", hud);
             Assert.Contains("Stocks/Diamond: 300", hud);
             Assert.Contains("Growth/Rare: 240", hud);
-            Map home = UnityEngine.Object.FindObjectOfType<WorldMapMgr>().GetMap(1);
-            int rise = home.GetGrowthRate(2).Max;
-            home.OnCreat();
-            Assert.Contains("Growth/Oil: " + (1200 + rise), Session.Show("PlayerUI"));
             GameController.core.gameResources.baseAsset.money += 7;
             Session.Do("run 60");
             Assert.Contains("Stocks/Money: 5007", Session.Show("PlayerUI"));

@@ -3,16 +3,6 @@ namespace KBEngine
 {
     public class Dbg
     {
-        public static void DEBUG_MSG(object s)
-        {
-            UnityEngine.Debug.Log(s);
-        }
-
-        public static void INFO_MSG(object s)
-        {
-            UnityEngine.Debug.Log(s);
-        }
-
         public static void WARNING_MSG(object s)
         {
             UnityEngine.Debug.LogWarning(s);

@@ -6,13 +6,8 @@ namespace KBEngine
     public class Entity
     {
         public int id;
-        public string className;
 
         public virtual void __init__()
-        {
-        }
-
-        public virtual void onDestroy()
         {
         }
 

@@ -108,7 +108,6 @@ namespace KBEngine
                     }
                 }
                 entity.id = int.Parse(words[1]);
-                entity.className = words[2];
                 entity.__init__();
                 return;
             }

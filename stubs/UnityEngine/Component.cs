@@ -25,11 +25,6 @@ namespace UnityEngine
             return gameObject.CompareTag(tag);
         }
 
-        public Component GetComponent(System.Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
@@ -65,19 +60,9 @@ namespace UnityEngine
             return gameObject.GetComponentInParent<T>();
         }
 
-        public void SendMessage(string methodName)
-        {
-            gameObject.SendMessage(methodName);
-        }
-
         public void SendMessage(string methodName, object value)
         {
             gameObject.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            gameObject.SendMessage(methodName, options);
         }
     }
 

@@ -31,8 +31,7 @@ namespace UnityEngine
             Running,
             NextFrame,
             Seconds,
-            EndOfFrame,
-            Routine
+            EndOfFrame
         }
 
         private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -41,7 +40,6 @@ namespace UnityEngine
         internal Wait wait;
         internal int waitFrame;
         internal float resumeAt;
-        internal Coroutine waitingOn;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -72,7 +70,7 @@ namespace UnityEngine
                 catch (Exception e)
                 {
                     Debug.LogException(e);
-                    Finish();
+                    Stop();
                     return;
                 }
                 if (finished)
@@ -84,7 +82,7 @@ namespace UnityEngine
                     stack.Pop();
                     if (stack.Count == 0)
                     {
-                        Finish();
+                        Stop();
                         return;
                     }
                     continue;
@@ -105,11 +103,6 @@ namespace UnityEngine
                 {
                     wait = Wait.EndOfFrame;
                 }
-                else if (current is Coroutine other && !other.finished)
-                {
-                    wait = Wait.Routine;
-                    waitingOn = other;
-                }
                 else
                 {
                     wait = Wait.NextFrame;
@@ -122,19 +115,6 @@ namespace UnityEngine
         {
             finished = true;
             EngineLoop.coroutines.Remove(this);
-        }
-
-        private void Finish()
-        {
-            Stop();
-            foreach (Coroutine waiter in EngineLoop.coroutines.ToArray())
-            {
-                if (!waiter.finished && waiter.wait == Wait.Routine && waiter.waitingOn == this)
-                {
-                    waiter.waitingOn = null;
-                    waiter.Step();
-                }
-            }
         }
     }
 }

@@ -76,7 +76,6 @@ namespace UnityEngine
                 invokes.Remove(call);
                 SafeInvoke(call.target, call.method, null);
             }
-            CallStarted(behaviours, "LateUpdate");
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (!c.finished && c.wait == Coroutine.Wait.EndOfFrame)

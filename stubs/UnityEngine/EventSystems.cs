@@ -7,11 +7,6 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; set; } = new EventSystem();
 
-        public bool IsPointerOverGameObject()
-        {
-            return false;
-        }
-
         public bool IsPointerOverGameObject(int pointerId)
         {
             return false;
@@ -30,8 +25,6 @@ namespace UnityEngine.EventSystems
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)
         {
         }
-
-        public Vector2 position { get; set; }
     }
 
     public interface IBeginDragHandler

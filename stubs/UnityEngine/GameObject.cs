@@ -12,10 +12,6 @@ namespace UnityEngine
         internal bool active = true;
         internal bool keepOnLoad;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, false)
         {
         }
@@ -75,12 +71,9 @@ namespace UnityEngine
         {
             foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type required in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+                if (GetComponent(require.m_Type0) is null)
                 {
-                    if (required != null && GetComponent(required) is null)
-                    {
-                        AddComponent(required);
-                    }
+                    AddComponent(require.m_Type0);
                 }
             }
             if (typeof(Transform).IsAssignableFrom(componentType))
@@ -183,11 +176,6 @@ namespace UnityEngine
                     child.gameObject.Collect(found, includeInactive, false);
                 }
             }
-        }
-
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         }
 
         public void SendMessage(string methodName, object value)

@@ -26,37 +26,6 @@ namespace UnityEngine
             return new Vector2(v.x, v.y);
         }
 
-        public static Vector2 operator +(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x + b.x, a.y + b.y);
-        }
-
-        public static Vector2 operator -(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x - b.x, a.y - b.y);
-        }
-
-        public static bool operator ==(Vector2 a, Vector2 b)
-        {
-            Vector2 d = a - b;
-            return d.x * d.x + d.y * d.y < 1e-10f;
-        }
-
-        public static bool operator !=(Vector2 a, Vector2 b)
-        {
-            return !(a == b);
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Vector2 v && x.Equals(v.x) && y.Equals(v.y);
-        }
-
-        public override int GetHashCode()
-        {
-            return x.GetHashCode() ^ (y.GetHashCode() << 2);
-        }
-
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
@@ -158,12 +127,6 @@ namespace UnityEngine
         public static Vector3 Cross(Vector3 a, Vector3 b)
         {
             return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        }
-
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return a + (b - a) * t;
         }
 
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
@@ -392,19 +355,19 @@ namespace UnityEngine
             return (float)Math.Floor(f);
         }
 
-        public static float Sqrt(float f)
-        {
-            return (float)Math.Sqrt(f);
-        }
-
-        public static float Min(float a, float b)
-        {
-            return a < b ? a : b;
-        }
-
         public static float Max(float a, float b)
         {
             return a > b ? a : b;
+        }
+
+        public static int Max(params int[] values)
+        {
+            return System.Linq.Enumerable.Max(values);
+        }
+
+        public static int Min(int a, int b)
+        {
+            return a < b ? a : b;
         }
 
         public static float Clamp(float value, float min, float max)
@@ -420,11 +383,6 @@ namespace UnityEngine
         public static float Clamp01(float value)
         {
             return Clamp(value, 0f, 1f);
-        }
-
-        public static float Lerp(float a, float b, float t)
-        {
-            return a + (b - a) * Clamp01(t);
         }
 
         public static float MoveTowards(float current, float target, float maxDelta)

@@ -74,21 +74,6 @@ namespace UnityEngine
             return o is null || o.destroyed;
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Instantiate(original, null, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Instantiate(original, parent, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Instantiate(original, null, position, rotation);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Cloner.Instantiate(original, null, null, null);

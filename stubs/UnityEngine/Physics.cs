@@ -29,8 +29,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; set; }
-
-        public Vector3 point { get; set; }
     }
 
     public static class Physics

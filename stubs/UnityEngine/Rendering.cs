@@ -92,12 +92,6 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh sharedMesh { get; set; }
-
-        public Mesh mesh
-        {
-            get { return sharedMesh; }
-            set { sharedMesh = value; }
-        }
     }
 
     public class Renderer : Component
@@ -153,15 +147,12 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        private Vector3[] positions = new Vector3[0];
-
         public Color startColor { get; set; } = Color.white;
 
         public Color endColor { get; set; } = Color.white;
 
         public void SetPositions(Vector3[] positions)
         {
-            this.positions = (Vector3[])positions.Clone();
         }
     }
 }
