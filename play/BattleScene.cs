@@ -79,9 +79,7 @@ public static class BattleScene
         commander.skillGrids = new SkillReleaseGrid[4];
         for (int i = 0; i < commander.skillGrids.Length; i++)
         {
-            SkillReleaseGrid grid = Go("Skill" + (i + 1), ct).AddComponent<SkillReleaseGrid>();
-            grid.gameObject.AddComponent<Button>().onClick.AddListener(grid.Release);
-            commander.skillGrids[i] = grid;
+            commander.skillGrids[i] = Go("Skill" + (i + 1), ct).AddComponent<SkillReleaseGrid>();
         }
         commander.characterUIItems = new SpawnFirendUI[8];
         for (int i = 0; i < commander.characterUIItems.Length; i++)
@@ -182,7 +180,7 @@ public static class BattleScene
         Text(t, "TankNum");
         Text(t, "Name");
         Image(t, "Image");
-        t.gameObject.AddComponent<DGButton>().onClick.AddListener(slot.Release);
+        t.gameObject.AddComponent<DGButton>();
         return slot;
     }
 
@@ -219,6 +217,6 @@ public static class BattleScene
         Set(result, "resultText", Text(p, "Result"), "labelPrefab", dead, "friendListRoot", Go("FriendLosses", p).transform,
             "enemyListRoot", Go("EnemyLosses", p).transform, "totalText", new[] { Text(p, "FriendTotal"), Text(p, "EnemyTotal") },
             "ResultIcon", Image(p, "Icon"), "dropObjListRoot", Go("Drops", p).transform, "ObjGridPrefab", grid);
-        Button(p, "Exit", result.ExitCombat);
+        Button(p, "Exit");
     }
 }

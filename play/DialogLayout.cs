@@ -11,8 +11,8 @@ public static class DialogLayout
         Dialog dialog = Go("Dialog", null, false).AddComponent<Dialog>();
         Transform t = dialog.transform;
         BaseUIPanel pane = Go("Pane", t, false).AddComponent<BaseUIPanel>();
-        Button ok = Button(pane.transform, "OK", dialog.OK);
-        Button cancel = Button(pane.transform, "Cancel", dialog.Cancel);
+        Button ok = Button(pane.transform, "OK");
+        Button cancel = Button(pane.transform, "Cancel");
         DialogIconListPane icons = Go("IconList", pane.transform, false).AddComponent<DialogIconListPane>();
         Set(icons, "listText", Text(icons.transform, "List"));
         GameObject warning = Go("Warning", t, false);

@@ -3,7 +3,6 @@
 using System;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static class Layout
@@ -67,14 +66,10 @@ public static class Layout
         return image;
     }
 
-    public static Button Button(Transform parent, string name, UnityAction onClick)
+    public static Button Button(Transform parent, string name)
     {
         Button button = Go(name, parent).AddComponent<Button>();
         Text(button.transform, "Text", name);
-        if (onClick != null)
-        {
-            button.onClick.AddListener(onClick);
-        }
         return button;
     }
 

@@ -9,8 +9,8 @@ public static class LoginScene
     {
         GameObject root = Go("Login", null, false);
         UILogin login = Go("UILogin", root.transform).AddComponent<UILogin>();
-        Set(login, "loginButton", Button(login.transform, "LoginButton", login.Login));
-        Button(login.transform, "CreateAccountButton", login.CreateAccount);
+        Set(login, "loginButton", Button(login.transform, "LoginButton"));
+        Button(login.transform, "CreateAccountButton");
         Add<UIGameNewbieGuide>(root.transform, "UIGameNewbieGuide", "checkOnInit", true);
         root.SetActive(true);
     }

@@ -30,17 +30,12 @@ public static class NetworkBattleScene
         ChatUIPanel chat = Add<ChatUIPanel>(t, "ChatUIPanel");
         chat.panel = Panel<BaseUIPanel>(chat.transform, "Panel", 0);
         chat.input = Input(chat.panel.transform, "Input");
-        Button(chat.panel.transform, "Send", chat.ChatCustomMsg);
+        Button(chat.panel.transform, "Send");
         foreach (string line in new[] { "Hello!", "Well played!", "Hurry up!" })
         {
-            ChatTextLabel preset = Text(chat.panel.transform, "Preset", line).gameObject.AddComponent<ChatTextLabel>();
-            preset.panel = chat;
-            preset.gameObject.AddComponent<Button>().onClick.AddListener(preset.Chat);
+            Text(chat.panel.transform, "Preset", line).gameObject.AddComponent<ChatTextLabel>().panel = chat;
         }
-        Button button = Button(t, "ChatButton", null);
-        ChatButton chatButton = button.gameObject.AddComponent<ChatButton>();
-        chatButton.panel = chat;
-        button.onClick.AddListener(chatButton.OnClick);
+        Button(t, "ChatButton").gameObject.AddComponent<ChatButton>().panel = chat;
         root.SetActive(true);
     }
 

@@ -12,8 +12,8 @@ public static partial class WorldUI
         BaseUIPanel panel = Panel<BaseUIPanel>(group.transform, "ArenaPanel", 10);
         Transform t = panel.transform;
         UIArenaPanel arena = panel.gameObject.AddComponent<UIArenaPanel>();
-        Button(t, "Ranked", () => arena.SearchGame(true));
-        Button(t, "Training", () => arena.SearchGame(false));
+        Button(t, "Ranked");
+        Button(t, "Training");
         GameObject mask = Go("DisableMask", t, false);
         Text(mask.transform, "Text", "Ranked unlocks at level 30");
         Set(Add<UIArenaUnlockTips>(t, "UnlockTips"), "disableMask", mask);
@@ -22,7 +22,7 @@ public static partial class WorldUI
         arena.waitForMatch = wait.gameObject.AddComponent<UIWaitForMatch>();
         arena.waitForMatch.label = Text(wait.transform, "Label");
         arena.waitForMatch.time = Text(wait.transform, "Time");
-        Button(wait.transform, "Cancel", arena.CancelSearchGame);
+        Button(wait.transform, "Cancel");
 
         RankInfoUIPanel rank = Go("RankInfoUIPanel", t, false).AddComponent<RankInfoUIPanel>();
         Transform r = rank.transform;
@@ -59,10 +59,10 @@ public static partial class WorldUI
         label.levelText = Text(l, "Rank");
         label.playerLevelText = Text(l, "Level");
         label.winRateText = Text(l, "Victories");
-        Set(label, "deleteBut", Button(l, "Delete", label.OnDelete).gameObject);
+        Set(label, "deleteBut", Button(l, "Delete").gameObject);
         BaseUIPanel confirm = Panel<BaseUIPanel>(t, "DeletePanel", 0);
-        Button(confirm.transform, "OK", friends.DeleteFriend);
-        Button(confirm.transform, "Cancel", confirm.Hide);
+        Button(confirm.transform, "OK");
+        Button(confirm.transform, "Cancel");
         friends.labelPrefab = label;
         friends.friendsListRoot = Go("List", t).transform;
         Set(friends, "panel", confirm, "contentText", Text(confirm.transform, "Content"));

@@ -17,10 +17,10 @@ public static partial class WorldUI
             "battlePrefab", UnitLabel(prefabs, "BattleUnit", true), "restPrefab", UnitLabel(prefabs, "RestUnit", false),
             "battleListRoot", Go("Battle", t).transform, "restListRoot", Go("Rest", t).transform,
             "battleList", new List<CharacterUILabel_2>(), "restList", new List<CharacterUILabel_2>());
-        Button(t, "Previous", army.MoveToLastCommander);
-        Button(t, "Next", army.MoveToNextCommander);
-        Button(t, "Save", army.SaveChange);
-        Button(t, "Select", army.SelectCommander);
+        Button(t, "Previous");
+        Button(t, "Next");
+        Button(t, "Save");
+        Button(t, "Select");
         group.panels.Add(army);
     }
 
@@ -41,8 +41,8 @@ public static partial class WorldUI
         panel.expendObjListRoot = Go("Items", t).transform;
         panel.skillListRoot = Go("Skills", t).transform;
         Set(panel, "desText", Text(t, "Des"), "expendText", Text(t, "Cost"), "skillText", Text(t, "Skill"),
-            "activate_upgrade_But", Button(t, "Upgrade", panel.UpgradeCommander));
-        Button(t, "UpgradeSkill", panel.UpgradeSkill);
+            "activate_upgrade_But", Button(t, "Upgrade"));
+        Button(t, "UpgradeSkill");
         group.panels.Add(panel);
     }
 
@@ -51,7 +51,7 @@ public static partial class WorldUI
         CharacterUILabel_2 label = Add<CharacterUILabel_2>(prefabs, name);
         label.icon = Image(label.transform, "Icon");
         label.imageMat = new Material();
-        label.button = inBattle ? Button(label.transform, "ToRest", label.ToRest) : Button(label.transform, "ToBattle", label.ToBattle);
+        label.button = inBattle ? Button(label.transform, "ToRest") : Button(label.transform, "ToBattle");
         return Set(label, "infoText", Text(label.transform, "Info"), "numText", Text(label.transform, "Num"));
     }
 
@@ -89,7 +89,7 @@ public static partial class WorldUI
         rd.tipsObj = Text(t, "Tips", "Activate the unit to produce it").gameObject;
         rd.expendObjListRoot = Go("Items", t).transform;
         Set(rd, "expendText", Text(t, "Cost"), "charImage", Image(p, "Icon"),
-            "activate_upgrade_But", Button(t, "Upgrade", rd.UpgradeCharacter));
+            "activate_upgrade_But", Button(t, "Upgrade"));
         group.panels.Add(rd);
     }
 
@@ -99,8 +99,8 @@ public static partial class WorldUI
         Transform t = pane.transform;
         ObjUIGrid objGrid = ObjGrid(Prefabs(t));
         Set(pane, "soliderPanel", EnhancePanel(t, "Light", ArmourType.Light, objGrid), "machinePanel", EnhancePanel(t, "Machine", ArmourType.Machine, objGrid));
-        Button(t, "ShowLight", pane.ShowSoliderPanel);
-        Button(t, "ShowMachine", pane.ShowMachinePanel);
+        Button(t, "ShowLight");
+        Button(t, "ShowMachine");
         pane.ShowSoliderPanel();
         group.panels.Add(pane);
     }
@@ -115,7 +115,7 @@ public static partial class WorldUI
             label.ehType = ehType;
             Set(label, "expendObjListRoot", Go("Items", label.transform).transform, "expendObjGridPrefab", objGrid,
                 "ehExpendText", Text(label.transform, "Cost"), "levelText", Text(label.transform, "Level"));
-            Button(label.transform, "Upgrade", label.UpgradeEnhanceLevel);
+            Button(label.transform, "Upgrade");
         }
         return panel;
     }
@@ -140,7 +140,7 @@ public static partial class WorldUI
         pane.labelListRoot = Go("Units", m).transform;
         Set(pane, "numInput", Input(m, "Num"), "expendText", Text(m, "Cost"), "numText", Text(m, "Stock"), "queueText", Text(m, "Queue"));
         ((UnityEngine.UI.InputField)Get(pane, "numInput")).text = "1";
-        Button(m, "Make", pane.Make);
+        Button(m, "Make");
         group.panels.Add(pane);
     }
 

@@ -17,7 +17,7 @@ public static partial class WorldUI
             "gridPerfab", grid,
             "listRoot", Go("List", go.transform).transform,
             "describeText", Text(go.transform, "Describe"),
-            "takeBtu", Button(go.transform, "Take", panel.Take),
+            "takeBtu", Button(go.transform, "Take"),
             "canTakeWaring", warning);
         go.SetActive(true);
     }

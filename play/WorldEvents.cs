@@ -3,7 +3,6 @@
 // Showing the panel reads the labels again from the save.
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using static Layout;
 
 public static partial class WorldUI
@@ -20,7 +19,6 @@ public static partial class WorldUI
             {
                 UIEventGrid grid = Add<UIEventGrid>(label.transform, "Difficulty" + (difficulty + 1), "difficulty", difficulty);
                 Text(grid.transform, "Mask", "Locked");
-                grid.gameObject.AddComponent<Button>().onClick.AddListener(grid.OnClick);
                 grids.Add(grid);
             }
             Set(label, "grids", grids, "counterText", Text(label.transform, "Counter"));

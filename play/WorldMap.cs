@@ -21,7 +21,7 @@ public static partial class WorldUI
             "outputValueText", Text(t, "Output"),
             "buildIcon", new[] { Image(t, "Building1"), Image(t, "Building2"), Image(t, "Building3") },
             "levelText", Text(t, "State"));
-        Button(t, "Build", label.Create);
+        Button(t, "Build");
         Set(panel, "labelPrefab", label, "listRoot", Go("List", panel.transform).transform);
         group.panels.Add(panel);
     }
@@ -37,7 +37,7 @@ public static partial class WorldUI
             "buildingText", Text(t, "Buildings"),
             "stateText", Text(t, "State"),
             "dropText", Text(t, "Drops"),
-            "attackButton", Button(t, "Attack", panel.Attack).gameObject);
+            "attackButton", Button(t, "Attack").gameObject);
         group.panels.Add(panel);
     }
 }

@@ -27,7 +27,7 @@ public static partial class WorldUI
             Set(label, "nameText", Text(label.transform, "Name"), "numText", Text(label.transform, "Num"), "priceText", Text(label.transform, "Price"));
         }
         Set(shop, "resLabels", labels, "totalPriceText", Text(shop.transform, "Total", "0"));
-        Button(shop.transform, name, shop.BuyAndSell);
-        Button(shop.transform, "Clear", shop.ClearAll);
+        Button(shop.transform, name);
+        Button(shop.transform, "Clear");
     }
 }

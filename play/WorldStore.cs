@@ -22,7 +22,7 @@ public static partial class WorldUI
             Text(tab.transform, "Title", "Market No." + id);
             tab.onPanelShow.AddListener(() => shop.Switch(id));
             tabs.panels.Add(tab);
-            Button(tabs.transform, "Tab" + id, () => tabs.ShowPanel(id - 1));
+            Button(tabs.transform, "Tab" + id);
         }
         ObjUIGrid grid = Add<ObjUIGrid>(Prefabs(t), "ObjUIGrid");
         Set(grid, "icon", Image(grid.transform, "Props"), "nameText", Text(grid.transform, "Name"), "numText", Text(grid.transform, "Num"));
@@ -34,18 +34,18 @@ public static partial class WorldUI
             "SelectEffect", selected,
             "objInfoText", Text(t, "Info"),
             "refreshCDText", Text(t, "RefreshCD"),
-            "refreshBtn", Button(t, "Refresh 100 diamonds", shop.RefreshList).gameObject,
-            "refreshBtn_free", Button(t, "Refresh free", shop.RefreshList).gameObject,
+            "refreshBtn", Button(t, "Refresh 100 diamonds").gameObject,
+            "refreshBtn_free", Button(t, "Refresh free").gameObject,
             "goldPriceText", Text(t, "DiamondPrice"),
             "moneyPriceText", Text(t, "MoneyPrice"));
-        Button(t, "Buy with money", () => shop.Buy(true));
-        Button(t, "Buy with diamonds", () => shop.Buy(false));
+        Button(t, "Buy with money");
+        Button(t, "Buy with diamonds");
 
         UIExchangeMoney exchange = Add<UIExchangeMoney>(panel.transform, "UIExchangeMoney");
         Set(exchange, "diamondText", Text(exchange.transform, "Diamonds", "0"), "moneyText", Text(exchange.transform, "Money", "0"));
-        Button(exchange.transform, "+1", () => exchange.AddDiamond(1));
-        Button(exchange.transform, "-1", () => exchange.AddDiamond(-1));
-        Button(exchange.transform, "Exchange", exchange.Exchange);
+        Button(exchange.transform, "+1");
+        Button(exchange.transform, "-1");
+        Button(exchange.transform, "Exchange");
 
         PurchaseManager purchase = Add<PurchaseManager>(panel.transform, "PurchaseManager");
         ProductUILabel product = Add<ProductUILabel>(Prefabs(purchase.transform), "ProductUILabel");
