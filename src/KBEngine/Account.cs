@@ -6,66 +6,67 @@
  */
 namespace KBEngine
 {
-    public class Account : Entity
-    {
-        public override void __init__()
-        {
-            Event.registerIn("reqSearchGame", this, "reqSearchGame");
-            Event.registerIn("reqCancelSearchGame", this, "reqCancelSearchGame");
-            Event.registerIn("reqOnGameMapLoaded", this, "reqOnGameMapLoaded");
-            Event.registerIn("reqSendMsg", this, "reqSendMsg");
-            Event.registerIn("reqLeaveGame", this, "reqLeaveGame");
-            Event.fireOut("onLoginSuccessfully", KBEngineApp.app.entity_uuid, id, this);
-        }
 
-        public void reqSearchGame(string userId)
-        {
-            baseCall("reqSearchGame", userId);
-        }
+public class Account : Entity
+{
+	public override void __init__()
+	{
+		Event.registerIn("reqSearchGame", this, "reqSearchGame");
+		Event.registerIn("reqCancelSearchGame", this, "reqCancelSearchGame");
+		Event.registerIn("reqOnGameMapLoaded", this, "reqOnGameMapLoaded");
+		Event.registerIn("reqSendMsg", this, "reqSendMsg");
+		Event.registerIn("reqLeaveGame", this, "reqLeaveGame");
+		Event.fireOut("onLoginSuccessfully", KBEngineApp.app.entity_uuid, id, this);
+	}
 
-        public void reqCancelSearchGame()
-        {
-            baseCall("reqCancelSearchGame");
-        }
+	public void reqSearchGame(string userId)
+	{
+		baseCall("reqSearchGame", userId);
+	}
 
-        public void reqOnGameMapLoaded()
-        {
-            baseCall("reqOnGameMapLoaded");
-        }
+	public void reqCancelSearchGame()
+	{
+		baseCall("reqCancelSearchGame");
+	}
 
-        public void reqSendMsg(string msg)
-        {
-            baseCall("reqSendMsg", msg);
-        }
+	public void reqOnGameMapLoaded()
+	{
+		baseCall("reqOnGameMapLoaded");
+	}
 
-        public void reqLeaveGame()
-        {
-            baseCall("reqLeaveGame");
-        }
+	public void reqSendMsg(string msg)
+	{
+		baseCall("reqSendMsg", msg);
+	}
 
-        public void onSearchGameResult(byte retcode, string data)
-        {
-            Event.fireOut("onSearchGameResult", retcode, data);
-        }
+	public void reqLeaveGame()
+	{
+		baseCall("reqLeaveGame");
+	}
 
-        public void onBattleReady()
-        {
-            Event.fireOut("onBattleReady");
-        }
+	public void onSearchGameResult(byte retcode, string data)
+	{
+		Event.fireOut("onSearchGameResult", retcode, data);
+	}
 
-        public void onReceiveMsg(string msg)
-        {
-            Event.fireOut("onReceiveMsg", msg);
-        }
+	public void onBattleReady()
+	{
+		Event.fireOut("onBattleReady");
+	}
 
-        public void onLeaveGame()
-        {
-            Event.fireOut("onLeaveGame");
-        }
+	public void onReceiveMsg(string msg)
+	{
+		Event.fireOut("onReceiveMsg", msg);
+	}
 
-        public void onPlayerQuit(string userId)
-        {
-            Event.fireOut("onReceiveMsg", new BattleMessage { netId = userId, id = Battlemsg_ID.Quit }.ToString());
-        }
-    }
+	public void onLeaveGame()
+	{
+		Event.fireOut("onLeaveGame");
+	}
+
+	public void onPlayerQuit(string userId)
+	{
+		Event.fireOut("onReceiveMsg", new BattleMessage { netId = userId, id = Battlemsg_ID.Quit }.ToString());
+	}
+}
 }
