@@ -14,7 +14,7 @@ public class AttackDistanceBuff_Skill : SkillItem
     public override void AutoRelease(BaseCharacter character)
     {
 
-        if (character.combat_flag != info.flag)
+        if ((character.combat_flag != info.flag) ^ (info.type == SkillType.Debuff))
             return;
         Apply(character);
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 移动速度Buff/Debuff
+/// 攻击速度Buff/Debuff
 /// </summary>
 public class AttackSpeedBuff_Skill : SkillItem
 {
@@ -32,7 +32,7 @@ public class AttackSpeedBuff_Skill : SkillItem
     {
         if (info.level < 1)
             return;
-        float attackSpeed = character.info.baseAttribute.moveSpeed;
+        float attackSpeed = 1 / character.info.baseAttribute.attackRate;
 
         if (info.type == SkillType.Debuff)
         {
@@ -42,7 +42,7 @@ public class AttackSpeedBuff_Skill : SkillItem
         {
             attackSpeed = attackSpeed + attackSpeed * (0.1f + 0.01f * info.level);
         }
-        character.info.baseAttribute.moveSpeed = attackSpeed;
+        character.info.baseAttribute.attackRate = 1 / attackSpeed;
     }
 
 

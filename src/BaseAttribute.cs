@@ -24,7 +24,7 @@ public struct BaseAttribute
 		l.damage += r.damage;
 		l.attackRate += r.attackRate;
 		l.defence += r.defence;
-		l.hp -= r.defence;
+		l.hp += r.hp;
 		l.moveSpeed += r.moveSpeed;
 		return l;
 	}

@@ -20,7 +20,6 @@ public class BaseStation : BaseCharacter
         info.defenceType = DefenceType.NoDefence;
         center = transform.Find("Center").transform;
         point = transform.Find("Point").transform;
-        netId = combat_flag.GetHashCode() + "10086";
         if (tag.Equals("MyStation"))
         {
             combat_flag = 1;
@@ -29,6 +28,7 @@ public class BaseStation : BaseCharacter
         {
             combat_flag = 2;
         }
+        netId = combat_flag.GetHashCode() + "10086";
         base.Start();
     }
     protected override void OnAttack(Damage damage)

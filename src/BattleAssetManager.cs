@@ -69,7 +69,7 @@ public class BattleAssetManager : MonoBehaviour {
 
 
 
-            if (this.info.oil <= this.info.maxOil) {
+            if (this.info.oil < this.info.maxOil) {
                 this.info.oil += info.oilAddStep;
                 oilLimit -= info.oilAddStep;
                 costOil += info.oilAddStep;

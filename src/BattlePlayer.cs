@@ -14,6 +14,11 @@ public class BattlePlayer : MonoBehaviour
 		EventModule.registerOut("onReleaseSkill",this,"onReleaseSkill");		
 	}
 	
+	void OnDestroy()
+	{
+		EventModule.deregisterOut(this);
+	}
+	
 	public void onReleaseSkill(string data)
 	{
 		string s = data.ToString();

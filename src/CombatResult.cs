@@ -333,10 +333,10 @@ public class CombatResult:MonoBehaviour
 		}
 		else
 		{
-			SetTotalNum(br.friendDiedCharacterList);
+			SetTotalNum(br.enemyDiedCharacterList);
 			GameController.core.account.AddExp(expPeopleNum);
 
-			SetTotalNum(br.enemyDiedCharacterList);
+			SetTotalNum(br.friendDiedCharacterList);
 		}
 
 		DatabaseMgr.AddBaseAsset(new BaseAsset(-expOilNum, 0,0,0,0));

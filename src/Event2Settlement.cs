@@ -27,7 +27,7 @@ public class Event2Settlement : Event1Settlement
         BaseAsset asset = new BaseAsset();
 
         int diffculty = GlobalDefine.SELECTED_EVENT.difficulty+1;
-        asset.money = (GlobalDefine.SELECTED_EVENT.bonus - count * 100) * (diffculty*diffculty);
+        asset.money = Mathf.Max(0, GlobalDefine.SELECTED_EVENT.bonus - count * 100) * (diffculty*diffculty);
         dscore.DatabaseMgr.AddBaseAsset(asset);
 
         Dialog.Instance.LogWarning("Finished,rewards：" + asset.ToDescription(true));
@@ -41,7 +41,7 @@ public class Event2Settlement : Event1Settlement
         countText.text = "Death toll：" + count;
 
         int diffculty = GlobalDefine.SELECTED_EVENT.difficulty + 1;
-        bonusText.text = "Remaining：" + (GlobalDefine.SELECTED_EVENT.bonus - count * 100) * (diffculty * diffculty);
+        bonusText.text = "Remaining：" + Mathf.Max(0, GlobalDefine.SELECTED_EVENT.bonus - count * 100) * (diffculty * diffculty);
 
         if (count == 50)
         {

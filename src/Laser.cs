@@ -40,8 +40,8 @@ public class Laser : AOEBullet
 		if(origin == Vector3.zero)
 		{
 			origin = transform.position;
-			targetPos = source.transform.forward * distance;
-			transform.rotation = Quaternion.FromToRotation(origin,targetPos);
+			targetPos = origin + source.transform.forward * distance;
+			transform.rotation = Quaternion.FromToRotation(Vector3.forward,targetPos - origin);
 		}
 		//targetPos是子弹的终点
 		if(Vector3.Distance(transform.position,targetPos) > 0.5f )

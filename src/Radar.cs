@@ -94,6 +94,7 @@ public class Radarbuff : MonoBehaviour
         info.Init(targetInfo);
         targetInfo.baseAttribute.attackRate += info.attackRateValue;
         targetInfo.attackDistance += info.attackDistanceValue;
+        timer = Time.time;
         init = true;
     }
     void Update()

@@ -10,16 +10,12 @@ public class StationHPBuff_Skill : SkillItem
         BaseCharacter wantAddBuffTarget = null;
         if (info.type == SkillType.Debuff)
         {
-            if (info.flag == 1)
-                return;
-            wantAddBuffTarget = GameObject.FindGameObjectWithTag("EnemyStation").GetComponent<CharacterLabel>().target;
+            wantAddBuffTarget = GameObject.FindGameObjectWithTag(info.flag == 1 ? "EnemyStation" : "MyStation").GetComponent<CharacterLabel>().target;
             Apply(wantAddBuffTarget);
         }
         else
         {
-            if (info.flag == 2)
-                return;
-            wantAddBuffTarget = GameObject.FindGameObjectWithTag("MyStation").GetComponent<CharacterLabel>().target;
+            wantAddBuffTarget = GameObject.FindGameObjectWithTag(info.flag == 1 ? "MyStation" : "EnemyStation").GetComponent<CharacterLabel>().target;
             Apply(wantAddBuffTarget);
         }
 

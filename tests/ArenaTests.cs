@@ -193,6 +193,10 @@ public class ArenaTests : IDisposable
                 Assert.Matches("Players1/PlayerLabel.*/Name: Ada(.|\n)*Players2/PlayerLabel.*/Name: Ada", p.Do("show"));
             }
             Assert.Equal(2, b.Get(() => GlobalDefine.PLAYER_FLAG));
+            foreach (Player p in new[] { a, b })
+            {
+                Assert.Equal(110 * 1.11f, (float)p.Get(() => BattleManager.instance.enemyStation.info.baseAttribute.hp), 3);
+            }
         }
     }
 
@@ -210,6 +214,7 @@ public class ArenaTests : IDisposable
             a.Get(() => BattleManager.instance.friendRoot.GetComponentInChildren<BaseCharacterUnit>().info.baseAttribute.hp = 50);
             Run(() => (float)b.Get(UnitHp) == 50, a, b);
             Assert.Equal(50f, b.Get(UnitHp));
+            b.Get(() => BattleManager.instance.friendRoot.GetComponentInChildren<BaseCharacterUnit>().info.baseAttribute.hp = 0);
             a.Do("call CombatResult ExitCombat");
             Run(() => a.Output.Contains("scene loaded: World") && b.Do("show Dialog").Contains("your enemy has surrendered"), a, b);
             Assert.Contains("Title: Surrendered", b.Do("run 5", "show"));
@@ -219,6 +224,7 @@ public class ArenaTests : IDisposable
             Assert.Equal("0:0:1:0", a.Get(() => GameController.core.gameResources.PVPInfo.ToString()));
             Assert.Equal(1, a.Get(() => Session.Query(UnityEngine.Application.persistentDataPath, "PlayerData", "select total from PVP")[0][0]));
             Assert.Equal("0:2:1:1", b.Get(() => GameController.core.gameResources.PVPInfo.ToString()));
+            Assert.Equal(1, b.Get(() => GameController.core.account.exp));
         }
     }
 

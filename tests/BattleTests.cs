@@ -69,6 +69,25 @@ public class BattleTests
     }
 
     [Fact]
+    public void OilAtItsLimitTakesNothingFromTheReserve()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () => { Session.StartInWorld(); Session.Quit(); });
+        Session.Query(dir, "PlayerData", "update Asset set oil = @p0", 40);
+        Session.Run(dir, () =>
+        {
+            EnterBattle();
+            for (int i = 0; i < 20; i++)
+            {
+                Session.Do("run 50");
+                Assert.DoesNotContain("Not enough oil", Session.Show("Dialog"));
+            }
+            Assert.Equal(33, BattleAssetManager.Instance.info.oil);
+            Session.Quit();
+        });
+    }
+
+    [Fact]
     public void EnemyWavesComeAtTheirTimes()
     {
         Session.Run(Session.NewDataDir(), () =>
@@ -116,6 +135,24 @@ public class BattleTests
             Assert.Equal(soldier.baseAttribute.damage, enemy.info.baseAttribute.damage, 3);
             Assert.Equal(110 * 1.11f, BattleManager.instance.friendStation.info.baseAttribute.hp, 3);
             Assert.Equal(33, BattleAssetManager.Instance.info.maxOil);
+            Session.Quit();
+        });
+    }
+
+    [Fact]
+    public void QuickTriggerShortensTheTimeBetweenShotsAndForcedMarchRaisesTheSpeed()
+    {
+        Session.Run(Session.NewDataDir(), () =>
+        {
+            Session.StartInWorld();
+            Session.Do("call UIWorldMgr OnCommanderBtnClick", "run 2", "call CommanderUILabel#2 OnClick", "call UICommanderPanel UpgradeCommander", "run 1",
+                "call Dialog OK", "call UIWorldMgr OnArmyBtnClick", "run 20", "call UIArmySettingPanel MoveToNextCommander", "run 20",
+                "call UIArmySettingPanel ClickCharacterByIdToBattle 1", "call UIArmySettingPanel SelectCommander");
+            Session.Do("call WorldMapMgr ClickById 2", "run 1", "call UIMapPanel Attack", "run 3", "call SpawnFirendUI#1 Release", "run 1");
+            BaseInfo soldier = GameController.core.gameResources.GetCharacterItem(1).info;
+            BaseCharacterUnit friend = Units(BattleManager.instance.friendRoot)[0];
+            Assert.Equal(soldier.baseAttribute.attackRate / 1.11f, friend.info.baseAttribute.attackRate, 3);
+            Assert.Equal(soldier.baseAttribute.moveSpeed * 1.11f, friend.info.baseAttribute.moveSpeed, 3);
             Session.Quit();
         });
     }
@@ -241,5 +278,19 @@ public class BattleTests
             Session.Quit();
         });
         Assert.Equal(new object[] { 2, 8900 }, Session.Query(escort, "PlayerData", "select count, (select money from Asset) from Events where id = 2")[0]);
+        Session.Query(escort, "PlayerData", "update Events set bonus = @p0 where id = 2", 50);
+        Session.Run(escort, () =>
+        {
+            Session.StartInWorld();
+            GameController.core.account.level = 6;
+            Session.Do("call UIWorldMgr OnEventBtnClick", "run 1", "call UIEventGrid#6 OnClick", "call Dialog OK", "run 3", "call SpawnFirendUI#1 Release", "run 2");
+            Units(BattleManager.instance.friendRoot)[0].info.baseAttribute.hp = 0;
+            Session.Do("run 2");
+            Assert.Contains("Bonus: Remaining：0", Session.Show("Event1Settlement"));
+            BattleManager.instance.enemyStation.info.baseAttribute.hp = 0;
+            Session.Do("run 2");
+            Session.Quit();
+        });
+        Assert.Equal(8900, Session.Query(escort, "PlayerData", "select money from Asset")[0][0]);
     }
 }
