@@ -26,14 +26,14 @@ public class DSTweenPosition : MonoBehaviour
 
     public void PlayForward()
     {
-        if (Vector3.Distance(rt.position, from) < 0.1f) return;
+        if (Vector3.Distance(rt.localPosition, from) < 0.1f) return;
         rt.localPosition = from;
         isForward = true;
     }
 
     public void PlayReverse()
     {
-        if (Vector3.Distance(rt.position, to) < 0.1f) return;
+        if (Vector3.Distance(rt.localPosition, to) < 0.1f) return;
 
         rt.localPosition = to;
         isForward = false;

@@ -42,7 +42,7 @@ public class EventUILabel : MonoBehaviour
 
     public void Refresh()
     {
-        if (System.DateTime.Now.Day != this.lastRefreshTime.Day)
+        if (System.DateTime.Now.Date != this.lastRefreshTime.Date)
         {
             if (System.DateTime.Now.Hour >= 3)
             {

@@ -70,8 +70,8 @@ public class GameResources
 			string intro = "Reserved position";
 			BaseInfo characterInfo = new BaseInfo ();
 			characterInfo.id = id;
-			intro = characterInfo.intro;
 			dscore.DatabaseMgr.GetCharacterInfo (characterInfo);
+			intro = characterInfo.intro;
 			CharacterItem item = new CharacterItem (characterInfo, intro, characterInfo.expendPeopleNum * 10);
 			item.type = DSTranslation.GetCharacterType(id);
 			army.Add (item);

@@ -19,5 +19,6 @@ public class MoveAndScaleMap : MonoBehaviour, IDragHandler, IBeginDragHandler
     {
         target = GameObject.FindGameObjectWithTag("CountryMapManager").transform;
         offset = target.position - Input.mousePosition;
+        oldPosition = target.position;
     }
 }

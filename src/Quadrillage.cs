@@ -57,7 +57,7 @@ public class Quadrillage : MonoBehaviour
 				if (i == 0)
 					continue;
 
-				float y = i * p / 45 *latitudeR;
+				float y = i * p / 90 *latitudeR;
 
 				vertices.Add(new Vector3(-latitudeR, y, 0));
 				vertices.Add(new Vector3(latitudeR, y, 0));
@@ -116,7 +116,7 @@ public class Quadrillage : MonoBehaviour
 		int index = -1;
 
 		// degrees longitude difference between each line
-		int step = 180 / _longitudeStepping;
+		int step = _longitudeStepping;
 
 		// equator
 		float p = 0;

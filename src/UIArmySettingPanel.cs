@@ -2,8 +2,8 @@
  * Lets the player cycle through activated commanders and move activated units between that
  * commander's battle list and a rest list. Show collects commanders above level 0 and starts from
  * GlobalDefine.SELECTED_COMMANDER. It then rebuilds the view through a chain of coroutines: skills
- * first, then battle units, then rest units, each adding one entry per frame. refreshFinished
- * blocks another rebuild until the chain ends. Moving a unit changes currentCommander.army only in
+ * first, then battle units, then rest units, each adding one entry per frame. A new rebuild stops
+ * a chain still running. Moving a unit changes currentCommander.army only in
  * memory; SaveChange writes it to the database.
  */
 using UnityEngine;
@@ -67,6 +67,12 @@ public class UIArmySettingPanel : BaseUIPanel
     private bool refreshFinished = true;
     void UpdateCommanderInfo()
     {
+        // A chain still building is for the commander shown before: it stops and the view is rebuilt.
+        if (!refreshFinished)
+        {
+            StopAllCoroutines();
+            refreshFinished = true;
+        }
         if (refreshFinished)
         {
             refreshFinished = false;

@@ -76,7 +76,7 @@ public class UIDailyRewardPanel : MonoBehaviour
 
         if (grid.index >= 2)
         {
-            if (grids[grid.index - 2].takeTime.Day == DateTime.Now.Day || grids[grid.index - 2].takeTime == DateTime.MinValue)
+            if (grids[grid.index - 2].takeTime.Date == DateTime.Now.Date || grids[grid.index - 2].takeTime == DateTime.MinValue)
             {
                 return false;
             }

@@ -38,7 +38,7 @@ public class UIEventGrid : MonoBehaviour
         {
             int start = int.Parse(infos[0]);
             int end = int.Parse(infos[1]);
-            int num = UnityEngine.Random.Range(start, end);
+            int num = UnityEngine.Random.Range(start, end + 1);
             info.orderline = num.ToString();
         }
     }

@@ -49,7 +49,7 @@ public class UITester : MonoBehaviour
                     bool on_ui = EventSystem.current.IsPointerOverGameObject(t.fingerId);
                     if (on_ui)
                     {
-                        return;
+                        continue;
                     }
 
                     GameObject go = RayCast(t.position);

@@ -80,6 +80,7 @@ public class UI_RD_Center : BaseUIPanel
     /// layout sizing in CreateArmyList.
     /// </summary>
     private float defaultSize;
+    private Coroutine expendGridList;
     private void Awake()
     {
         Instance = this;
@@ -177,9 +178,11 @@ public class UI_RD_Center : BaseUIPanel
         charImage.sprite = currentGrid.icon.sprite;
 
         UpdateExpend(item);
-        // Rebuilt on every Refresh. The coroutine first removes the old item grids, then adds one
-        // grid per expendObjList entry, one per frame.
-        StartCoroutine(CreateExpendItemGridList());
+        // Rebuilt on every Refresh, stopping a rebuild still running. The coroutine first removes
+        // the old item grids, then adds one grid per expendObjList entry, one per frame.
+        if (expendGridList != null)
+            StopCoroutine(expendGridList);
+        expendGridList = StartCoroutine(CreateExpendItemGridList());
 
         Text t = activate_upgrade_But.GetComponentInChildren<Text>();
         // Level 0 units get the Active label and the tips object; activated units get Upgrade. The

@@ -14,8 +14,10 @@ public class BaseTests
         Session.Run(dir, () =>
         {
             Session.StartInWorld();
-            Session.Do("call UIWorldMgr OnRDCenterBtnClick", "run 20", "call UI_RD_Center ClickCharacterGrid 3", "run 5");
+            GameController.core.gameResources.GetCharacterItem(1).info.level = 5;
+            Session.Do("call UIWorldMgr OnRDCenterBtnClick", "run 20", "call UI_RD_Center ClickCharacterGrid 1", "call UI_RD_Center ClickCharacterGrid 3", "run 5");
             string shown = Session.Show("UI_RD_Center");
+            Assert.DoesNotContain("Armor Alloy", shown);
             Assert.Contains("Unit/Level: Unactivated", shown);
             Assert.Contains("Cost: 800 | 50", shown);
             Assert.Contains("Steel Plate", shown);
@@ -57,6 +59,8 @@ public class BaseTests
             Assert.Contains("Level: Lv.2", Session.Show("UICommanderPanel"));
             Session.Do("call UIWorldMgr OnArmyBtnClick", "run 20", "call UIArmySettingPanel MoveToNextCommander", "call UIArmySettingPanel SelectCommander");
             Assert.Equal(1, GameController.core.account.currCommand);
+            Session.Do("run 20", "call UIArmySettingPanel MoveToNextCommander", "run 1", "call UIArmySettingPanel MoveToNextCommander", "run 20");
+            Assert.Contains("UIArmySettingPanel/Name: Elena Voss", Session.Show("UIArmySettingPanel"));
             Session.Quit();
         });
         Assert.Equal("1|3,1;4,2;5,1;9,1;|1", string.Join("|", Session.Query(dir, "PlayerData", "select level, skills, activateSt from Commander where id = 1")[0]));

@@ -113,6 +113,16 @@ namespace UnityEngine
             return coroutine;
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine.Stop();
+        }
+
+        public void StopAllCoroutines()
+        {
+            EngineLoop.StopCoroutines(this);
+        }
+
         public void Invoke(string methodName, float time)
         {
             MethodInfo method = EngineLoop.FindMethod(GetType(), methodName, 0);
