@@ -31,6 +31,7 @@ public class SQliteHelper {
             dbConnection.Open();
         } catch (Exception e) {
             Debug.Log(e);
+            throw;
         }
 
     }
@@ -55,6 +56,10 @@ public class SQliteHelper {
     /// 执行sql语句，获得结果集
     /// </summary>  
     public SqliteDataReader ExecuteQuery(string sqlQuery) {
+        if (dbReader != null)
+            dbReader.Dispose();
+        if (dbCommand != null)
+            dbCommand.Dispose();
         //初始化
         dbCommand = dbConnection.CreateCommand();
         //设置需要执行的命令

@@ -35,4 +35,18 @@ public class StartTests
         });
         Assert.Single(Session.Query(dir, "PlayerData", "select v_userId from tbl_StoredUserIdPassworld where v_userId = @p0", userId));
     }
+
+    [Fact]
+    public void AnAccountSavedWithoutANicknameLogsInAndIsAskedForOne()
+    {
+        string dir = Session.NewDataDir();
+        Session.Run(dir, () => { Session.StartInWorld(); Session.Quit(); });
+        Session.Query(dir, "PlayerData", "update tbl_Account set v_nickName = NULL");
+        Session.Run(dir, () =>
+        {
+            Session.StartInWorld("Bo");
+            Assert.Contains("Name: Bo", Session.Show("PlayerUI"));
+            Session.Quit();
+        });
+    }
 }

@@ -56,7 +56,7 @@ namespace dscore
             foreach (FieldInfo fieldInfo in fields)
             {
                 string valueName = "v_" + fieldInfo.Name;
-                if (dict.ContainsKey(valueName))
+                if (dict.ContainsKey(valueName) && !(dict[valueName] is DBNull))
                 {
                     fieldInfo.SetValue(this, dict[valueName]);
                 }

@@ -157,7 +157,7 @@ namespace dscore
             }
             else
             {
-                info.regtime = DateTime.Now.Millisecond;
+                info.regtime = Time.time;
             }
             str = db.GetValue_m(1);
             if (str != string.Empty)
@@ -166,7 +166,7 @@ namespace dscore
             }
             else
             {
-                info.lasttime = DateTime.Now.Millisecond;
+                info.lasttime = Time.time;
             }
             str = db.GetValue_m(2);
             if (str != string.Empty)
@@ -175,7 +175,7 @@ namespace dscore
             }
             else
             {
-                info.clearTime = DateTime.Now.Millisecond;
+                info.clearTime = Time.time;
             }
             GameController.core.account.currCommand = db.GetInt(3);
             info.level = db.GetInt(4);
@@ -909,7 +909,7 @@ namespace dscore
         {
             db = DatabaseMgr.GetDB("PlayerData");
 
-            db.ExecuteQuery("update CameraPosition set position = '" + cam.cam.transform.position + "',"
+            db.ExecuteQuery("update CameraPosition set position = '" + cam.cam.transform.position.ToString("R") + "',"
                 + "hight = '" + cam.cam.orthographicSize + "' where id=" + cam.id);
             db.CloseSqliteConnection();
         }
@@ -927,7 +927,7 @@ namespace dscore
         internal static int GetResLimitByType(ResType kind)
         {
             db = DatabaseMgr.GetDB("MainData");
-            db.ExecuteQuery("select limit from MarketRate where rowid = " + ((int)kind + 1));
+            db.ExecuteQuery("select \"limit\" from MarketRate where rowid = " + ((int)kind + 1));
             int count = db.GetInt(0);
             db.CloseSqliteConnection();
             return count;

@@ -74,6 +74,7 @@ namespace dscore
 		{
 			EventModule.deregisterIn(this);
 			EventModule.deregisterOut(this);
+			KBEngine.Event.deregisterOut(this);
 		}
 	}
 }

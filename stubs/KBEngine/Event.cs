@@ -35,6 +35,11 @@ namespace KBEngine
             Deregister(eventsIn, obj);
         }
 
+        public static void deregisterOut(object obj)
+        {
+            Deregister(eventsOut, obj);
+        }
+
         public static void fireIn(string eventName, params object[] args)
         {
             firedIn.Add(new KeyValuePair<string, object[]>(eventName, args));
