@@ -281,9 +281,8 @@ public class BattleTests
         Session.Query(escort, "PlayerData", "update Events set bonus = @p0 where id = 2", 50);
         Session.Run(escort, () =>
         {
-            Session.StartInWorld();
-            GameController.core.account.level = 6;
-            Session.Do("call UIWorldMgr OnEventBtnClick", "run 1", "call UIEventGrid#6 OnClick", "call Dialog OK", "run 3", "call SpawnFirendUI#1 Release", "run 2");
+            EnterEvent(6);
+            Session.Do("call SpawnFirendUI#1 Release", "run 2");
             Units(BattleManager.instance.friendRoot)[0].info.baseAttribute.hp = 0;
             Session.Do("run 2");
             Assert.Contains("Bonus: Remaining：0", Session.Show("Event1Settlement"));
