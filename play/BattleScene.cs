@@ -81,7 +81,7 @@ public static class BattleScene
         {
             commander.skillGrids[i] = Go("Skill" + (i + 1), ct).AddComponent<SkillReleaseGrid>();
         }
-        commander.characterUIItems = new SpawnFirendUI[8];
+        commander.characterUIItems = new SpawnFriendUI[8];
         for (int i = 0; i < commander.characterUIItems.Length; i++)
         {
             commander.characterUIItems[i] = Slot(Go("Slot" + (i + 1), ct).transform, assets);
@@ -98,8 +98,8 @@ public static class BattleScene
             pool.skills.Add(skill);
         }
 
-        BattleInditace inditace = Add<BattleInditace>(t, "BattleInditace");
-        inditace.icons = new[] { Image(inditace.transform, "Pos1"), Image(inditace.transform, "Pos2"), Image(inditace.transform, "Pos3") };
+        BattleIndicator indicator = Add<BattleIndicator>(t, "BattleIndicator");
+        indicator.icons = new[] { Image(indicator.transform, "Pos1"), Image(indicator.transform, "Pos2"), Image(indicator.transform, "Pos3") };
         LayInformationBar(t);
         Add<UIGameConsole>(t, "UIGameConsole").text = Text(t.Find("UIGameConsole"), "Text");
         Add<BattleHUDText>(t, "HUDText").gameObject.AddComponent<bl_HUDText>();
@@ -172,9 +172,9 @@ public static class BattleScene
         return unit;
     }
 
-    static SpawnFirendUI Slot(Transform t, BattleAssetUI assets)
+    static SpawnFriendUI Slot(Transform t, BattleAssetUI assets)
     {
-        SpawnFirendUI slot = t.gameObject.AddComponent<SpawnFirendUI>();
+        SpawnFriendUI slot = t.gameObject.AddComponent<SpawnFriendUI>();
         slot.combatResources = assets;
         slot.cdImage = Image(t, "CD");
         Text(t, "TankNum");

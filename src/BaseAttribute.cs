@@ -10,13 +10,13 @@ public struct BaseAttribute
 	public float attackRate;
 	
 	
-	public BaseAttribute(float att,float hp, float def,float moveS,float attS)
+	public BaseAttribute(float damage,float hp, float defence,float moveSpeed,float attackRate)
 	{
-		damage = att;
+		this.damage = damage;
 		this.hp = hp;
-		moveSpeed = moveS;
-		attackRate = attS;
-		defence = def;
+		this.moveSpeed = moveSpeed;
+		this.attackRate = attackRate;
+		this.defence = defence;
 	}
 	
 	public static BaseAttribute operator + (BaseAttribute l,BaseAttribute r)

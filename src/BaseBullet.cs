@@ -52,10 +52,10 @@ public class BaseBullet : MonoBehaviour
 			if(effect != null)
 			{
 				//生成命中效果
-				Transform eJoitn = target.transform.Find("Pt");
-				if(eJoitn != null)
+				Transform effectPoint = target.transform.Find("Pt");
+				if(effectPoint != null)
 				{
-					Instantiate(effect, eJoitn.position, Quaternion.identity);
+					Instantiate(effect, effectPoint.position, Quaternion.identity);
 				}
 			}
 		}

@@ -88,7 +88,7 @@ public class BaseInfo : ICloneable{
         maxHP = baseAttribute.hp;
     }
 
-    public string ToDiscribe() {
+    public string ToDescribe() {
         init();
         string str = "{0,-9}"+"Lv: {10,-18}\n"+
                      "HP: {1,-8:f2} Att: {2,-8:f2} Def: {3,-8:f2}\n"+

@@ -7,10 +7,10 @@ public class BaseStation : BaseCharacter
     float timer = 0;
     public float minSyncHold = 0.2f;
 
-    public void SetStationHp(int comIv)
+    public void SetStationHp(int commanderLevel)
     {
-        info.level = comIv;
-        info.baseAttribute.hp = 100 + comIv * 10;
+        info.level = commanderLevel;
+        info.baseAttribute.hp = 100 + commanderLevel * 10;
         info.maxHP = info.baseAttribute.hp;
         characterType = CharacterType.Station;
         AddBloodBar();

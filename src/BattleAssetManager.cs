@@ -9,7 +9,7 @@ public class BattleAssetManager : MonoBehaviour {
 
 
     public BattleAssetInfo info;
-    private int oilLimit;
+    private int oilReserve;
     public static int costOil; 
 
 
@@ -45,14 +45,14 @@ public class BattleAssetManager : MonoBehaviour {
     }
 
     internal void init() {
-        oilLimit = GameController.core.gameResources.baseAsset.oil;
+        oilReserve = GameController.core.gameResources.baseAsset.oil;
         if (GameController.core.gameResources.baseAsset.oil > info.maxOil) {
             info.oil = info.maxOil;
-            oilLimit -= info.maxOil;
+            oilReserve -= info.maxOil;
             costOil += info.maxOil;
         } else {
             info.oil = GameController.core.gameResources.baseAsset.oil;
-            oilLimit -= GameController.core.gameResources.baseAsset.oil;
+            oilReserve -= GameController.core.gameResources.baseAsset.oil;
             costOil += GameController.core.gameResources.baseAsset.oil;
         }
         
@@ -61,7 +61,7 @@ public class BattleAssetManager : MonoBehaviour {
     //自动增加资源
     IEnumerator AutoAddResources() {
         while (true) {
-            if (oilLimit - info.oilAddStep <= 0) {
+            if (oilReserve - info.oilAddStep <= 0) {
                 Dialog.Instance.LogWarning("Not enough oil");
                 yield break;
             }
@@ -71,7 +71,7 @@ public class BattleAssetManager : MonoBehaviour {
 
             if (this.info.oil < this.info.maxOil) {
                 this.info.oil += info.oilAddStep;
-                oilLimit -= info.oilAddStep;
+                oilReserve -= info.oilAddStep;
                 costOil += info.oilAddStep;
 
             }

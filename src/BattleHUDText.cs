@@ -16,8 +16,8 @@ public class BattleHUDText : MonoBehaviour
         if (damage > 5f && character.transform)
         {
             var rand = Random.Range(1, 9);
-            var guid = (bl_Guidance)rand;
-            hudtext.NewText("- " + damage.ToString("f0"), character.transform, Color.red, 42, guid);
+            var guidance = (bl_Guidance)rand;
+            hudtext.NewText("- " + damage.ToString("f0"), character.transform, Color.red, 42, guidance);
         }
     }
 

@@ -84,24 +84,24 @@ public class BattleManager : Singleton<BattleManager>
 	
 	void FindSpawnPos(string posName,List<Transform> posList)
 	{
-		Transform friendSpawnPos = this.transform.Find(posName);
-		if(friendSpawnPos)
+		Transform spawnRoot = this.transform.Find(posName);
+		if(spawnRoot)
 		{
-			for(int i=0;i<friendSpawnPos.childCount;i++)
+			for(int i=0;i<spawnRoot.childCount;i++)
 			{
-				posList.Add(friendSpawnPos.GetChild(i));
+				posList.Add(spawnRoot.GetChild(i));
 			}
 		}
 	}
 
-	public BaseCharacterUnit SpawnCharacter(int id,NetworkPlayer player,string cId)
+	public BaseCharacterUnit SpawnCharacter(int id,NetworkPlayer player,string netId)
 	{
 		BaseCharacterUnit character = null;
 		if(player.flag == 2)
 			 character = SpawnEnemy(id);
 		else
 			 character = SpawnFriend(id);
-		character.Init(GameController.core.gameResources.GetCharacterItem(id).info,player,cId,player.GetCharacter(id));
+		character.Init(GameController.core.gameResources.GetCharacterItem(id).info,player,netId,player.GetCharacter(id));
 		return character;
 	}
 	
@@ -116,10 +116,10 @@ public class BattleManager : Singleton<BattleManager>
 		return character;
 	}
 	
-	int i =0;
+	int friendSpawnIndex =0;
 	public BaseCharacterUnit SpawnFriend(int id)
 	{
-		var battleInidace = BattleInditace.instance;
+		var indicator = BattleIndicator.instance;
 		
 		BaseCharacterUnit character = Instantiate(GetCharacterPrefab(id)) as BaseCharacterUnit;
 		character.transform.position = friendCurrentSpawnPos;
@@ -128,24 +128,24 @@ public class BattleManager : Singleton<BattleManager>
 		character.station = enemyStation;
 		
 		character.transform.SetParent(friendRoot,true);
-		i += 1;
-		if(i >= friendPos.Count)
+		friendSpawnIndex += 1;
+		if(friendSpawnIndex >= friendPos.Count)
 		{
-			i = 0;
+			friendSpawnIndex = 0;
 		}
-		friendCurrentSpawnPos = friendPos[i].position;
+		friendCurrentSpawnPos = friendPos[friendSpawnIndex].position;
 		if(GlobalDefine.PLAYER_FLAG == 1)
 		{
-			battleInidace.Show(i);
+			indicator.Show(friendSpawnIndex);
 		}
 
 		return character;
 	}
 	
-	int ei = 0;
+	int enemySpawnIndex = 0;
 	public BaseCharacterUnit SpawnEnemy(int id)
 	{
-		var battleInidace = BattleInditace.instance;
+		var indicator = BattleIndicator.instance;
 		BaseCharacterUnit character = Instantiate(GetCharacterPrefab(id)) as BaseCharacterUnit;
 		character.transform.position = enemyCurrentSpawnPos;
 		character.transform.localRotation = Quaternion.Euler(0,90,0);
@@ -153,16 +153,16 @@ public class BattleManager : Singleton<BattleManager>
 		character.station = friendStation;
 		character.transform.SetParent(enemyRoot,true);
 
-		ei += 1;
-		if(ei >= enemyPos.Count)
+		enemySpawnIndex += 1;
+		if(enemySpawnIndex >= enemyPos.Count)
 		{
 			enemyCurrentSpawnPos = enemyPos[0].position;
-			ei = 0;
+			enemySpawnIndex = 0;
 		}
-		enemyCurrentSpawnPos = enemyPos[ei].position;
+		enemyCurrentSpawnPos = enemyPos[enemySpawnIndex].position;
 		if(GlobalDefine.PLAYER_FLAG == 2)
 		{
-		battleInidace.Show(ei);
+		indicator.Show(enemySpawnIndex);
 		}
 		return character;
 	}

@@ -34,23 +34,23 @@ public class BattlePlayer : MonoBehaviour
 		SkillPool pool = SkillPool.instance;
 		CommanderPanel panel =  GameObject.FindGameObjectWithTag("Commander").GetComponent<CommanderPanel>();
 
-		string[] skillStr = skillsStr.Split(new char[]{';'},System.StringSplitOptions.RemoveEmptyEntries);
-		for(int i=0;i<skillStr.Length;i++)
+		string[] skillEntries = skillsStr.Split(new char[]{';'},System.StringSplitOptions.RemoveEmptyEntries);
+		for(int i=0;i<skillEntries.Length;i++)
 		{
-			string[] skillBase = skillStr[i].Split(new char[]{','},System.StringSplitOptions.RemoveEmptyEntries);
+			string[] skillFields = skillEntries[i].Split(new char[]{','},System.StringSplitOptions.RemoveEmptyEntries);
 			
-			SkillItem skillPrefab = Instantiate(pool.GetSkill(int.Parse(skillBase[0])));
-			skillPrefab.transform.SetParent(transform);
-			skillPrefab.info.level = int.Parse(skillBase[1]);
-			skillPrefab.player = player;
-			skillPrefab.info.flag = player.flag;
-			skillPrefab.Init();
+			SkillItem skill = Instantiate(pool.GetSkill(int.Parse(skillFields[0])));
+			skill.transform.SetParent(transform);
+			skill.info.level = int.Parse(skillFields[1]);
+			skill.player = player;
+			skill.info.flag = player.flag;
+			skill.Init();
 			
 			if(player.islocalPlayer)
 			{
-				panel.skillGrids[i].Init(skillPrefab);
+				panel.skillGrids[i].Init(skill);
 			}
-			skills.Add(skillPrefab);
+			skills.Add(skill);
 		}
 	}
 	

@@ -22,10 +22,10 @@ public class BloodBar : MonoBehaviour, ICanvasRaycastFilter
     // Use this for initialization
     void Start()
     {
-        GameObject fcv = GameObject.FindGameObjectWithTag("BloodBar");
-        if (fcv != null)
+        GameObject barRoot = GameObject.FindGameObjectWithTag("BloodBar");
+        if (barRoot != null)
         {
-            Transform par = fcv.transform;
+            Transform par = barRoot.transform;
             this.transform.SetParent(par);
         }
     }
@@ -59,8 +59,8 @@ public class BloodBar : MonoBehaviour, ICanvasRaycastFilter
             currentHp = maxHp;
         }
         target = source.transform.Find("Point").position;
-        var tar2d = WorldToScreenPoint(target);
-        transform.position = new Vector3(tar2d.x + OffsetX, tar2d.y + OffsetY, 0);
+        var screenPos = WorldToScreenPoint(target);
+        transform.position = new Vector3(screenPos.x + OffsetX, screenPos.y + OffsetY, 0);
 
         if (currentHp == source.info.baseAttribute.hp)
             return;

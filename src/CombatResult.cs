@@ -27,11 +27,11 @@ public class BattleRecord:MonoBehaviour
 	public void onStationDie(BaseCharacter character)
 	{
 		for (int i = 0; i < friendDiedCharacterList.Count; i++) {
-			SimpleCharacterInfo charactInfo = friendDiedCharacterList[i];
+			SimpleCharacterInfo diedInfo = friendDiedCharacterList[i];
 			
-			CharacterItem character2 = GameController.core.gameResources.GetCharacterItem(charactInfo.info.id);
+			CharacterItem characterItem = GameController.core.gameResources.GetCharacterItem(diedInfo.info.id);
 			
-			DatabaseMgr.SetCharacterNum(charactInfo.info.id,character2.info.num);
+			DatabaseMgr.SetCharacterNum(diedInfo.info.id,characterItem.info.num);
 		}
 		if(character.combat_flag != GlobalDefine.PLAYER_FLAG && BattleManager.state == BattleManagerState.Standalone)
 		{
@@ -229,9 +229,9 @@ public class CombatResult:MonoBehaviour
 		if(olist == null || olist.Count == 0) return;
 		for(int i=0;i<olist.Count;i++)
 		{
-			ObjUIGrid gride = Instantiate(ObjGridPrefab);
-			gride.Init(olist[i],dropObjListRoot,Vector3.one);
-			gride.onClick += grid_onClick;
+			ObjUIGrid grid = Instantiate(ObjGridPrefab);
+			grid.Init(olist[i],dropObjListRoot,Vector3.one);
+			grid.onClick += grid_onClick;
 		}
 	}
 

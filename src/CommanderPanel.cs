@@ -17,7 +17,7 @@ public class CommanderPanel : MonoBehaviour {
     [SerializeField]
     public SkillReleaseGrid[] skillGrids;
     [SerializeField]
-    public SpawnFirendUI[] characterUIItems;
+    public SpawnFriendUI[] characterUIItems;
 
     void Awake() {
         // Must come first, because the standalone branch reads commander, which Init assigns.
@@ -74,7 +74,7 @@ public class CommanderPanel : MonoBehaviour {
 
     public void ClickCharacterMenuById(int characterId) {
         for (int i = 0; i < characterUIItems.Length; i++) {
-            SpawnFirendUI ui = characterUIItems[i];
+            SpawnFriendUI ui = characterUIItems[i];
             // Every slot with a matching id is released, not only the first.
             if (ui.id == characterId) {
                 ui.Release();

@@ -16,7 +16,7 @@ public class DSObject {
         this.num = num;
     }
 
-    public DSObject(int id,int num, string name,int type, int price_m,int price_g, int level,string discribe) {
+    public DSObject(int id,int num, string name,int type, int price_m,int price_g, int level,string describe) {
         this.id = id;
         this.num = num;
         this._name = name;
@@ -24,7 +24,7 @@ public class DSObject {
         this.price_m = price_m;
         this.price_g = price_g;
         this.level = level;
-        this.describe = discribe;
+        this.describe = describe;
     }
 
     public DSObject(DSObject obj) {

@@ -3,9 +3,9 @@ public class Damage
     public float damage;
     public BaseCharacter source;
     public bool realDamage;
-    public Damage(BaseCharacter c,float damage,bool realDamage)
+    public Damage(BaseCharacter source,float damage,bool realDamage)
     {
-        this.source = c;
+        this.source = source;
         this.damage = damage;
         this.realDamage = realDamage;
     }

@@ -53,16 +53,16 @@ public class EnemyCapo : MonoBehaviour
 
     public void SpawnCharacter()
     {
-        BaseCharacterUnit tmp = null;
+        BaseCharacterUnit unit = null;
         if(GlobalDefine.PLAYER_FLAG == 1)
         {
-            tmp = Singleton<BattleManager>.instance.SpawnEnemy(orderList[currentOrder].id);
+            unit = Singleton<BattleManager>.instance.SpawnEnemy(orderList[currentOrder].id);
         } else
         {
-            tmp = Singleton<BattleManager>.instance.SpawnFriend(orderList[currentOrder].id);
+            unit = Singleton<BattleManager>.instance.SpawnFriend(orderList[currentOrder].id);
         }
 
-        tmp.Init(GetCharacter(tmp.info.id));
+        unit.Init(GetCharacter(unit.info.id));
         currentTime = orderList[Mathf.Min(currentOrder + 1, orderList.Count - 1)].time;
         currentOrder++;
     }
@@ -103,8 +103,8 @@ public class EnemyCapo : MonoBehaviour
         int lv = GlobalDefine.SELECTED_MAP.commanderLevel;
         for (int i = 0; i < GameController.core.gameResources.army.Count; i++)
         {
-            BaseInfo newInfo = GameController.core.gameResources.army[i].info;
-            BaseInfo info = new BaseInfo(newInfo);
+            BaseInfo sourceInfo = GameController.core.gameResources.army[i].info;
+            BaseInfo info = new BaseInfo(sourceInfo);
             info.level = lv;
             info.attEnLv = lv;
             info.defEnLv = lv;

@@ -35,8 +35,8 @@ public class Event1Settlement : MonoBehaviour
 
         BaseAsset asset = new BaseAsset();
 
-        int diffculty = GlobalDefine.SELECTED_EVENT.difficulty;
-        asset.money += count * 100 * (diffculty * 2 + 1);
+        int difficulty = GlobalDefine.SELECTED_EVENT.difficulty;
+        asset.money += count * 100 * (difficulty * 2 + 1);
         dscore.DatabaseMgr.AddBaseAsset(asset);
 
         Dialog.Instance.LogWarning("Finished,reward：" + asset.ToDescription(true), 1);
@@ -62,8 +62,8 @@ public class Event1Settlement : MonoBehaviour
         countText.text = "Kill enemy：" + count;
     
 
-        int diffculty = GlobalDefine.SELECTED_EVENT.difficulty;
-        bonusText.text = "Rewards：" + count * 100 * (diffculty * 2 + 1);
+        int difficulty = GlobalDefine.SELECTED_EVENT.difficulty;
+        bonusText.text = "Rewards：" + count * 100 * (difficulty * 2 + 1);
 
         if (count == 50)
         {

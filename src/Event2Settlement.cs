@@ -26,8 +26,8 @@ public class Event2Settlement : Event1Settlement
 
         BaseAsset asset = new BaseAsset();
 
-        int diffculty = GlobalDefine.SELECTED_EVENT.difficulty+1;
-        asset.money = Mathf.Max(0, GlobalDefine.SELECTED_EVENT.bonus - count * 100) * (diffculty*diffculty);
+        int difficulty = GlobalDefine.SELECTED_EVENT.difficulty+1;
+        asset.money = Mathf.Max(0, GlobalDefine.SELECTED_EVENT.bonus - count * 100) * (difficulty*difficulty);
         dscore.DatabaseMgr.AddBaseAsset(asset);
 
         Dialog.Instance.LogWarning("Finished,rewards：" + asset.ToDescription(true));
@@ -40,8 +40,8 @@ public class Event2Settlement : Event1Settlement
     {
         countText.text = "Death toll：" + count;
 
-        int diffculty = GlobalDefine.SELECTED_EVENT.difficulty + 1;
-        bonusText.text = "Remaining：" + Mathf.Max(0, GlobalDefine.SELECTED_EVENT.bonus - count * 100) * (diffculty * diffculty);
+        int difficulty = GlobalDefine.SELECTED_EVENT.difficulty + 1;
+        bonusText.text = "Remaining：" + Mathf.Max(0, GlobalDefine.SELECTED_EVENT.bonus - count * 100) * (difficulty * difficulty);
 
         if (count == 50)
         {

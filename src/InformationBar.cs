@@ -45,6 +45,6 @@ public class InformationBar : MonoBehaviour
     internal void ShowSkillInformation(SkillInfo info)
     {
         GetComponent<UIPanelGroup>().ShowPanel(1);
-        discribe.text = info.ToDiscribe();
+        discribe.text = info.ToDescribe();
     }
 }

@@ -25,9 +25,9 @@ public class Landmine : BaseCharacterUnit
         if (Time.time - lastAttackTime > DropBombTimeSpan)
         {
             lastAttackTime = Time.time;
-            var mines = Instantiate(mine, center.position, Quaternion.identity);
-            mines.damage = info.baseAttribute.damage;
-            mines.flags = combat_flag;
+            var droppedMine = Instantiate(mine, center.position, Quaternion.identity);
+            droppedMine.damage = info.baseAttribute.damage;
+            droppedMine.flags = combat_flag;
         }
     }
 

@@ -13,7 +13,7 @@ public class NetworkPlayer
         return army.Find(c => c.id == id);
     }
 
-    public void SpwnCharacter(int id)
+    public void SpawnCharacter(int id)
     {
         BattleMessageHandler.Instance.SendBattleMsg(Battlemsg_ID.Spawn, id);
     }

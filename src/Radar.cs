@@ -82,8 +82,8 @@ public class Radarbuff : MonoBehaviour
     public Radar source;
     public RadarBuffInfo info;
     BaseCharacter target;
-    bool init;
-    float timer;
+    bool applied;
+    float lastInRangeTime;
     public void Apply(BaseCharacter character)
     {
         Debug.Log(character.info._name);
@@ -94,12 +94,12 @@ public class Radarbuff : MonoBehaviour
         info.Init(targetInfo);
         targetInfo.baseAttribute.attackRate += info.attackRateValue;
         targetInfo.attackDistance += info.attackDistanceValue;
-        timer = Time.time;
-        init = true;
+        lastInRangeTime = Time.time;
+        applied = true;
     }
     void Update()
     {
-        if (!init)
+        if (!applied)
             return;
         if (source == null || !source.IsAlive() || target == null)
         {
@@ -108,14 +108,14 @@ public class Radarbuff : MonoBehaviour
         }
         if (Vector3.Distance(source.center.position, target.center.position) > source.info.attackDistance)
         {
-            if (Time.time - timer > 2)
+            if (Time.time - lastInRangeTime > 2)
             {
                 Remove();
             }
         }
         else
         {
-            timer = Time.time;
+            lastInRangeTime = Time.time;
         }
     }
     public void Remove()

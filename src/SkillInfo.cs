@@ -48,12 +48,12 @@ public class SkillInfo
 
     public SkillInfo() { }
 
-    public SkillInfo(int id,int level,string name,string discribe,float duration,float resetTime,SkillType type,TargetType targetType,int expend)
+    public SkillInfo(int id,int level,string name,string describe,float duration,float resetTime,SkillType type,TargetType targetType,int expend)
     {
         this.id = id;
         this.level = level;
         this._name = name;
-        this.describe = discribe;
+        this.describe = describe;
         this.duration = duration;
         this.cd = resetTime;
         this.type = type;
@@ -65,26 +65,26 @@ public class SkillInfo
 
 
 
-    public string ToDiscribe()
+    public string ToDescribe()
     {
 
 
 
 
-        string discirbe = _name;
-        discirbe += "\nEffect: " + this.describe;
-        discirbe += "\nLevel: " + this.level;
+        string description = _name;
+        description += "\nEffect: " + this.describe;
+        description += "\nLevel: " + this.level;
         if (this.duration != 0)
-            discirbe += "\nduration: " + this.duration;
+            description += "\nduration: " + this.duration;
         if (this.cd != 0)
-            discirbe += "\nCD: " + this.cd;
+            description += "\nCD: " + this.cd;
         if (this.isActive)
         {
-            discirbe += "\nInitiative";
+            description += "\nInitiative";
         }
             
         else
-            discirbe += "\nPassivity";
-        return discirbe;
+            description += "\nPassivity";
+        return description;
     }
 }

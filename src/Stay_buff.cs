@@ -4,19 +4,19 @@ using UnityEngine.AI;
 
 public class Stay_buff : BaseBuff
 {
-	private float speed;
+	private float originalSpeed;
 	private NavMeshAgent nav;
 	public override void Apply()
 	{
 		base.Apply();
 		nav = GetComponent<NavMeshAgent>();
-		speed = nav.speed;
+		originalSpeed = nav.speed;
 		nav.speed = 0;
 	}
 
 	public override void Remove()
 	{
-		nav.speed = speed;
+		nav.speed = originalSpeed;
 		Destroy(this);
 	}
 

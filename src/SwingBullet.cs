@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class SwingBullet : BaseBullet
 {
-	private int current = 0;
+	private int hitCount = 0;
 	
 	public int swingNum = 5;
 	public float jumpDistance = 15;
@@ -16,8 +16,8 @@ public class SwingBullet : BaseBullet
 		{
 			target.gameObject.SendMessage("OnAttack",new Damage(source,damage,false));
 		}
-		current ++;
-		if(current >= swingNum)
+		hitCount ++;
+		if(hitCount >= swingNum)
 		{
 			Destroy(this.gameObject);
 		}else

@@ -350,7 +350,7 @@ public class UIArmySettingPanel : BaseUIPanel
 
     private void grid_onClick(SkillGrid obj)
     {
-        Dialog.Instance.LogWarning(obj.info.ToDiscribe());
+        Dialog.Instance.LogWarning(obj.info.ToDescribe());
     }
 
     public void SelectCommander()

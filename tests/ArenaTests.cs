@@ -209,7 +209,7 @@ public class ArenaTests : IDisposable
         {
             b.Get(() => GameController.core.gameResources.PVPInfo.star = 1);
             EnterBattle(a, b, true);
-            a.Do("run 300", "call SpawnFirendUI#1 Release");
+            a.Do("run 300", "call SpawnFriendUI#1 Release");
             Run(() => (float)a.Get(UnitHp) > 0 && (float)b.Get(UnitHp) > 0, a, b);
             a.Get(() => BattleManager.instance.friendRoot.GetComponentInChildren<BaseCharacterUnit>().info.baseAttribute.hp = 50);
             Run(() => (float)b.Get(UnitHp) == 50, a, b);

@@ -28,7 +28,7 @@ public class BattleTests
             string panel = Session.Show("UIMapPanel");
             Assert.Contains("Name: Ashfield", panel);
             Assert.Contains("Drops: Steel Plate x3 Medical Kit x1", panel);
-            Session.Do("call UIMapPanel Attack", "run 500", "call SpawnFirendUI#4 Release", "call SpawnFirendUI#5 Release", "run 3000", "scene");
+            Session.Do("call UIMapPanel Attack", "run 500", "call SpawnFriendUI#4 Release", "call SpawnFriendUI#5 Release", "run 3000", "scene");
             Assert.Contains("scene: Common002", Session.Output);
             Assert.Contains("Drops/ObjGrid(Clone)/Name: Steel Plate", Session.Show("CombatResult"));
             Session.Do("call CombatResult ExitCombat", "run 2", "call WorldMapMgr ClickById 4", "run 1");
@@ -47,18 +47,18 @@ public class BattleTests
         {
             EnterBattle();
             BattleAssetInfo info = BattleAssetManager.Instance.info;
-            Session.Do("call SpawnFirendUI#4 Release", "run 1");
+            Session.Do("call SpawnFriendUI#4 Release", "run 1");
             Assert.Equal(new[] { 15, 3 }, new[] { info.oil, info.people });
             Assert.Contains("Slot4/TankNum: 9", Session.Show("CommanderPanel"));
             Assert.False(Object.FindObjectOfType<CommanderPanel>().characterUIItems[3].GetComponent<DGButton>().interactable);
             Assert.Single(Units(BattleManager.instance.friendRoot));
-            Session.Do("call SpawnFirendUI#5 Release", "call SpawnFirendUI#5 Release");
+            Session.Do("call SpawnFriendUI#5 Release", "call SpawnFriendUI#5 Release");
             Assert.Contains("not enough oil,please wait...", Session.Output);
-            Session.Do("call SpawnFirendUI#4 Release");
+            Session.Do("call SpawnFriendUI#4 Release");
             Assert.Equal(0, info.oil);
             info.oil = 30;
             info.people = 19;
-            Session.Do("call SpawnFirendUI#4 Release", "run 100");
+            Session.Do("call SpawnFriendUI#4 Release", "run 100");
             Assert.Contains("The population has reached the upper limit", Session.Output);
             Assert.Equal(32, info.oil);
             Session.Do("run 220");
@@ -107,7 +107,7 @@ public class BattleTests
         Session.Run(Session.NewDataDir(), () =>
         {
             EnterBattle();
-            Session.Do("call SpawnFirendUI#1 Release", "run 1");
+            Session.Do("call SpawnFriendUI#1 Release", "run 1");
             BaseCharacterUnit unit = Units(BattleManager.instance.friendRoot)[0];
             unit.info.baseAttribute.defence = 10;
             float hp = unit.info.baseAttribute.hp;
@@ -125,7 +125,7 @@ public class BattleTests
         Session.Run(Session.NewDataDir(), () =>
         {
             EnterBattle();
-            Session.Do("run 300", "call SpawnFirendUI#1 Release", "run 2");
+            Session.Do("run 300", "call SpawnFriendUI#1 Release", "run 2");
             BaseInfo soldier = GameController.core.gameResources.GetCharacterItem(1).info;
             soldier.init();
             BaseCharacterUnit friend = Units(BattleManager.instance.friendRoot)[0];
@@ -148,7 +148,7 @@ public class BattleTests
             Session.Do("call UIWorldMgr OnCommanderBtnClick", "run 2", "call CommanderUILabel#2 OnClick", "call UICommanderPanel UpgradeCommander", "run 1",
                 "call Dialog OK", "call UIWorldMgr OnArmyBtnClick", "run 20", "call UIArmySettingPanel MoveToNextCommander", "run 20",
                 "call UIArmySettingPanel ClickCharacterByIdToBattle 1", "call UIArmySettingPanel SelectCommander");
-            Session.Do("call WorldMapMgr ClickById 2", "run 1", "call UIMapPanel Attack", "run 3", "call SpawnFirendUI#1 Release", "run 1");
+            Session.Do("call WorldMapMgr ClickById 2", "run 1", "call UIMapPanel Attack", "run 3", "call SpawnFriendUI#1 Release", "run 1");
             BaseInfo soldier = GameController.core.gameResources.GetCharacterItem(1).info;
             BaseCharacterUnit friend = Units(BattleManager.instance.friendRoot)[0];
             Assert.Equal(soldier.baseAttribute.attackRate / 1.11f, friend.info.baseAttribute.attackRate, 3);
@@ -177,7 +177,7 @@ public class BattleTests
         Session.Run(dir, () =>
         {
             EnterBattle();
-            Session.Do("call SpawnFirendUI#1 Release", "call SpawnFirendUI#2 Release", "run 300");
+            Session.Do("call SpawnFriendUI#1 Release", "call SpawnFriendUI#2 Release", "run 300");
             foreach (BaseCharacterUnit unit in Units(BattleManager.instance.friendRoot).Concat(Units(BattleManager.instance.enemyRoot)))
             {
                 unit.info.baseAttribute.hp = 0;
@@ -238,7 +238,7 @@ public class BattleTests
             Session.Query(Application.persistentDataPath, "PlayerData", "update Events set count = 1 where id = 3");
             Session.Do("call Dialog OK", "call UIEventGrid#11 OnClick", "call Dialog Cancel", "call UIEventGrid#11 OnClick", "call Dialog OK", "run 3", "scene");
             Assert.Contains("scene: Event3", Session.Output);
-            Session.Do("call SpawnFirendUI#4 Release", "call SpawnFirendUI#5 Release", "run 3000", "call CombatResult ExitCombat", "run 2", "call UIWorldMgr OnEventBtnClick", "run 1");
+            Session.Do("call SpawnFriendUI#4 Release", "call SpawnFriendUI#5 Release", "run 3000", "call CombatResult ExitCombat", "run 2", "call UIWorldMgr OnEventBtnClick", "run 1");
             Assert.Contains("Event3/Counter: Opportunities:0", Session.Show("UIEventPanel"));
             Session.Quit();
         });
@@ -270,7 +270,7 @@ public class BattleTests
         Session.Run(escort, () =>
         {
             EnterEvent(6);
-            Session.Do("call SpawnFirendUI#1 Release", "run 2");
+            Session.Do("call SpawnFriendUI#1 Release", "run 2");
             Units(BattleManager.instance.friendRoot)[0].info.baseAttribute.hp = 0;
             Session.Do("run 2");
             BattleManager.instance.enemyStation.info.baseAttribute.hp = 0;
@@ -282,7 +282,7 @@ public class BattleTests
         Session.Run(escort, () =>
         {
             EnterEvent(6);
-            Session.Do("call SpawnFirendUI#1 Release", "run 2");
+            Session.Do("call SpawnFriendUI#1 Release", "run 2");
             Units(BattleManager.instance.friendRoot)[0].info.baseAttribute.hp = 0;
             Session.Do("run 2");
             Assert.Contains("Bonus: Remaining：0", Session.Show("Event1Settlement"));

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class SpawnFirendUI : MonoBehaviour
+public class SpawnFriendUI : MonoBehaviour
 {
     public enum SpawnType { Tank,Plane,Soldier};
 
@@ -74,7 +74,7 @@ public class SpawnFirendUI : MonoBehaviour
 
             if(BattleManager.state != BattleManagerState.Standalone)
             {
-                MatchRoom.Instance.localPlayer.SpwnCharacter(id);
+                MatchRoom.Instance.localPlayer.SpawnCharacter(id);
             }
             else
             {

@@ -1,9 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class BattleInditace : MonoBehaviour {
+public class BattleIndicator : MonoBehaviour {
 
-    public static BattleInditace instance;
+    public static BattleIndicator instance;
     public Image[] icons;
     public Color color;
 
