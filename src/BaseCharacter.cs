@@ -14,7 +14,7 @@ public class BaseCharacter : MonoBehaviour
     public string netId;
     public Transform center;
     public Transform point;
-    protected int _unit_state = 0;
+    protected int _unit_state = Unit_State.Idle;
     public int unit_state
     {
         get { return _unit_state; }

@@ -225,7 +225,7 @@ public class BaseCharacterUnit : BaseCharacter
     }
     public void Init(BaseInfo info)
     {
-        if (this.combat_flag == 1)
+        if (this.combat_flag == GlobalDefine.Flags.FRIEND)
         {
             this.station = BattleManager.instance.enemyStation;
         }

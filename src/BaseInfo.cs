@@ -49,7 +49,7 @@ public class BaseInfo : ICloneable{
     /// 人口消耗
     /// </summary>
     public int expendPeopleNum = 2;
-    public int defenceType = 1;
+    public int defenceType = DefenceType.Light;
     public float hp = 100f;
     public float maxHP = 100;
 

@@ -22,11 +22,11 @@ public class BaseStation : BaseCharacter
         point = transform.Find("Point").transform;
         if (tag.Equals("MyStation"))
         {
-            combat_flag = 1;
+            combat_flag = GlobalDefine.Flags.FRIEND;
         }
         else
         {
-            combat_flag = 2;
+            combat_flag = GlobalDefine.Flags.ENEMY;
         }
         netId = combat_flag.GetHashCode() + "10086";
         base.Start();
@@ -35,7 +35,7 @@ public class BaseStation : BaseCharacter
     {
         if (BattleManager.state == BattleManagerState.Standalone)
         {
-            if (combat_flag == 1 && GlobalDefine.SELECTED_MAP.id==228)
+            if (combat_flag == GlobalDefine.Flags.FRIEND && GlobalDefine.SELECTED_MAP.id==228)
             {
                 //出入口防御战中，我方不受伤害
                 return;

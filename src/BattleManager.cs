@@ -97,7 +97,7 @@ public class BattleManager : Singleton<BattleManager>
 	public BaseCharacterUnit SpawnCharacter(int id,NetworkPlayer player,string netId)
 	{
 		BaseCharacterUnit character = null;
-		if(player.flag == 2)
+		if(player.flag == GlobalDefine.Flags.ENEMY)
 			 character = SpawnEnemy(id);
 		else
 			 character = SpawnFriend(id);
@@ -108,7 +108,7 @@ public class BattleManager : Singleton<BattleManager>
 	public BaseCharacterUnit SpawnCharacter(int id)
 	{
 		BaseCharacterUnit character = null;
-		if(GlobalDefine.PLAYER_FLAG == 2)
+		if(GlobalDefine.PLAYER_FLAG == GlobalDefine.Flags.ENEMY)
 			character = SpawnEnemy(id);
 		else
 			character = SpawnFriend(id);
@@ -124,7 +124,7 @@ public class BattleManager : Singleton<BattleManager>
 		BaseCharacterUnit character = Instantiate(GetCharacterPrefab(id)) as BaseCharacterUnit;
 		character.transform.position = friendCurrentSpawnPos;
 		character.transform.localRotation = Quaternion.Euler(0, -90,0);
-		character.combat_flag = 1;
+		character.combat_flag = GlobalDefine.Flags.FRIEND;
 		character.station = enemyStation;
 		
 		character.transform.SetParent(friendRoot,true);
@@ -134,7 +134,7 @@ public class BattleManager : Singleton<BattleManager>
 			friendSpawnIndex = 0;
 		}
 		friendCurrentSpawnPos = friendPos[friendSpawnIndex].position;
-		if(GlobalDefine.PLAYER_FLAG == 1)
+		if(GlobalDefine.PLAYER_FLAG == GlobalDefine.Flags.FRIEND)
 		{
 			indicator.Show(friendSpawnIndex);
 		}
@@ -149,7 +149,7 @@ public class BattleManager : Singleton<BattleManager>
 		BaseCharacterUnit character = Instantiate(GetCharacterPrefab(id)) as BaseCharacterUnit;
 		character.transform.position = enemyCurrentSpawnPos;
 		character.transform.localRotation = Quaternion.Euler(0,90,0);
-		character.combat_flag = 2;
+		character.combat_flag = GlobalDefine.Flags.ENEMY;
 		character.station = friendStation;
 		character.transform.SetParent(enemyRoot,true);
 
@@ -160,7 +160,7 @@ public class BattleManager : Singleton<BattleManager>
 			enemySpawnIndex = 0;
 		}
 		enemyCurrentSpawnPos = enemyPos[enemySpawnIndex].position;
-		if(GlobalDefine.PLAYER_FLAG == 2)
+		if(GlobalDefine.PLAYER_FLAG == GlobalDefine.Flags.ENEMY)
 		{
 		indicator.Show(enemySpawnIndex);
 		}
@@ -220,7 +220,7 @@ public class BattleManager : Singleton<BattleManager>
 	
 	public BaseStation GetMyStation(int flag)
 	{
-		if(flag == 2)
+		if(flag == GlobalDefine.Flags.ENEMY)
 		{
 			return enemyStation;
 		}
@@ -229,7 +229,7 @@ public class BattleManager : Singleton<BattleManager>
 	
 	public BaseStation GetEnemyStation(int flag)
 	{
-		if(flag == 2)
+		if(flag == GlobalDefine.Flags.ENEMY)
 		{
 			return friendStation;
 		}

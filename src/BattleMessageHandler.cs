@@ -33,7 +33,7 @@ public class BattleMessageHandler : MonoBehaviour
 
     private void OnDestroy()
     {
-        GlobalDefine.PLAYER_FLAG = 1;
+        GlobalDefine.PLAYER_FLAG = GlobalDefine.Flags.FRIEND;
         EventModule.deregisterOut(this);
     }
 

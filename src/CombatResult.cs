@@ -191,7 +191,7 @@ public class CombatResult:MonoBehaviour
 		{
 			Dialog.ShowMessagePane("Surrendered","your enemy has surrendered");
 		}
-		if(quitPlayer.flag == 1)
+		if(quitPlayer.flag == GlobalDefine.Flags.FRIEND)
 		{
 			BaseStation s = BattleManager.instance.friendStation;
 			s.info.baseAttribute.hp = 0;
@@ -324,7 +324,7 @@ public class CombatResult:MonoBehaviour
 	
 	void AddExpToPlayer(BattleRecord br)
 	{
-		if(GlobalDefine.PLAYER_FLAG == 1)
+		if(GlobalDefine.PLAYER_FLAG == GlobalDefine.Flags.FRIEND)
 		{
 			SetTotalNum(br.enemyDiedCharacterList);
 			GameController.core.account.AddExp(expPeopleNum);

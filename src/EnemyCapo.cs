@@ -54,7 +54,7 @@ public class EnemyCapo : MonoBehaviour
     public void SpawnCharacter()
     {
         BaseCharacterUnit unit = null;
-        if(GlobalDefine.PLAYER_FLAG == 1)
+        if(GlobalDefine.PLAYER_FLAG == GlobalDefine.Flags.FRIEND)
         {
             unit = Singleton<BattleManager>.instance.SpawnEnemy(orderList[currentOrder].id);
         } else

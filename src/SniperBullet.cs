@@ -6,7 +6,7 @@ public class SniperBullet :BaseBullet
 	{
 		if(target &&  target.IsAlive())
 		{
-			if(target.info.defenceType == 1)
+			if(target.info.defenceType == DefenceType.Light)
 			{
 				damage = target.info.baseAttribute.hp + 1;
 				target.gameObject.SendMessage("OnAttack",new Damage(source,damage,true));

@@ -10,12 +10,12 @@ public class StationHPBuff_Skill : SkillItem
         BaseCharacter wantAddBuffTarget = null;
         if (info.type == SkillType.Debuff)
         {
-            wantAddBuffTarget = GameObject.FindGameObjectWithTag(info.flag == 1 ? "EnemyStation" : "MyStation").GetComponent<CharacterLabel>().target;
+            wantAddBuffTarget = GameObject.FindGameObjectWithTag(info.flag == GlobalDefine.Flags.FRIEND ? "EnemyStation" : "MyStation").GetComponent<CharacterLabel>().target;
             Apply(wantAddBuffTarget);
         }
         else
         {
-            wantAddBuffTarget = GameObject.FindGameObjectWithTag(info.flag == 1 ? "MyStation" : "EnemyStation").GetComponent<CharacterLabel>().target;
+            wantAddBuffTarget = GameObject.FindGameObjectWithTag(info.flag == GlobalDefine.Flags.FRIEND ? "MyStation" : "EnemyStation").GetComponent<CharacterLabel>().target;
             Apply(wantAddBuffTarget);
         }
 
