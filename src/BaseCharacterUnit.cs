@@ -111,8 +111,7 @@ public class BaseCharacterUnit : BaseCharacter
             if (scanList.Count > 1)//靠近优先
                 scanList.Sort((BaseCharacter c1, BaseCharacter c2) =>
                 {
-                    var result = (int)((c1.transform.position - transform.position).sqrMagnitude - (c2.transform.position - transform.position).sqrMagnitude);
-                    return result;
+                    return (int)((c1.transform.position - transform.position).sqrMagnitude - (c2.transform.position - transform.position).sqrMagnitude);
                 });
             logicalTarget = scanList[0];
         }
@@ -169,15 +168,13 @@ public class BaseCharacterUnit : BaseCharacter
     {
         var to = (target.center.position - center.position).normalized;
         var newForward = Vector3.RotateTowards(transform.forward, to, info.rotSpeed * Time.fixedDeltaTime, 0);
-        var rot = Quaternion.LookRotation(newForward);
-        transform.rotation = rot;
+        transform.rotation = Quaternion.LookRotation(newForward);
         return Vector3.Dot(transform.forward, to) >= aimingThreshold;
     }
     protected void AddBloodBar()
     {
-        var prefab = (GameObject)GameObject.Instantiate(bloodBar, new Vector3(0, -500, 0), bloodBar.transform.rotation);
-        var g = prefab.GetComponent<BloodBar>();
-        g.Init(this);
+        var barObject = GameObject.Instantiate(bloodBar, new Vector3(0, -500, 0), bloodBar.transform.rotation);
+        barObject.GetComponent<BloodBar>().Init(this);
     }
     public override void Die()
     {

@@ -15,8 +15,7 @@ public class BattleHUDText : MonoBehaviour
     {
         if (damage > 5f && character.transform)
         {
-            var rand = Random.Range(1, 9);
-            var guidance = (bl_Guidance)rand;
+            var guidance = (bl_Guidance)Random.Range(1, 9);
             hudtext.NewText("- " + damage.ToString("f0"), character.transform, Color.red, 42, guidance);
         }
     }

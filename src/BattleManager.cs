@@ -121,7 +121,7 @@ public class BattleManager : Singleton<BattleManager>
 	{
 		var indicator = BattleIndicator.instance;
 		
-		BaseCharacterUnit character = Instantiate(GetCharacterPrefab(id)) as BaseCharacterUnit;
+		BaseCharacterUnit character = Instantiate(GetCharacterPrefab(id));
 		character.transform.position = friendCurrentSpawnPos;
 		character.transform.localRotation = Quaternion.Euler(0, -90,0);
 		character.combat_flag = GlobalDefine.Flags.FRIEND;
@@ -146,7 +146,7 @@ public class BattleManager : Singleton<BattleManager>
 	public BaseCharacterUnit SpawnEnemy(int id)
 	{
 		var indicator = BattleIndicator.instance;
-		BaseCharacterUnit character = Instantiate(GetCharacterPrefab(id)) as BaseCharacterUnit;
+		BaseCharacterUnit character = Instantiate(GetCharacterPrefab(id));
 		character.transform.position = enemyCurrentSpawnPos;
 		character.transform.localRotation = Quaternion.Euler(0,90,0);
 		character.combat_flag = GlobalDefine.Flags.ENEMY;
@@ -213,9 +213,7 @@ public class BattleManager : Singleton<BattleManager>
 			team = enemyRoot;
 		}
 		
-		CharacterLabel[] enemies = team.GetComponentsInChildren<CharacterLabel>();
-		
-		return enemies;
+		return team.GetComponentsInChildren<CharacterLabel>();
 	}
 	
 	public BaseStation GetMyStation(int flag)

@@ -21,10 +21,9 @@ public class BattlePlayer : MonoBehaviour
 	
 	public void onReleaseSkill(string data)
 	{
-		string s = data.ToString();
-		Debug.Log("skillRequest:"+s);
+		Debug.Log("skillRequest:"+data);
 
-		string[] skillInfo = s.Split(',');
+		string[] skillInfo = data.Split(',');
 		
 		ReleaseSkill(int.Parse(skillInfo[0]));
 	}

@@ -25,8 +25,7 @@ public class BloodBar : MonoBehaviour, ICanvasRaycastFilter
         GameObject barRoot = GameObject.FindGameObjectWithTag("BloodBar");
         if (barRoot != null)
         {
-            Transform par = barRoot.transform;
-            this.transform.SetParent(par);
+            this.transform.SetParent(barRoot.transform);
         }
     }
 
@@ -74,8 +73,7 @@ public class BloodBar : MonoBehaviour, ICanvasRaycastFilter
 
     private Vector2 WorldToScreenPoint(Vector3 target)
     {
-        Vector2 pos = Camera.main.WorldToScreenPoint(target);
-        return pos;
+        return Camera.main.WorldToScreenPoint(target);
     }
 
     public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)

@@ -13,7 +13,6 @@ public class ChatTextLabel : MonoBehaviour
         {
             text = GetComponent<Text>();
         }
-        string _string = text.text;
-        panel.Chat(_string);
+        panel.Chat(text.text);
     }
 }

@@ -193,13 +193,11 @@ public class CombatResult:MonoBehaviour
 		}
 		if(quitPlayer.flag == GlobalDefine.Flags.FRIEND)
 		{
-			BaseStation s = BattleManager.instance.friendStation;
-			s.info.baseAttribute.hp = 0;
+			BattleManager.instance.friendStation.info.baseAttribute.hp = 0;
 		}
 		else
 		{
-			BaseStation s = BattleManager.instance.enemyStation;
-			s.info.baseAttribute.hp = 0;
+			BattleManager.instance.enemyStation.info.baseAttribute.hp = 0;
 		}
 	}
 	
@@ -208,8 +206,7 @@ public class CombatResult:MonoBehaviour
 		panel.SetActive(true);
 		if (station.combat_flag != GlobalDefine.PLAYER_FLAG) {
 			PlaySound(true);
-			Sprite s = SpriteMgr.GetCombatResultSprite(0);
-			ResultIcon.sprite = s;
+			ResultIcon.sprite = SpriteMgr.GetCombatResultSprite(0);
 
 			if(BattleManager.state == BattleManagerState.Standalone||BattleManager.state == BattleManagerState.Waiting)
 				CreateDropObjList();
@@ -217,8 +214,7 @@ public class CombatResult:MonoBehaviour
 		else
 		{
 			PlaySound(false);
-			Sprite s = SpriteMgr.GetCombatResultSprite(1);
-			ResultIcon.sprite = s;
+			ResultIcon.sprite = SpriteMgr.GetCombatResultSprite(1);
 		}
 		CreateDeadList();
 	}
@@ -301,7 +297,7 @@ public class CombatResult:MonoBehaviour
 		}
 		for(int i=0;i<list.Count;i++)
 		{		
-			DeadCharacterUILabel uiLabel = Instantiate(labelPrefab) as DeadCharacterUILabel;
+			DeadCharacterUILabel uiLabel = Instantiate(labelPrefab);
 			uiLabel.transform.SetParent(root);
 			uiLabel.Init(list[i]);
 			uiLabel.transform.localScale = Vector3.one;

@@ -77,8 +77,7 @@ public class Event1Settlement : MonoBehaviour
         else if(count==200)
         {
 
-            Color color = new Color(0.5f,0.5f,1,1);
-            countText.color = color;
+            countText.color = new Color(0.5f,0.5f,1,1);
         }
 
 

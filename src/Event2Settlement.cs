@@ -55,8 +55,7 @@ public class Event2Settlement : Event1Settlement
         else if (count == 200)
         {
 
-            Color color = new Color(0.5f, 0.5f, 1, 1);
-            countText.color = color;
+            countText.color = new Color(0.5f, 0.5f, 1, 1);
         }
 
 

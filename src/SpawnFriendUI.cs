@@ -102,8 +102,7 @@ public class SpawnFriendUI : MonoBehaviour
         int people = combatResources.assetManager.info.people;
         int oil = combatResources.assetManager.info.oil;
 
-        int maxpeople = bam.info.maxPeople;
-        if (expendPeople > maxpeople)
+        if (expendPeople > bam.info.maxPeople)
         {
             SetButtonsState();
             UIGameConsole.AddMessage("not enough population");

@@ -17,8 +17,7 @@ public class TankAgent : BaseCharacterUnit
         // Turns at most rotSpeed times frame time radians per frame, so the mount sweeps instead
         // of snapping.
         Vector3 newDir = Vector3.RotateTowards(barbette.forward, wantedDir, info.rotSpeed * Time.deltaTime, 0.0f);
-        Quaternion targetRotation = Quaternion.LookRotation(newDir);
-        barbette.rotation = targetRotation;
+        barbette.rotation = Quaternion.LookRotation(newDir);
         // The dot of two unit vectors is the cosine of the remaining angle; a threshold of 0.99
         // passes within about 8 degrees.
         return Vector3.Dot(barbette.forward, wantedDir) >= aimingThreshold;
