@@ -12,13 +12,13 @@ public class ActivateUIPanel : BaseUIPanel {
     /// attack rate, defence and range.
     /// </summary>
     public class ActivateLabels {
-        public Text damage, attackRate, defens, attackDistance, hp;
+        public Text damage, attackRate, defence, attackDistance, hp;
         public Text activateState;
         public Text feature;
         public Text iron, oil, gold, rare;
         public Text level1, level2;
         public Text hp1, hp2, damage1, damage2;
-        public Text attackRate1, attackRate2, defens1, defens2;
+        public Text attackRate1, attackRate2, defence1, defence2;
         public Text attackDistance1, attackDistance2;
     }
     public override void Show() {

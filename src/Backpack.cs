@@ -33,7 +33,7 @@ public class Backpack : MonoBehaviour
     //初始面板高度
     public float defaultSize;
 
-    private bool createObjListFini = true;
+    private bool createObjListFinished = true;
 
     #endregion 内部变量
 
@@ -50,15 +50,15 @@ public class Backpack : MonoBehaviour
 
     private void OnDisable()
     {
-        createObjListFini = true;
+        createObjListFinished = true;
     }
 
     //创建物品列表
     private IEnumerator CreateObjList()
     {
-        if (createObjListFini)
+        if (createObjListFinished)
         {
-            createObjListFini = false;
+            createObjListFinished = false;
 
             var rt = objListRoot as RectTransform;
             var row = 0;
@@ -92,7 +92,7 @@ public class Backpack : MonoBehaviour
             }
 
             Invoke("SelectDefault", 0.25f);
-            createObjListFini = true;
+            createObjListFinished = true;
         }
     }
 
@@ -100,7 +100,7 @@ public class Backpack : MonoBehaviour
     {
         current = t;
         selectEffect.Show(current.transform);
-        Refrsh();
+        Refresh();
         objInfoPanel.target = t;
         objInfoPanel.Show();
     }
@@ -133,7 +133,7 @@ public class Backpack : MonoBehaviour
     }
     #endregion 物品
 
-    public void Refrsh()
+    public void Refresh()
     {
     }
 

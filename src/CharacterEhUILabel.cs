@@ -56,20 +56,20 @@ public class CharacterEhUILabel : MonoBehaviour {
         expendObjList.Clear();
         // Parses "id,num;id,num": "101,2;205,1" gives item 101 ×2 and item 205 ×1; a malformed
         // entry makes int.Parse or the index throw.
-        string[] sr = expendObjStr.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
-        for (int i = 0; i < sr.Length; i++) {
-            string[] objStr = sr[i].Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
-            int id = int.Parse(objStr[0]);
-            int num = int.Parse(objStr[1]);
+        string[] entries = expendObjStr.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
+        for (int i = 0; i < entries.Length; i++) {
+            string[] pair = entries[i].Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+            int id = int.Parse(pair[0]);
+            int num = int.Parse(pair[1]);
             DSObject obj = new DSObject(id, num);
             obj._name = GameController.core.gameResources.GetObject(obj.id)._name;
             expendObjList.Add(obj);
         }
     }
     void CreateExpendGridList() {
-        ObjUIGrid[] gos = expendObjListRoot.GetComponentsInChildren<ObjUIGrid>();
-        for (int i = 0; i < gos.Length; i++) {
-            gos[i].Remove();
+        ObjUIGrid[] oldGrids = expendObjListRoot.GetComponentsInChildren<ObjUIGrid>();
+        for (int i = 0; i < oldGrids.Length; i++) {
+            oldGrids[i].Remove();
         }
         for (int i = 0; i < expendObjList.Count; i++) {
             ObjUIGrid obj = Instantiate(expendObjGridPrefab);
@@ -77,10 +77,10 @@ public class CharacterEhUILabel : MonoBehaviour {
             obj.transform.localScale = Vector3.one;
             obj.Init(expendObjList[i]);
             obj.SetOwnObjNum(dscore.DatabaseMgr.GetObjectNum(obj.target.id));
-            obj.onClick += new ClickHandler<ObjUIGrid>(m_OnObjGridClick);
+            obj.onClick += new ClickHandler<ObjUIGrid>(OnObjGridClick);
         }
     }
-    void m_OnObjGridClick(ObjUIGrid obj) {
+    void OnObjGridClick(ObjUIGrid obj) {
         Dialog.Instance.LogWarning(obj.target.ToDescribe());
     }
 }

@@ -14,10 +14,10 @@ public class Commander
         string[] skillList = info.skillsStr.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < skillList.Length; i++)
         {
-            string[] skillInfo = skillList[i].Split(new char[] { ',' });
+            string[] fields = skillList[i].Split(new char[] { ',' });
             SkillInfo skill = new SkillInfo();
-            skill.id = int.Parse(skillInfo[0]);
-            skill.level = int.Parse(skillInfo[1]);
+            skill.id = int.Parse(fields[0]);
+            skill.level = int.Parse(fields[1]);
             skillinfoList.Add(skill);
         }
     }

@@ -21,8 +21,8 @@ public class CommanderUILabel : MonoBehaviour {
     void Start() {
         panel = GameObject.FindGameObjectWithTag("CommanderUIPanel").GetComponent<UICommanderPanel>();
     }
-    public void Init(Commander info) {
-        target = info;
+    public void Init(Commander commander) {
+        target = commander;
         RefreshUI();
     }
     public void RefreshUI() {

@@ -45,12 +45,12 @@ public class DSTranslation {
     /// </summary>
     /// <param name="code">地图状态</param>
     public static MapState GetMapState(int code) {
-        MapState type = MapState.CannotOccupy;
+        MapState state = MapState.CannotOccupy;
 
         if (code == 1)
-            type = MapState.HasBeenOccupy;
+            state = MapState.HasBeenOccupy;
 
-        return type;
+        return state;
     }
 
     public static string GetSceneName(int id) {

@@ -14,8 +14,8 @@ public class FightRequestPanel : MonoBehaviour
 
     public BaseUIPanel panel;
 
-    private string reId;
-    private string reName;
+    private string requesterId;
+    private string requesterName;
 
     private void Awake()
     {
@@ -35,7 +35,7 @@ public class FightRequestPanel : MonoBehaviour
         if (this.timer > 0)
         {
             timer -= Time.deltaTime;
-            msgText.text = reName + "向你发起了一场挑战，是否接受？(" + timer.ToString("f0") + "秒)";
+            msgText.text = requesterName + "向你发起了一场挑战，是否接受？(" + timer.ToString("f0") + "秒)";
             if (timer <= 0)
             {
                 this.Repulse();

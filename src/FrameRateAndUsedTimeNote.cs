@@ -32,9 +32,9 @@ public class FrameRateAndUsedTimeNote : MonoBehaviour {
         frame.text = "FPS:" + Mathf.Floor((1.0f / Time.deltaTime));
 
         usedTime += Time.deltaTime;
-        float minutes = Mathf.Floor(usedTime);
+        float seconds = Mathf.Floor(usedTime);
 
-        string _time = string.Format(minutes.ToString());
+        string _time = string.Format(seconds.ToString());
         time.text = _time;
         surplusPeople.text = bam.info.maxPeople.ToString();
 

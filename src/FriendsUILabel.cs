@@ -22,7 +22,7 @@ public class FriendUILabel : MonoBehaviour {
     public bool online;
     public bool sync = false;
     float lastSyncTime;
-    string tempName;
+    string shownName;
     public event m_EventHandler<FriendUILabel> onDelete;
     public void Init(FriendInfo info, Transform root) {
         transform.SetParent(root);
@@ -38,12 +38,12 @@ public class FriendUILabel : MonoBehaviour {
     }
     public void Refresh() {
         nameText.text = info.name;
-        // tempName is null on the first Refresh, so only a later name change from a sync is
+        // shownName is null on the first Refresh, so only a later name change from a sync is
         // written to the database.
-        if (tempName != null && !tempName.Equals(info.name)) {
+        if (shownName != null && !shownName.Equals(info.name)) {
             dscore.DatabaseMgr.ChangeFriendName(info.id, info.name);
         }
-        tempName = info.name;
+        shownName = info.name;
         levelText.text = DSTranslation.GetRankName(info.info.level);
         playerLevelText.text = info.level;
         // With no matches played, the win text keeps its old value; otherwise it shows the victory
@@ -116,11 +116,11 @@ public class FriendInfo {
         this.level = level;
         // For example, "5:2:10:7" sets level 5, 2 stars, 10 matches and 7 victories; fewer than
         // four parts, or non-numbers, throw before onSyncEvent is raised.
-        string[] v = data.Split(':');
-        info.level = int.Parse(v[0]);
-        info.star = int.Parse(v[1]);
-        info.total = int.Parse(v[2]);
-        info.victroy = int.Parse(v[3]);
+        string[] parts = data.Split(':');
+        info.level = int.Parse(parts[0]);
+        info.star = int.Parse(parts[1]);
+        info.total = int.Parse(parts[2]);
+        info.victroy = int.Parse(parts[3]);
         if (onSyncEvent != null) {
             onSyncEvent(this);
         }

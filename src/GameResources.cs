@@ -146,11 +146,11 @@ public class GameResources
 
 	public bool ResEnough(BaseAsset cost)
 	{
-		BaseAsset dres = cost - this.baseAsset;
-		bool result = dres.Max <= 0;
+		BaseAsset shortage = cost - this.baseAsset;
+		bool result = shortage.Max <= 0;
 		if (!result) {
 			string tips = "not enough:";
-			Dialog.ShowIconListPane("Not Enough", tips, dres.GetIconList());
+			Dialog.ShowIconListPane("Not Enough", tips, shortage.GetIconList());
 		}
 		return result;
 	}
@@ -210,13 +210,13 @@ public class GameResources
 	{
 		dscore.Account account = GameController.core.account;
 
-		long allTime = dscore.Time.time - account.clearTime;
-		BaseAsset allAsset = this.growAsset / 24 * (int)(allTime / 60 / 60);
-		Debug.Log ("离线时间 " + allTime + ", 产出收益 " + allAsset.ToDescription (true));
+		long offlineSeconds = dscore.Time.time - account.clearTime;
+		BaseAsset offlineOutput = this.growAsset / 24 * (int)(offlineSeconds / 60 / 60);
+		Debug.Log ("离线时间 " + offlineSeconds + ", 产出收益 " + offlineOutput.ToDescription (true));
 
-		dscore.DatabaseMgr.AddBaseAsset (allAsset);
+		dscore.DatabaseMgr.AddBaseAsset (offlineOutput);
 	
-		this.nextClearTime = allTime % 3600;
+		this.nextClearTime = offlineSeconds % 3600;
 		account.clearTime = dscore.Time.time - this.nextClearTime;
 		this.nextClearTime = 3600 - this.nextClearTime;
 		Debug.Log ("left clearing time: " + new TimeSpan (0, 0, (int)this.nextClearTime));

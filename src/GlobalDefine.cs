@@ -20,7 +20,7 @@ public class GlobalDefine {
         public const string APP_VERSION = "AppVersion";
         public const string INTRODUCE = "Introduce";
         public const string DETECTION = "Detection";
-        public const string DETECION_COST = "DetectionCost";
+        public const string DETECTION_COST = "DetectionCost";
     }
     public const int COMMANDER_SKILL_LEVEL_MAX = 20;
     public const int OBJ_STORE_REFRESH_SPAN = 4;

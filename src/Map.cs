@@ -26,20 +26,20 @@ public class Map : MonoBehaviour {
             Dictionary<string, object> t = new Dictionary<string, object>();
             t.Add("id", id);
             var query = DatabaseMgr.queryTable(GlobalDefine.Tables.MAP_CONFIG, t);
-            Dictionary<string, object> query0 = query[0];
-            _name = query0["name"].ToString();
-            describe = query0["discripe"].ToString();
-            plot = query0["plot"].ToString();
-            scene = int.Parse(query0["scene"].ToString());
-            outputType = DSTranslation.GetOutputType(int.Parse(query0["outputtype"].ToString()));
-            outputLevel = int.Parse(query0["outputlv"].ToString());
-            mapState = DSTranslation.GetMapState(int.Parse(query0["state"].ToString()));
-            building = int.Parse(query0["building"].ToString());
+            Dictionary<string, object> row = query[0];
+            _name = row["name"].ToString();
+            describe = row["discripe"].ToString();
+            plot = row["plot"].ToString();
+            scene = int.Parse(row["scene"].ToString());
+            outputType = DSTranslation.GetOutputType(int.Parse(row["outputtype"].ToString()));
+            outputLevel = int.Parse(row["outputlv"].ToString());
+            mapState = DSTranslation.GetMapState(int.Parse(row["state"].ToString()));
+            building = int.Parse(row["building"].ToString());
 
-            adjacentMapStr = query0["neighborid"].ToString();
-            orderline = query0["orderline"].ToString();
-            commanderLevel = int.Parse(query0["commanderl"].ToString());
-            dropObjsStr = query0["drop"].ToString();
+            adjacentMapStr = row["neighborid"].ToString();
+            orderline = row["orderline"].ToString();
+            commanderLevel = int.Parse(row["commanderl"].ToString());
+            dropObjsStr = row["drop"].ToString();
             InitDropObjs(dropObjsStr);
         }
 
@@ -47,9 +47,9 @@ public class Map : MonoBehaviour {
             dropObjList.Clear();
             string[] objArr = dropObjsStr.Split(new[]{';'},System.StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < objArr.Length; i++) {
-                string[] halfArr = objArr[i].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
-                int id = int.Parse(halfArr[0]);
-                int num = int.Parse(halfArr[1]);
+                string[] pair = objArr[i].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+                int id = int.Parse(pair[0]);
+                int num = int.Parse(pair[1]);
                 DSObject obj = new DSObject(id, num);
                 obj._name = GameController.core.gameResources.GetObject(obj.id)._name;
                 dropObjList.Add(obj);
@@ -137,24 +137,24 @@ public class Map : MonoBehaviour {
     /// 改变产物颜色
     /// </summary>
     private void UpdateResColor() {
-        var materialS = MapMaterials.instance;
+        var materials = MapMaterials.instance;
 
         if (info.outputType == ResType.None) {
-            material.material = materialS.none;
+            material.material = materials.none;
             return;
         }
         switch (info.outputType) {
             case ResType.Iron:
-                material.material = materialS.iron[info.outputLevel - 1];
+                material.material = materials.iron[info.outputLevel - 1];
                 break;
             case ResType.Money:
-                material.material = materialS.money[info.outputLevel - 1];
+                material.material = materials.money[info.outputLevel - 1];
                 break;
             case ResType.Oil:
-                material.material = materialS.oil[info.outputLevel - 1];
+                material.material = materials.oil[info.outputLevel - 1];
                 break;
             case ResType.Rare:
-                material.material = materialS.rare[info.outputLevel - 1];
+                material.material = materials.rare[info.outputLevel - 1];
                 break;
             default:
                 break;
@@ -183,7 +183,7 @@ public class Map : MonoBehaviour {
         }
     }
 
-    public void OnCreat() {
+    public void OnCreate() {
         DatabaseMgr.CreateMapBuilding(info.id, info.building + 1, GetGrowthRate(1));
         info.building++;
     }

@@ -90,8 +90,8 @@ public class ObjShopUI : MonoBehaviour
                 () => { ActivateShop(); },
                 () =>
                 {
-                    var dp = GetComponentInChildren<UIPanelGroup>();
-                    dp.ShowPanel(currentShop.id - 1);
+                    var panelGroup = GetComponentInChildren<UIPanelGroup>();
+                    panelGroup.ShowPanel(currentShop.id - 1);
                 }
                 ,
                 "OK",
@@ -109,8 +109,8 @@ public class ObjShopUI : MonoBehaviour
         baseAsset.gold = tryToActivateShop.activateCost;
         if (!GameController.core.gameResources.ResEnough(baseAsset))
         {
-            var dp = GetComponentInChildren<UIPanelGroup>();
-            dp.ShowPanel(currentShop.id - 1);
+            var panelGroup = GetComponentInChildren<UIPanelGroup>();
+            panelGroup.ShowPanel(currentShop.id - 1);
             return;
         }
 

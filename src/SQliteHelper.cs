@@ -22,11 +22,11 @@ public class SQliteHelper {
         try {
 
             //构造连接字符串
-            SqliteConnectionStringBuilder str = new SqliteConnectionStringBuilder();
-            str.DataSource = connectionString;
+            SqliteConnectionStringBuilder builder = new SqliteConnectionStringBuilder();
+            builder.DataSource = connectionString;
 
             //创建数据库连接
-            dbConnection = new SqliteConnection(str.ToString());
+            dbConnection = new SqliteConnection(builder.ToString());
             //打开数据库
             dbConnection.Open();
         } catch (Exception e) {

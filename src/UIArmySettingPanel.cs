@@ -19,7 +19,7 @@ public class UIArmySettingPanel : BaseUIPanel
     /// <summary>
     /// Index into activateComList for the commander being shown; it wraps in both directions.
     /// </summary>
-    private int comCount = 0;
+    private int commanderIndex = 0;
     [SerializeField]
     private Text _name;
     [SerializeField]
@@ -43,20 +43,20 @@ public class UIArmySettingPanel : BaseUIPanel
     [HideInInspector]
     public List<CharacterUILabel_2> restList;
 
-    private float defaultSize1;
-    private float defaultSize2;
+    private float defaultBattleListHeight;
+    private float defaultRestListHeight;
     private List<Commander> activateComList = new List<Commander>();
 
     void Awake()
     {
-        defaultSize1 = (battleListRoot as RectTransform).sizeDelta.y;
-        defaultSize2 = (restListRoot as RectTransform).sizeDelta.y;
+        defaultBattleListHeight = (battleListRoot as RectTransform).sizeDelta.y;
+        defaultRestListHeight = (restListRoot as RectTransform).sizeDelta.y;
     }
 
     public void ShowDefaultCommanderInfo()
     {
         currentCommander = GlobalDefine.SELECTED_COMMANDER;
-        comCount = activateComList.IndexOf(currentCommander);
+        commanderIndex = activateComList.IndexOf(currentCommander);
         SetComIcon();
     }
 
@@ -121,13 +121,13 @@ public class UIArmySettingPanel : BaseUIPanel
             return;
         }
 
-        comCount++;
+        commanderIndex++;
         // Wraps forward: with 3 commanders, index 2 becomes 3 and wraps to 0.
-        if (comCount > activateComList.Count - 1)
+        if (commanderIndex > activateComList.Count - 1)
         {
-            comCount = 0;
+            commanderIndex = 0;
         }
-        currentCommander = activateComList[comCount];
+        currentCommander = activateComList[commanderIndex];
         UpdateCommanderInfo();
         SetComIcon();
     }
@@ -142,13 +142,13 @@ public class UIArmySettingPanel : BaseUIPanel
             return;
         }
 
-        comCount--;
+        commanderIndex--;
         // Wraps backward: index 0 becomes -1 and wraps to Count - 1, which is 2 for 3 commanders.
-        if (comCount < 0)
+        if (commanderIndex < 0)
         {
-            comCount = activateComList.Count - 1;
+            commanderIndex = activateComList.Count - 1;
         }
-        currentCommander = activateComList[comCount];
+        currentCommander = activateComList[commanderIndex];
         UpdateCommanderInfo();
         SetComIcon();
     }
@@ -162,12 +162,12 @@ public class UIArmySettingPanel : BaseUIPanel
 
     IEnumerator CreateRestCharacterList()
     {
-        SetAlllistUISize();
+        SetRestListUISize();
 
         for (int i = 0; i < GameController.core.gameResources.army.Count; i++)
         {
             // Only activated units that CheckItem does not report for the commander go to the rest
-            // list. SetAlllistUISize applies the same filter so its count matches.
+            // list. SetRestListUISize applies the same filter so its count matches.
             if (GameController.core.gameResources.army[i].info.level < 1)
             {
                 continue;
@@ -187,19 +187,18 @@ public class UIArmySettingPanel : BaseUIPanel
 
     public void ClickCharacterByIdToBattle(int id)
     {
-        CharacterUILabel_2 res = restList.Find(c => { return c.target.info.id == id; });
-        if (res)
+        CharacterUILabel_2 label = restList.Find(c => { return c.target.info.id == id; });
+        if (label)
         {
-            res.ToBattle();
+            label.ToBattle();
         }
     }
 
-    void SetAlllistUISize()
+    void SetRestListUISize()
     {
-        // battleTra refers to the rest list root. The loop counts rest entries, and the height
-        // comes from defaultSize2.
-        RectTransform battleTra = restListRoot as RectTransform;
-        int tempInt = 0;
+        // The loop counts rest entries, and the height comes from defaultRestListHeight.
+        RectTransform restListRect = restListRoot as RectTransform;
+        int restCount = 0;
         for (int i = 0; i < GameController.core.gameResources.army.Count; i++)
         {
             if (GameController.core.gameResources.army[i].info.level < 1)
@@ -210,9 +209,9 @@ public class UIArmySettingPanel : BaseUIPanel
             {
                 continue;
             }
-            tempInt++;
+            restCount++;
         }
-        DSExtrnsion.SetSizeForGridLayout(battleTra, RectTransform.Edge.Top, 110f, tempInt, defaultSize2, 3);
+        DSExtrnsion.SetSizeForGridLayout(restListRect, RectTransform.Edge.Top, 110f, restCount, defaultRestListHeight, 3);
     }
 
     IEnumerator CreateBattleCharacterList()
@@ -232,23 +231,23 @@ public class UIArmySettingPanel : BaseUIPanel
 
     CharacterUILabel_2 CreateCharacterLabel(CharacterItem item, Transform parent, bool isBattle)
     {
-        CharacterUILabel_2 _instance = null;
+        CharacterUILabel_2 label = null;
         if (isBattle)
         {
-            _instance = Instantiate(battlePrefab);
+            label = Instantiate(battlePrefab);
         }
         else
         {
-            _instance = Instantiate(restPrefab);
+            label = Instantiate(restPrefab);
         }
-        _instance.transform.SetParent(parent);
-        _instance.transform.localScale = Vector3.one;
-        _instance.Init(item);
+        label.transform.SetParent(parent);
+        label.transform.localScale = Vector3.one;
+        label.Init(item);
         // The unit count is reloaded from the database on every label creation and overwrites the
         // in-memory num.
-        _instance.target.info.num = dscore.DatabaseMgr.GetCharacterNum(_instance.target.info.id);
+        label.target.info.num = dscore.DatabaseMgr.GetCharacterNum(label.target.info.id);
 
-        return _instance;
+        return label;
     }
 
     void ClearList()
@@ -272,13 +271,13 @@ public class UIArmySettingPanel : BaseUIPanel
 
     public void SetCharacterBattle(CharacterItem item)
     {
-        // The army is changed before SetAlllistUISize, so the count uses the updated CheckItem
+        // The army is changed before SetRestListUISize, so the count uses the updated CheckItem
         // results. The rest label is deleted and a new battle label is created, not moved.
         currentCommander.army.Add(item);
-        SetAlllistUISize();
-        CharacterUILabel_2 _removeLabel = GetLabelbyList(restList, item.info.id);
-        restList.Remove(_removeLabel);
-        _removeLabel.OnDelete();
+        SetRestListUISize();
+        CharacterUILabel_2 removedLabel = GetLabelById(restList, item.info.id);
+        restList.Remove(removedLabel);
+        removedLabel.OnDelete();
         battleList.Add(CreateCharacterLabel(item, battleListRoot, true));
     }
 
@@ -287,14 +286,14 @@ public class UIArmySettingPanel : BaseUIPanel
         // Mirror of SetCharacterBattle: remove from the army, resize, then replace the battle
         // label with a new rest label.
         currentCommander.army.Remove(item);
-        SetAlllistUISize();
-        CharacterUILabel_2 _removeLabel = GetLabelbyList(battleList, item.info.id);
-        battleList.Remove(_removeLabel);
-        _removeLabel.OnDelete();
+        SetRestListUISize();
+        CharacterUILabel_2 removedLabel = GetLabelById(battleList, item.info.id);
+        battleList.Remove(removedLabel);
+        removedLabel.OnDelete();
         restList.Add(CreateCharacterLabel(item, restListRoot, false));
     }
 
-    CharacterUILabel_2 GetLabelbyList(List<CharacterUILabel_2> list, int id)
+    CharacterUILabel_2 GetLabelById(List<CharacterUILabel_2> list, int id)
     {
         for (int i = 0; i < list.Count; i++)
         {

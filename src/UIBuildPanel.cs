@@ -38,7 +38,7 @@ public class UIBuildPanel : BaseUIPanel
             return;
         }
         dscore.DatabaseMgr.ExpendBaseAsset(label.currentCost);
-        label.target.OnCreat();
+        label.target.OnCreate();
         label.GetComponentInChildren<ResMineUI>(true).Show(label.target.info.building);
     }
 }

@@ -24,21 +24,21 @@ public class UIDailyRewardPanel : MonoBehaviour
 
     List<UIDailyRewardGrid> grids = new List<UIDailyRewardGrid>();
 
-    string tabel = "NewbieAward";
+    string table = "NewbieAward";
     bool canTakeOne = true;
 
 
     // Start is called before the first frame update
     void Start()
     {
-        if (!DatabaseMgr.CheckNewbieBonus(tabel))
+        if (!DatabaseMgr.CheckNewbieBonus(table))
         {
-            tabel = "DailyAward";
+            table = "DailyAward";
         }
 
 
         DatabaseMgr.open("PlayerData");
-        dailyList = DatabaseMgr.queryFullTable(tabel);
+        dailyList = DatabaseMgr.queryFullTable(table);
         DatabaseMgr.close();
 
         StartCoroutine(CreateDailyList());
@@ -123,13 +123,13 @@ public class UIDailyRewardPanel : MonoBehaviour
 
     private void SetDailyBonusStatus(int index)
     {
-        DatabaseMgr.SetDailyBonusStatus(index, true, true, tabel);
+        DatabaseMgr.SetDailyBonusStatus(index, true, true, table);
         //Restore database state
-        if (tabel.Equals("DailyAward")&& index>=dailyList.Count)
+        if (table.Equals("DailyAward")&& index>=dailyList.Count)
         {
             for (int i = 1; i <= dailyList.Count; i++)
             {
-                DatabaseMgr.SetDailyBonusStatus(i,false,false,tabel);
+                DatabaseMgr.SetDailyBonusStatus(i,false,false,table);
             }
         }
     }

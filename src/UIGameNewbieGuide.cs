@@ -38,7 +38,7 @@ public class UIGameNewbieGuide : MonoBehaviour
         dscore.DatabaseMgr.GetNewbieGuideInfo(this);
         for (int i = 0; i < nodeList.Count; ++i)
         {
-            nodeList[i].onFinished += GameNewbieGuideUI_onFinished;
+            nodeList[i].onFinished += node_onFinished;
         }
 
         if (checkOnStart)
@@ -58,7 +58,7 @@ public class UIGameNewbieGuide : MonoBehaviour
         }
     }
 
-    private void GameNewbieGuideUI_onFinished(NewbieGuideNode t)
+    private void node_onFinished(NewbieGuideNode t)
     {
         Debug.Log("guide：" + t.progress + " step finished");
 

@@ -27,15 +27,15 @@ public class UIPanel_PlayerInfo : MonoBehaviour
     BaseUIPanel changeNamePanel;
 
 
-    dscore.Account info;
+    dscore.Account account;
     // Start is called before the first frame update
     void Start()
     {
-        info = GameController.core.account;
-        idText.text = info.userId;
-        PVPInfo pVP = GameController.core.gameResources.PVPInfo;
-        rankText.text = DSTranslation.GetRankName(pVP.level);
-        battleCounterText.text = pVP.victroy + string.Empty;
+        account = GameController.core.account;
+        idText.text = account.userId;
+        PVPInfo pvpInfo = GameController.core.gameResources.PVPInfo;
+        rankText.text = DSTranslation.GetRankName(pvpInfo.level);
+        battleCounterText.text = pvpInfo.victroy + string.Empty;
         Refresh();
     }
 
@@ -58,7 +58,7 @@ public class UIPanel_PlayerInfo : MonoBehaviour
             return;
         }
         GameController.core.gameResources.Expend(new BaseAsset() { gold = 100 });
-        info.nickName = newName;
+        account.nickName = newName;
         nameInput.text = string.Empty;
         changeNamePanel.Hide();
         Refresh();
@@ -81,18 +81,18 @@ public class UIPanel_PlayerInfo : MonoBehaviour
 
     public void Refresh()
     {
-        if (info == null)
+        if (account == null)
         {
-            info = GameController.core.account;
+            account = GameController.core.account;
         }
         for (int i = 0; i < nameText.Length; i++)
         {
-            nameText[i].text = info.nickName;
+            nameText[i].text = account.nickName;
         }
 
     
-        expBar.fillAmount = (float)info.exp / info.expMax;
-        levelText.text = info.level.ToString();
+        expBar.fillAmount = (float)account.exp / account.expMax;
+        levelText.text = account.level.ToString();
 
         if (GameSetting.Instance.BGMSwitch)
         {

@@ -5,11 +5,11 @@ public class UIWaitForMatch : MonoBehaviour
 {
     public Text label;
     public Text time;
-    private float timer;
+    private float startTime;
 
     public void Show(int matchSize)
     {
-        timer = Time.time;
+        startTime = Time.time;
         int number = matchSize / 2;
         label.text = string.Format("Searching...", number);
         GetComponent<BaseUIPanel>().Show();
@@ -20,7 +20,7 @@ public class UIWaitForMatch : MonoBehaviour
 
     void Update()
     {
-        time.text = (Time.time - timer).ToString("f0");
+        time.text = (Time.time - startTime).ToString("f0");
         if (!GameController.core.serverConected) {
         }
     }

@@ -29,10 +29,10 @@ public class RankInfoUIPanel : MonoBehaviour {
         rankIcon.sprite = rankIcons[rankIndex];
         // Level 6 gives sub-level 6 % 4 + 1 = 3, shown as III; above 24, level 26 gives 26 − 23 =
         // 3.
-        int level = (info.level) % 4 + 1;
+        int subLevel = (info.level) % 4 + 1;
         if (info.level > 24)
-            level = info.level - 23;
-        subLevelText.text = DSTranslation.GetRankName(rankIndex) + " " + GameUtilities.IntToRoman(level);
+            subLevel = info.level - 23;
+        subLevelText.text = DSTranslation.GetRankName(rankIndex) + " " + GameUtilities.IntToRoman(subLevel);
         if (info.total == 0) {
             winRateText.text = string.Empty;
         } else {
@@ -45,10 +45,10 @@ public class RankInfoUIPanel : MonoBehaviour {
     IEnumerator CreateStarList() {
         // The result includes the root itself, which is skipped so that only the old stars are
         // destroyed.
-        Transform[] gos = starlistRoot.GetComponentsInChildren<Transform>();
-        for (int i = 0; i < gos.Length; i++) {
-            if (gos[i] != starlistRoot) {
-                Destroy(gos[i].gameObject);
+        Transform[] children = starlistRoot.GetComponentsInChildren<Transform>();
+        for (int i = 0; i < children.Length; i++) {
+            if (children[i] != starlistRoot) {
+                Destroy(children[i].gameObject);
             }
         }
         for (int i = 0; i < GameController.core.gameResources.PVPInfo.star; i++) {

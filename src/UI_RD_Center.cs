@@ -80,7 +80,7 @@ public class UI_RD_Center : BaseUIPanel
     /// layout sizing in CreateArmyList.
     /// </summary>
     private float defaultSize;
-    private Coroutine expendGridList;
+    private Coroutine expendGridRoutine;
     private void Awake()
     {
         Instance = this;
@@ -111,7 +111,7 @@ public class UI_RD_Center : BaseUIPanel
         // grid.
         if (currentGrid)
         {
-            ShowDefultItem();
+            ShowDefaultItem();
         }
     }
 
@@ -131,11 +131,11 @@ public class UI_RD_Center : BaseUIPanel
         // A zero next-level cost from GetCharacterCost marks the top level. Example: a unit at
         // level 5 with no level-6 cost gets maxLevel 5, and UpgradeCharacter then refuses because
         // 5 >= 5.
-        BaseAsset nextLevel = dscore.DatabaseMgr.GetCharacterCost(currentGrid.target, false);
+        BaseAsset nextLevelCost = dscore.DatabaseMgr.GetCharacterCost(currentGrid.target, false);
         BaseInfo current_Info = currentGrid.target.info;
 
         //升过最大等级
-        if (nextLevel == BaseAsset.Zero)
+        if (nextLevelCost == BaseAsset.Zero)
         {
             maxLevel = currentGrid.target.info.level;
         }
@@ -180,9 +180,9 @@ public class UI_RD_Center : BaseUIPanel
         UpdateExpend(item);
         // Rebuilt on every Refresh, stopping a rebuild still running. The coroutine first removes
         // the old item grids, then adds one grid per expendObjList entry, one per frame.
-        if (expendGridList != null)
-            StopCoroutine(expendGridList);
-        expendGridList = StartCoroutine(CreateExpendItemGridList());
+        if (expendGridRoutine != null)
+            StopCoroutine(expendGridRoutine);
+        expendGridRoutine = StartCoroutine(CreateExpendItemGridList());
 
         Text t = activate_upgrade_But.GetComponentInChildren<Text>();
         // Level 0 units get the Active label and the tips object; activated units get Upgrade. The
@@ -222,12 +222,12 @@ public class UI_RD_Center : BaseUIPanel
             // The owned count is read from the database by item id, separately from the required
             // amounts in expendObjList.
             grid.SetOwnObjNum(dscore.DatabaseMgr.GetObjectNum(grid.target.id));
-            grid.onClick += m_OnObjGridClick;
+            grid.onClick += OnObjGridClick;
             yield return new WaitForEndOfFrame();
         }
     }
 
-    private void m_OnObjGridClick(ObjUIGrid obj)
+    private void OnObjGridClick(ObjUIGrid obj)
     {
         Dialog.Instance.LogWarning(obj.target.ToDescribe());
     }
@@ -252,10 +252,10 @@ public class UI_RD_Center : BaseUIPanel
             grid.Init(GameController.core.gameResources.army[i]);
             grid.onClick += grid_onClick;
             CharacterGrids.Add(grid);
-            // Spawns one grid per frame; ShowDefultItem runs only after all grids exist.
+            // Spawns one grid per frame; ShowDefaultItem runs only after all grids exist.
             yield return new WaitForEndOfFrame();
         }
-        ShowDefultItem();
+        ShowDefaultItem();
     }
 
     void grid_onClick(CharacterGrid obj)
@@ -264,7 +264,7 @@ public class UI_RD_Center : BaseUIPanel
         Refresh();
     }
 
-    public void ShowDefultItem()
+    public void ShowDefaultItem()
     {
         // Takes the first child of the list root and selects it through OnClick, so Refresh runs
         // through the normal click handler.
