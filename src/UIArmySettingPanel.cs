@@ -211,7 +211,7 @@ public class UIArmySettingPanel : BaseUIPanel
             }
             restCount++;
         }
-        DSExtrnsion.SetSizeForGridLayout(restListRect, RectTransform.Edge.Top, 110f, restCount, defaultRestListHeight, 3);
+        DSExtension.SetSizeForGridLayout(restListRect, RectTransform.Edge.Top, 110f, restCount, defaultRestListHeight, 3);
     }
 
     IEnumerator CreateBattleCharacterList()

@@ -243,7 +243,7 @@ public class UI_RD_Center : BaseUIPanel
         RectTransform content = gridListRoot as RectTransform;
         // The content is sized once for the full army count before the loop, so it fits every grid
         // before the first one is added.
-        DSExtrnsion.SetSizeForGridLayout(content, RectTransform.Edge.Top, 115f, GameController.core.gameResources.army.Count, defaultSize, 6);
+        DSExtension.SetSizeForGridLayout(content, RectTransform.Edge.Top, 115f, GameController.core.gameResources.army.Count, defaultSize, 6);
         for (int i = 0; i < GameController.core.gameResources.army.Count; i++)
         {
             CharacterGrid grid = Instantiate(characterGridPrefab);

@@ -897,7 +897,7 @@ namespace dscore
             float orsize = float.Parse(db.GetValue_m(2));
             if (orsize != 0)
             {
-                Vector3 position = DSExtrnsion.Parse(Vector3.zero, db.GetValue_m(1));
+                Vector3 position = DSExtension.Parse(Vector3.zero, db.GetValue_m(1));
                 cam.cam.transform.position = position;
                 cam.cam.orthographicSize = orsize;
             }

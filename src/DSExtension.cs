@@ -1,7 +1,7 @@
 using System.Globalization;
 using UnityEngine;
 
-public static class DSExtrnsion
+public static class DSExtension
 {
     public static void SetSizeForGridLayout(this RectTransform rt, RectTransform.Edge edge, float cellSize, int count, float defaultSize, int columns)
     {
