@@ -11,7 +11,7 @@ public class CameraManager : MonoBehaviour
     // Use this for initialization
     private void Start()
     {
-        if (GlobalDefine.PLAYER_FLAG == 2)
+        if (GlobalDefine.PLAYER_FLAG == GlobalDefine.Flags.ENEMY)
         {
             enemy.gameObject.SetActive(true);
             friend.gameObject.SetActive(false);

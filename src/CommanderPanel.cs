@@ -29,9 +29,9 @@ public class CommanderPanel : MonoBehaviour {
             manager.friendStation.SetStationHp(commander.info.level);
             manager.enemyStation.SetStationHp(GlobalDefine.SELECTED_MAP.commanderLevel);
         } else {
-            int level = MatchRoom.Instance.GetPlayer(1).commanderinfo.level;
+            int level = MatchRoom.Instance.GetPlayer(GlobalDefine.Flags.FRIEND).commanderinfo.level;
             manager.friendStation.SetStationHp(level);
-            level = MatchRoom.Instance.GetPlayer(2).commanderinfo.level;
+            level = MatchRoom.Instance.GetPlayer(GlobalDefine.Flags.ENEMY).commanderinfo.level;
             manager.enemyStation.SetStationHp(level);
         }
     }

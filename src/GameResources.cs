@@ -34,7 +34,7 @@ public class GameResources
 			account.currCommand = this.commanders [0].info.id;
 		}
 		GlobalDefine.SELECTED_COMMANDER = this.GetCommander (account.currCommand);
-		GlobalDefine.PLAYER_FLAG = 1;
+		GlobalDefine.PLAYER_FLAG = GlobalDefine.Flags.FRIEND;
 	}
 
 	public void Update()

@@ -53,7 +53,7 @@ public class GlobalDefine {
                 case 1:
                     return 15;
                 case 2:
-                    return COMMANDER_SKILL_LEVEL_MAX;
+                    return 20;
                 case 3:
                     return 25;
                 case 4:
@@ -64,5 +64,5 @@ public class GlobalDefine {
         }
     }
 
-    public static int PLAYER_FLAG = 1;
+    public static int PLAYER_FLAG = Flags.FRIEND;
 }

@@ -52,7 +52,7 @@ public class ObjShopUI : MonoBehaviour
 
     public void Update()
     {
-        TimeSpan span = new TimeSpan(4, 0, 0);
+        TimeSpan span = new TimeSpan(GlobalDefine.OBJ_STORE_REFRESH_SPAN, 0, 0);
 
         if (currentShop != null && System.DateTime.Now - currentShop.lastRefreshTime <= span)
         {
@@ -171,7 +171,7 @@ public class ObjShopUI : MonoBehaviour
 
     public void RefreshList()
     {
-        if (System.DateTime.Now - currentShop.lastRefreshTime > new TimeSpan(4, 0, 0))
+        if (System.DateTime.Now - currentShop.lastRefreshTime > new TimeSpan(GlobalDefine.OBJ_STORE_REFRESH_SPAN, 0, 0))
         {
             currentShop.RefreshList(true);
         }

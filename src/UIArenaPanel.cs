@@ -65,7 +65,7 @@ public class UIArenaPanel : Singleton<UIArenaPanel>
 
             // Ranked search needs account level 30 or above; lower accounts return without a
             // message.
-            if (rank && GameController.core.account.level < 30)
+            if (rank && GameController.core.account.level < GlobalDefine.DisableLimit.ARENA_RANK)
                 return;
 
             dscore.EventModule.fireIn("searchGame", GameController.core.account.userId);

@@ -9,7 +9,7 @@ public class UIArenaUnlockTips : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        if (GameController.core.account.level < 30)
+        if (GameController.core.account.level < GlobalDefine.DisableLimit.ARENA_RANK)
         {
             disableMask.SetActive(true);
         }

@@ -23,7 +23,7 @@ public class UIEventPanel : MonoBehaviour
         Debug.Log((object)("rewards " + this.currentEvent.info.dropObjList.Count));
         GlobalDefine.SELECTED_EVENT = this.currentLabel;
         BattleManager.state = BattleManagerState.Standalone;
-        GlobalDefine.PLAYER_FLAG = 1;
+        GlobalDefine.PLAYER_FLAG = GlobalDefine.Flags.FRIEND;
         string eventSceneName = DSTranslation.GetEventSceneName(this.currentLabel.scene);
         Singleton<SceneLoader>.instance.Load(eventSceneName, false);
     }

@@ -37,7 +37,7 @@ public class UILabel_PLayer : MonoBehaviour
 
     public void OnChat(string content)
     {
-        if (flag != 1)
+        if (flag != GlobalDefine.Flags.FRIEND)
         {
             chatBubble_L.Show(content);
         }

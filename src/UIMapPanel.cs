@@ -35,7 +35,7 @@ public class UIMapPanel : BaseUIPanel
         }
         GlobalDefine.SELECTED_MAP = info;
         BattleManager.state = BattleManagerState.Standalone;
-        GlobalDefine.PLAYER_FLAG = 1;
+        GlobalDefine.PLAYER_FLAG = GlobalDefine.Flags.FRIEND;
         Hide();
         Singleton<SceneLoader>.instance.Load(DSTranslation.GetSceneName(info.scene));
     }

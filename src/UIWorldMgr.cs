@@ -13,10 +13,10 @@ public class UIWorldMgr : UIPanelGroup
 
     public void OnEventBtnClick()
     {
-        if (GameController.core.account.level < 6)
+        if (GameController.core.account.level < GlobalDefine.DisableLimit.EVENT)
         {
             //事件未解锁
-            Dialog.ShowMessagePane("Event", "Event unlock at level " + 6);
+            Dialog.ShowMessagePane("Event", "Event unlock at level " + GlobalDefine.DisableLimit.EVENT);
             return;
         }
         ShowPanel(12);
@@ -29,10 +29,10 @@ public class UIWorldMgr : UIPanelGroup
 
     public void OnArenaBtnClick()
     {
-        if (GameController.core.account.level < 11)
+        if (GameController.core.account.level < GlobalDefine.DisableLimit.ARENA)
         {
             //竞技场未解锁
-            Dialog.ShowMessagePane("Arena", "Arena unlock at level " + 11);
+            Dialog.ShowMessagePane("Arena", "Arena unlock at level " + GlobalDefine.DisableLimit.ARENA);
             return;
         }
         ShowPanel(10);
@@ -55,7 +55,7 @@ public class UIWorldMgr : UIPanelGroup
 
     public void OnEquipmentBtnClick()
     {
-        if(GameController.core.account.level < 10)
+        if(GameController.core.account.level < GlobalDefine.DisableLimit.CHARACTER_STRENGTHEN)
         {
             return;
         }
@@ -63,7 +63,7 @@ public class UIWorldMgr : UIPanelGroup
     }
 
     public void OnRefineryBtnClick() {
-        if (GameController.core.account.level < 5) {
+        if (GameController.core.account.level < GlobalDefine.DisableLimit.REFINERY) {
             return;
         }
         ShowPanel(11);
@@ -71,7 +71,7 @@ public class UIWorldMgr : UIPanelGroup
 
     public void OnInfantryBtnClick()
     {
-        if (GameController.core.account.level < 4)
+        if (GameController.core.account.level < GlobalDefine.DisableLimit.CHARACTER_CREATE)
         {
             return;
         }
@@ -84,7 +84,7 @@ public class UIWorldMgr : UIPanelGroup
 
     public void OnMachineBtnClick()
     {
-        if (GameController.core.account.level < 4)
+        if (GameController.core.account.level < GlobalDefine.DisableLimit.CHARACTER_CREATE)
         {
             return;
         }

@@ -33,7 +33,7 @@ public class UI_CharacterMakePane : BaseUIPanel
         }
 
         current = null;
-        int defenceType = isInfantry ? 1 : 2;
+        int defenceType = isInfantry ? DefenceType.Light : DefenceType.Machine;
         for (int i = 0; i < GameController.core.gameResources.army.Count; i++)
         {
             CharacterItem item = GameController.core.gameResources.army[i];
