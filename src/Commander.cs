@@ -38,8 +38,7 @@ public class Commander
     public void SetCostObj()
     {
         costObjList.Clear();
-        var str = info.costObjectStr;
-        var objList = str.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
+        var objList = info.costObjectStr.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < objList.Length; i++)
         {
             int id, num;

@@ -6,8 +6,7 @@ public class DSTranslation {
     /// </summary>
     /// <param name="id">兵种id</param>
     public static CharacterType GetCharacterType(int id) {
-        CharacterType type = (CharacterType)id;
-        return type;
+        return (CharacterType)id;
     }
 
     /// <summary>
@@ -91,8 +90,7 @@ public class DSTranslation {
     }
 
     public static string GetEventSceneName(int id) {
-        string name = "Event" + id;
-        return name;
+        return "Event" + id;
     }
 
     internal static bool GetSkillIsActive(SkillType skillType) {

@@ -34,8 +34,7 @@ public class FrameRateAndUsedTimeNote : MonoBehaviour {
         usedTime += Time.deltaTime;
         float seconds = Mathf.Floor(usedTime);
 
-        string _time = string.Format(seconds.ToString());
-        time.text = _time;
+        time.text = string.Format(seconds.ToString());
         surplusPeople.text = bam.info.maxPeople.ToString();
 
     }

@@ -125,8 +125,7 @@ public class GameResources
 	{
 		for (int i = 0; i < this.commanders.Count; i++) {
 			if (id == this.commanders [i].info.id) {
-				CommanderInfo comdInfo = this.commanders[i].info;
-				return comdInfo;
+				return this.commanders[i].info;
 			}
 		}
 
@@ -149,8 +148,7 @@ public class GameResources
 		BaseAsset shortage = cost - this.baseAsset;
 		bool result = shortage.Max <= 0;
 		if (!result) {
-			string tips = "not enough:";
-			Dialog.ShowIconListPane("Not Enough", tips, shortage.GetIconList());
+			Dialog.ShowIconListPane("Not Enough", "not enough:", shortage.GetIconList());
 		}
 		return result;
 	}
@@ -171,8 +169,7 @@ public class GameResources
 		}
 			
 		if (!result) {
-			string tips = "not enough:";
-			Dialog.ShowIconListPane("Not enough", tips, iconList);
+			Dialog.ShowIconListPane("Not enough", "not enough:", iconList);
 			return false;
 		}
 

@@ -126,8 +126,7 @@ public class ObjShopUI : MonoBehaviour
     public void RefreshUI()
     {
         var obj = currentGrid.target;
-        string objdes = obj.ToDescribe();
-        objInfoText.text = objdes;
+        objInfoText.text = obj.ToDescribe();
         goldPriceText.text = "price：" + obj.price_g + "    total：" + obj.price_g * obj.num;
         moneyPriceText.text = "price：" + obj.price_m + "    total：" + obj.price_m * obj.num;
     }

@@ -68,8 +68,7 @@ public class ResShop : MonoBehaviour
         }
         Reset();
 
-        string mes = "the transaction was successful";
-        Dialog.ShowMessagePane("Transaction", mes);
+        Dialog.ShowMessagePane("Transaction", "the transaction was successful");
     }
 
     public void Reset()

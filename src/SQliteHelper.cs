@@ -73,22 +73,19 @@ public class SQliteHelper {
     /// 读取结果集中数据
     /// </summary> 
     public string GetValue(SqliteDataReader reader, int index) {
-        string result = reader.GetValue(index).ToString();
-        return result;
+        return reader.GetValue(index).ToString();
     }
     /// <summary>
     /// 读取当前结果集(dbReader)中当前记录指定列的数据
     /// </summary> 
     public string GetValue_m(int index) {
-        string result = dbReader.GetValue(index).ToString();
-        return result;
+        return dbReader.GetValue(index).ToString();
     }
     /// <summary>
     /// 查询数据库并返回结果（int类型）
     /// </summary> 
     public int GetInt(int index) {
-        int result = int.Parse(GetValue_m(index));
-        return result;
+        return int.Parse(GetValue_m(index));
     }
 
     /// <summary>

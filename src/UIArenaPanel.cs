@@ -41,8 +41,7 @@ public class UIArenaPanel : Singleton<UIArenaPanel>
 
     public void BattleStart(List<string> users)
     {
-        MatchRoom room = MatchRoom.Instance;
-        room.Init(users, EnterBattle);
+        MatchRoom.Instance.Init(users, EnterBattle);
     }
 
     public void SearchGame(bool rank)

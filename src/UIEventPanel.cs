@@ -20,7 +20,7 @@ public class UIEventPanel : MonoBehaviour
             return;
         }
         GlobalDefine.SELECTED_MAP = this.currentEvent.info;
-        Debug.Log((object)("rewards " + this.currentEvent.info.dropObjList.Count));
+        Debug.Log("rewards " + this.currentEvent.info.dropObjList.Count);
         GlobalDefine.SELECTED_EVENT = this.currentLabel;
         BattleManager.state = BattleManagerState.Standalone;
         GlobalDefine.PLAYER_FLAG = GlobalDefine.Flags.FRIEND;
@@ -31,7 +31,7 @@ public class UIEventPanel : MonoBehaviour
     public void ChallengeEvent()
     {
         this.currentEvent.Init(this.currentLabel.baseEventMapID, this.currentLabel.scene, this.currentLabel.describe);
-        Dialog.ShowConfirmCancelPane(this.currentLabel._name, this.currentLabel.describe, (System.Action)delegate
+        Dialog.ShowConfirmCancelPane(this.currentLabel._name, this.currentLabel.describe, delegate
         {
             this.Challenge();
         }, null, "Challenge", "Cancel");

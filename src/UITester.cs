@@ -46,8 +46,7 @@ public class UITester : MonoBehaviour
                 Touch t = Input.touches[i];
                 if (t.phase == TouchPhase.Began)
                 {
-                    bool on_ui = EventSystem.current.IsPointerOverGameObject(t.fingerId);
-                    if (on_ui)
+                    if (EventSystem.current.IsPointerOverGameObject(t.fingerId))
                     {
                         continue;
                     }
@@ -55,7 +54,7 @@ public class UITester : MonoBehaviour
                     GameObject go = RayCast(t.position);
                     if (go)
                     {
-                        _touchObjs[t.fingerId] = new TouchObj() { go = go, position = (Vector3)t.position };
+                        _touchObjs[t.fingerId] = new TouchObj() { go = go, position = t.position };
                         go.SendMessage("OnTouchEnter", SendMessageOptions.DontRequireReceiver);
                     }
                 }
@@ -93,8 +92,7 @@ public class UITester : MonoBehaviour
         Ray ray = Camera.main.ScreenPointToRay(position);
         if (Physics.Raycast(ray, out hit))
         {
-            GameObject go = hit.collider.gameObject;
-            return go;
+            return hit.collider.gameObject;
         }
 
         return null;

@@ -36,7 +36,7 @@ public class RankInfoUIPanel : MonoBehaviour {
         if (info.total == 0) {
             winRateText.text = string.Empty;
         } else {
-            winRateText.text = ((float)info.victroy / (float)info.total * 100).ToString("f0") + "%";
+            winRateText.text = ((float)info.victroy / info.total * 100).ToString("f0") + "%";
         }
         victoryText.text = info.victroy.ToString();
         totalText.text = info.total.ToString();
