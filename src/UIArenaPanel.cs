@@ -51,7 +51,7 @@ public class UIArenaPanel : Singleton<UIArenaPanel>
             if (!BattleManager.IsReady)
                 return;
 
-            if (!GameController.core.serverConected)
+            if (!GameController.core.serverConnected)
             {
                 // When offline, offers to return to the Login scene and reset the UI state; no
                 // search is sent.
@@ -94,7 +94,7 @@ public class UIArenaPanel : Singleton<UIArenaPanel>
     {
         waitForMatch.Hide();
         BattleManager.state = BattleManagerState.Idle;
-        if (GameController.core.serverConected)
+        if (GameController.core.serverConnected)
         {
             dscore.EventModule.fireIn("cancelSearchGame");
         }

@@ -21,7 +21,7 @@ public class UIWaitForMatch : MonoBehaviour
     void Update()
     {
         time.text = (Time.time - startTime).ToString("f0");
-        if (!GameController.core.serverConected) {
+        if (!GameController.core.serverConnected) {
         }
     }
 }

@@ -29,13 +29,13 @@ public class Profile
 	
 	public void end()
 	{
-		TimeSpan ts2 = DateTime.Now - startTime;
+		TimeSpan elapsed = DateTime.Now - startTime;
 		
 		// For example, 250.7 ms passes this check and is logged as 250 ms, because the cast
 		// truncates.
-		if(ts2.TotalMilliseconds >= 100)
+		if(elapsed.TotalMilliseconds >= 100)
 		{
-			Dbg.WARNING_MSG("Profile::profile(): '" + _name + "' took " + (long)ts2.TotalMilliseconds + " ms");
+			Dbg.WARNING_MSG("Profile::profile(): '" + _name + "' took " + (long)elapsed.TotalMilliseconds + " ms");
 		}
 	}
 }

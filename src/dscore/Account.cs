@@ -52,7 +52,7 @@ namespace dscore
         public override void onDestroy()
         {
             base.onDestroy();
-            lasttime = ((long)Time.time);
+            lasttime = Time.time;
             writeToDB();
         }
         public void _loadFromDict(Dictionary<string, object> dict)

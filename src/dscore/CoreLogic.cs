@@ -14,7 +14,7 @@ namespace dscore
         public PurchaseMgr purchaseMgr = new PurchaseMgr();
         public List<ObjShop> objShopList = new List<ObjShop>();
 
-        public bool serverConected { get { return loginMgr.serverConnected; } }
+        public bool serverConnected { get { return loginMgr.serverConnected; } }
 
         public void init()
         {
@@ -30,15 +30,15 @@ namespace dscore
             EventModule.registerOut("onLogin", this, "onLogin");
         }
 
-        long checkTimer;
+        long lastCheckTime;
 
         public void process()
         {
-            long currTime = ((long)Time.time);
+            long currTime = Time.time;
 
-            if (currTime - checkTimer > 10)
+            if (currTime - lastCheckTime > 10)
             {
-                checkTimer = currTime;
+                lastCheckTime = currTime;
                 removeDestroyedEntities();
 
                 if (account != null)
@@ -64,12 +64,12 @@ namespace dscore
         {
             if (paused)
             {
-                TimeSpan oneDay = new TimeSpan(4, 0, 0);
+                TimeSpan refreshSpan = new TimeSpan(GlobalDefine.OBJ_STORE_REFRESH_SPAN, 0, 0);
                 for (int i = 0; i < objShopList.Count; i++)
                 {
-                    if (System.DateTime.Now - objShopList[i].lastRefreshTime < oneDay)
+                    if (System.DateTime.Now - objShopList[i].lastRefreshTime < refreshSpan)
                     {
-                        NotificationPluginHelper.RegisterNotification(string.Empty, "Your objects market can be refresh now!", objShopList[i].lastRefreshTime + oneDay, false);
+                        NotificationPluginHelper.RegisterNotification(string.Empty, "Your objects market can be refresh now!", objShopList[i].lastRefreshTime + refreshSpan, false);
                     }
                 }
             }

@@ -6,7 +6,7 @@ namespace dscore {
     /// </summary>
     public struct DBValue {
         public string name;//名称
-        public string dataType;//  void ,INTEBGER, REAL, TEXT
+        public string dataType;//  void ,INTEGER, REAL, TEXT
         public bool isPrimaryKey;//主键，假设每张表都有一个主键
         public bool notNull;//不允许为空  
         public DBValue(string name, string dataType, bool isPrimaryKey = false,

@@ -42,26 +42,22 @@ namespace dscore
 
         public static List<Dictionary<string, object>> queryTable(string table, params string[] cols)
         {
-            List<Dictionary<string, object>> datas = dbHelper.QueryTable(table, cols);
-            return datas;
+            return dbHelper.QueryTable(table, cols);
         }
 
         public static List<Dictionary<string, object>> queryTable(string table, Dictionary<string, object> matchs)
         {
-            List<Dictionary<string, object>> results = dbHelper.QueryTable(table, matchs);
-            return results;
+            return dbHelper.QueryTable(table, matchs);
         }
 
         public static List<Dictionary<string, object>> queryTable(string table, Dictionary<string, object> matchs, params string[] cols)
         {
-            List<Dictionary<string, object>> datas = dbHelper.QueryTable(table, matchs, cols);
-            return datas;
+            return dbHelper.QueryTable(table, matchs, cols);
         }
 
         public static List<Dictionary<string, object>> queryFullTable(string table)
         {
-            List<Dictionary<string, object>> datas = dbHelper.QueryFullTable(table);
-            return datas;
+            return dbHelper.QueryFullTable(table);
         }
 
         public static void updateTable(string table, Dictionary<string, object> matchs, Dictionary<string, object> datas)
@@ -88,11 +84,11 @@ namespace dscore
 
             Dictionary<string, object> matchs = new Dictionary<string, object>();
             matchs.Add("tableName", tableName);
-            List<Dictionary<string, object>> reuslts = queryTable("DBID", matchs, "dbid");
+            List<Dictionary<string, object>> results = queryTable("DBID", matchs, "dbid");
 
-            if (reuslts.Count > 0)
+            if (results.Count > 0)
             {
-                dbid = long.Parse(reuslts[0]["dbid"].ToString());
+                dbid = long.Parse(results[0]["dbid"].ToString());
                 dbid++;
                 datas["dbid"] = dbid;
                 updateTable("DBID", matchs, datas);
@@ -140,8 +136,7 @@ namespace dscore
         public static List<Dictionary<string, object>> getAutoLoadList()
         {
             string tableName = "AUTOLOAD";
-            List<Dictionary<string, object>> datas = dbHelper.QueryFullTable(tableName);
-            return datas;
+            return dbHelper.QueryFullTable(tableName);
         }
 
         #region Player
@@ -215,8 +210,8 @@ namespace dscore
         {
             int num = 0;
             db = DatabaseMgr.GetDB("PlayerData");
-            SqliteDataReader obj = db.ExecuteQuery("select num from CharacterInfo where id=" + id);
-            num = int.Parse(db.GetValue(obj, 0));
+            SqliteDataReader reader = db.ExecuteQuery("select num from CharacterInfo where id=" + id);
+            num = int.Parse(db.GetValue(reader, 0));
             db.CloseSqliteConnection();
             return num;
         }
@@ -230,42 +225,42 @@ namespace dscore
 
         internal static BaseInfo GetCharacterInfo(BaseInfo info)
         {
-            SQliteHelper dbHepler = GetDB("PlayerData");
-            SqliteDataReader obj = dbHepler.ExecuteQuery("select * from CharacterInfo where id=" + info.id);
-            info.id = int.Parse(dbHepler.GetValue(obj, 0));//id
-            info._name = dbHepler.GetValue(obj, 1);//name
-            info.intro = dbHepler.GetValue(obj, 27);//intro
-            info.level = int.Parse(dbHepler.GetValue(obj, 2)); ;//level
+            SQliteHelper dbHelper = GetDB("PlayerData");
+            SqliteDataReader reader = dbHelper.ExecuteQuery("select * from CharacterInfo where id=" + info.id);
+            info.id = int.Parse(dbHelper.GetValue(reader, 0));//id
+            info._name = dbHelper.GetValue(reader, 1);//name
+            info.intro = dbHelper.GetValue(reader, 27);//intro
+            info.level = int.Parse(dbHelper.GetValue(reader, 2)); ;//level
 
-            info.attEnLv = int.Parse(dbHepler.GetValue(obj, 6));
-            info.defEnLv = int.Parse(dbHepler.GetValue(obj, 7));
-            info.hpEnLv = int.Parse(dbHepler.GetValue(obj, 8));
+            info.attEnLv = int.Parse(dbHelper.GetValue(reader, 6));
+            info.defEnLv = int.Parse(dbHelper.GetValue(reader, 7));
+            info.hpEnLv = int.Parse(dbHelper.GetValue(reader, 8));
 
-            info.CD = float.Parse(dbHepler.GetValue(obj, 18));
-            info.num = int.Parse(dbHepler.GetValue(obj, 26));
-            info.expendOilNum = int.Parse(dbHepler.GetValue(obj, 16));
-            info.expendPeopleNum = int.Parse(dbHepler.GetValue(obj, 17));
+            info.CD = float.Parse(dbHelper.GetValue(reader, 18));
+            info.num = int.Parse(dbHelper.GetValue(reader, 26));
+            info.expendOilNum = int.Parse(dbHelper.GetValue(reader, 16));
+            info.expendPeopleNum = int.Parse(dbHelper.GetValue(reader, 17));
 
-            info.hp = float.Parse(dbHepler.GetValue(obj, 15));
-            info.baseDamage = float.Parse(dbHepler.GetValue(obj, 9));
-            info.baseDefence = float.Parse(dbHepler.GetValue(obj, 13));
-            info.attackDistance = float.Parse(dbHepler.GetValue(obj, 11));
-            info.baseAttribute.attackRate = float.Parse(dbHepler.GetValue(obj, 12));
-            info.baseAttribute.moveSpeed = float.Parse(dbHepler.GetValue(obj, 3));
-            info.rotSpeed = float.Parse(dbHepler.GetValue(obj, 4));
-            info.scanRadius = float.Parse(dbHepler.GetValue(obj, 5));
+            info.hp = float.Parse(dbHelper.GetValue(reader, 15));
+            info.baseDamage = float.Parse(dbHelper.GetValue(reader, 9));
+            info.baseDefence = float.Parse(dbHelper.GetValue(reader, 13));
+            info.attackDistance = float.Parse(dbHelper.GetValue(reader, 11));
+            info.baseAttribute.attackRate = float.Parse(dbHelper.GetValue(reader, 12));
+            info.baseAttribute.moveSpeed = float.Parse(dbHelper.GetValue(reader, 3));
+            info.rotSpeed = float.Parse(dbHelper.GetValue(reader, 4));
+            info.scanRadius = float.Parse(dbHelper.GetValue(reader, 5));
 
-            info.hpLvRatio = float.Parse(dbHepler.GetValue(obj, 19));
-            info.attLvRatio = float.Parse(dbHepler.GetValue(obj, 21));
-            info.defLvRatio = float.Parse(dbHepler.GetValue(obj, 23));
+            info.hpLvRatio = float.Parse(dbHelper.GetValue(reader, 19));
+            info.attLvRatio = float.Parse(dbHelper.GetValue(reader, 21));
+            info.defLvRatio = float.Parse(dbHelper.GetValue(reader, 23));
 
-            info.hpEnRatio = float.Parse(dbHepler.GetValue(obj, 20));
-            info.attEnRatio = float.Parse(dbHepler.GetValue(obj, 22));
-            info.defEnRatio = float.Parse(dbHepler.GetValue(obj, 24));
+            info.hpEnRatio = float.Parse(dbHelper.GetValue(reader, 20));
+            info.attEnRatio = float.Parse(dbHelper.GetValue(reader, 22));
+            info.defEnRatio = float.Parse(dbHelper.GetValue(reader, 24));
 
-            info.defenceType = int.Parse(dbHepler.GetValue_m(14));
+            info.defenceType = int.Parse(dbHelper.GetValue_m(14));
 
-            string actStr = dbHepler.GetValue_m(25);
+            string actStr = dbHelper.GetValue_m(25);
 
             if (actStr == "1")
             {
@@ -276,7 +271,7 @@ namespace dscore
                 info.activateState = false;
             }
 
-            dbHepler.CloseSqliteConnection();
+            dbHelper.CloseSqliteConnection();
             info.init();
             return info;
         }
@@ -285,8 +280,8 @@ namespace dscore
         {
             string str = string.Empty;
             db = DatabaseMgr.GetDB("PlayerData");
-            SqliteDataReader obj = db.ExecuteQuery("select name from CharacterInfo where id=" + id);
-            str = db.GetValue(obj, 0);
+            SqliteDataReader reader = db.ExecuteQuery("select name from CharacterInfo where id=" + id);
+            str = db.GetValue(reader, 0);
             db.CloseSqliteConnection();
             return str;
         }
@@ -295,8 +290,8 @@ namespace dscore
         {
             string str = string.Empty;
             db = DatabaseMgr.GetDB("PlayerData");
-            SqliteDataReader obj = db.ExecuteQuery("select intro from CharacterInfo where id=" + id);
-            str = db.GetValue(obj, 0);
+            SqliteDataReader reader = db.ExecuteQuery("select intro from CharacterInfo where id=" + id);
+            str = db.GetValue(reader, 0);
             db.CloseSqliteConnection();
             return str;
         }
@@ -402,8 +397,7 @@ namespace dscore
             int.TryParse(db.GetValue(db.dbReader, 2), out info.expend.iron);//iron
             int.TryParse(db.GetValue(db.dbReader, 3), out info.expend.rare);//rare
             int.TryParse(db.GetValue(db.dbReader, 4), out info.expend.money);//money
-            string objStr = db.GetValue(db.dbReader, 5);//expObj
-            info.costObjectStr = objStr;
+            info.costObjectStr = db.GetValue(db.dbReader, 5);//expObj
             info.Init();
             db.CloseSqliteConnection();
             return info;
@@ -579,10 +573,10 @@ namespace dscore
             DatabaseMgr.AddBaseAsset(asset);
         }
 
-        internal static int GetTableCount(string Database, string tabel)
+        internal static int GetTableCount(string database, string table)
         {
-            db = DatabaseMgr.GetDB(Database);
-            db.ExecuteQuery("select count(*) from " + tabel);
+            db = DatabaseMgr.GetDB(database);
+            db.ExecuteQuery("select count(*) from " + table);
             int count = db.GetInt(0);
             db.CloseSqliteConnection();
             return count;
@@ -592,7 +586,7 @@ namespace dscore
         {
             BaseAsset info = new BaseAsset();
             db = DatabaseMgr.GetDB("MainData");
-            object obj = db.ExecuteQuery("select * from ResBuildingCost where level=" + level);
+            db.ExecuteQuery("select * from ResBuildingCost where level=" + level);
             info.iron = db.GetInt(1);//material
 
             info.rare = db.GetInt(2);//silicon
@@ -645,12 +639,12 @@ namespace dscore
 
             if (!string.IsNullOrEmpty(queueStr))
             {
-                string[] era = queueStr.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                foreach (var eraItem in era)
+                string[] entries = queueStr.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                foreach (var entry in entries)
                 {
-                    string[] item = eraItem.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                    int id = int.Parse(item[0]);
-                    int num = int.Parse(item[1]);
+                    string[] parts = entry.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    int id = int.Parse(parts[0]);
+                    int num = int.Parse(parts[1]);
 
                     int time = GameController.core.gameResources.GetCharacterItem(id).makeTime;
                     CharacterMake.MakeItem makeItem = new CharacterMake.MakeItem(id, num, time);
@@ -674,12 +668,10 @@ namespace dscore
         internal static void SaveCommanderArmy(Commander commander)
         {
             if (commander == null || commander.army == null) return;
-            System.Comparison<CharacterItem> m = (CharacterItem c1, CharacterItem c2) =>
+            commander.army.Sort((CharacterItem c1, CharacterItem c2) =>
             {
                 return c1.info.id - c2.info.id;
-            };
-
-            commander.army.Sort(m);
+            });
             db = DatabaseMgr.GetDB("PlayerData");
             string data = string.Empty;
             for (int i = 0; i < commander.army.Count; i++)
@@ -710,13 +702,13 @@ namespace dscore
         }
         #region CharacterEhUILabel
 
-        internal static void UpgradeCharacterEhLevel(EnhanceType type, ArmourType solider)
+        internal static void UpgradeCharacterEhLevel(EnhanceType type, ArmourType armourType)
         {
             db = DatabaseMgr.GetDB("PlayerData");
             string lvName = type + "Ehlevel";
 
             string str = string.Empty;
-            if (solider == ArmourType.Light)
+            if (armourType == ArmourType.Light)
             {
                 str = "1";
             }
@@ -730,17 +722,17 @@ namespace dscore
             db.ExecuteQuery("update CharacterInfo set " + lvName + "=" + lv + " where defenseTyp = " + str);
             db.CloseSqliteConnection();
 
-            string message = solider + string.Empty + lvName + " has strengthened";
+            string message = armourType + string.Empty + lvName + " has strengthened";
 
             Dialog.ShowMessagePane("Strengthen", message);
         }
 
-        internal static int GetCharacterEhLevel(EnhanceType type, ArmourType solider)
+        internal static int GetCharacterEhLevel(EnhanceType type, ArmourType armourType)
         {
             db = DatabaseMgr.GetDB("PlayerData");
             string lvName = type + "Ehlevel";
             string str = string.Empty;
-            if (solider == ArmourType.Light)
+            if (armourType == ArmourType.Light)
             {
                 str = "1";
             }
@@ -871,19 +863,19 @@ namespace dscore
             return info;
         }
 
-        internal static void GetSkillExpend(SkillGrid obj)
+        internal static void GetSkillExpend(SkillGrid grid)
         {
             db = DatabaseMgr.GetDB("MainData");
-            db.ExecuteQuery("select * from SkillLvupCost where lv = " + obj.info.level);
+            db.ExecuteQuery("select * from SkillLvupCost where lv = " + grid.info.level);
             int costMoney = db.GetInt(1);
             string[] objDes = db.GetValue_m(2).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             int objId = int.Parse(objDes[0]);
             int objNum = int.Parse(objDes[1]);
 
-            obj.expendRes.money = costMoney;
+            grid.expendRes.money = costMoney;
             DSObject expendObj = new DSObject(GameController.core.gameResources.GetObject(objId));
             expendObj.num = objNum;
-            obj.expentObj = expendObj;
+            grid.expentObj = expendObj;
             db.CloseSqliteConnection();
         }
         #endregion
@@ -894,12 +886,12 @@ namespace dscore
             db = DatabaseMgr.GetDB("PlayerData");
             db.ExecuteQuery("select * from CameraPosition where id = " + cam.id);
 
-            float orsize = float.Parse(db.GetValue_m(2));
-            if (orsize != 0)
+            float orthoSize = float.Parse(db.GetValue_m(2));
+            if (orthoSize != 0)
             {
                 Vector3 position = DSExtension.Parse(Vector3.zero, db.GetValue_m(1));
                 cam.cam.transform.position = position;
-                cam.cam.orthographicSize = orsize;
+                cam.cam.orthographicSize = orthoSize;
             }
 
             db.CloseSqliteConnection();
@@ -1043,42 +1035,42 @@ namespace dscore
 
         #endregion
         #region PVP
-        internal static void SavePVPInfo(PVPInfo pVPInfo)
+        internal static void SavePVPInfo(PVPInfo pvpInfo)
         {
 
             db = DatabaseMgr.GetDB("PlayerData");
-            string sql = "update PVP set victroy = '" + pVPInfo.victroy + "',"
-                + "total = '" + pVPInfo.total + "',"
-                + "rank = '" + pVPInfo.level + "',"
-                + "star = '" + pVPInfo.star + "'";
+            string sql = "update PVP set victroy = '" + pvpInfo.victroy + "',"
+                + "total = '" + pvpInfo.total + "',"
+                + "rank = '" + pvpInfo.level + "',"
+                + "star = '" + pvpInfo.star + "'";
 
             db.ExecuteQuery(sql);
             db.CloseSqliteConnection();
         }
-        internal static PVPInfo LoadPVPInfo(PVPInfo pVPInfo)
+        internal static PVPInfo LoadPVPInfo(PVPInfo pvpInfo)
         {
             db = DatabaseMgr.GetDB("PlayerData");
             db.ExecuteQuery("select * from PVP");
-            pVPInfo.victroy = db.GetInt(0);
-            pVPInfo.total = db.GetInt(1);
-            pVPInfo.level = db.GetInt(2);
-            pVPInfo.star = db.GetInt(3);
+            pvpInfo.victroy = db.GetInt(0);
+            pvpInfo.total = db.GetInt(1);
+            pvpInfo.level = db.GetInt(2);
+            pvpInfo.star = db.GetInt(3);
             db.CloseSqliteConnection();
 
-            return pVPInfo;
+            return pvpInfo;
         }
         #endregion
 
         #region DailyBonus
 
-        internal static void SetDailyBonusStatus(int index, bool state, bool setTime, string tabel)
+        internal static void SetDailyBonusStatus(int index, bool state, bool setTime, string table)
         {
             db = DatabaseMgr.GetDB("PlayerData");
             string str = "0";
             if (state)
                 str = "1";
 
-            string sql = "update " + tabel + " set state = '" + str + "'";
+            string sql = "update " + table + " set state = '" + str + "'";
             if (setTime)
             {
                 sql += ",day = '" + DateTime.Now.ToString() + "'";
@@ -1089,10 +1081,10 @@ namespace dscore
             db.CloseSqliteConnection();
         }
 
-        internal static bool CheckNewbieBonus(string tabel)
+        internal static bool CheckNewbieBonus(string table)
         {
             db = DatabaseMgr.GetDB("PlayerData");
-            db.ExecuteQuery("select * from " + tabel + " where _index = " + 28);
+            db.ExecuteQuery("select * from " + table + " where _index = " + 28);
             string str = db.GetValue_m(2);
 
             db.CloseSqliteConnection();
@@ -1204,8 +1196,7 @@ namespace dscore
         /// <returns></returns>
 		public static SQliteHelper GetDB(string dbName)
         {
-            SQliteHelper db = new SQliteHelper(getPath(dbName));
-            return db;
+            return new SQliteHelper(getPath(dbName));
         }
 
         public static string getPath(string dbName)

@@ -10,11 +10,11 @@ namespace dscore
 	public class LoginMgr
 	{
 		public Account account;
-		private StoredUserIdPassworld storedUP;
+		private StoredUserIdPassworld storedCredentials;
 		
-		private bool gameServerResponsed = false;
-		private bool googleResponsed = false;
-		private bool faceBookResponsed = false;
+		private bool gameServerResponded = false;
+		private bool googleResponded = false;
+		private bool faceBookResponded = false;
 		
 		public bool serverConnected = false;
 		
@@ -32,15 +32,15 @@ namespace dscore
 			KBEngine.Event.registerOut("onDisconnected", this, "onDisconnected");
 			KBEngine.Event.registerOut("onKicked", this, "onKicked");
 
-			storedUP = new StoredUserIdPassworld();
-			storedUP.dbid = 1;
-			storedUP.loadFromDB();
-			if(string.IsNullOrEmpty(storedUP.userId))
+			storedCredentials = new StoredUserIdPassworld();
+			storedCredentials.dbid = 1;
+			storedCredentials.loadFromDB();
+			if(string.IsNullOrEmpty(storedCredentials.userId))
 			{
-				storedUP.dbid = 0;
-				storedUP.userId = System.Guid.NewGuid().ToString("N");
-				storedUP.password = System.Guid.NewGuid().ToString("N");
-				storedUP.writeToDB();
+				storedCredentials.dbid = 0;
+				storedCredentials.userId = System.Guid.NewGuid().ToString("N");
+				storedCredentials.password = System.Guid.NewGuid().ToString("N");
+				storedCredentials.writeToDB();
 			}
 			Social.Active = new UnityEngine.SocialPlatforms.GPGSocial();
 		}
@@ -154,9 +154,9 @@ namespace dscore
 				Debug.Log("login failed. err = " + KBEngineApp.app.serverErr(failedcode));
 			}
 			
-			if(!gameServerResponsed)
+			if(!gameServerResponded)
 			{
-				gameServerResponsed = true;
+				gameServerResponded = true;
 				onLoginResponse();
 			}
 		}
@@ -166,9 +166,9 @@ namespace dscore
 		{
 			Debug.Log("login to game server successfully.");
 
-			if(!gameServerResponsed)
+			if(!gameServerResponded)
 			{
-				gameServerResponsed = true;
+				gameServerResponded = true;
 				onLoginResponse();
 			}
 
@@ -180,9 +180,9 @@ namespace dscore
 		{
 			if(!success)
 			{
-				if(!gameServerResponsed)
+				if(!gameServerResponded)
 				{
-					gameServerResponsed = true;
+					gameServerResponded = true;
 					onLoginResponse();
 				}
 			}
@@ -205,25 +205,25 @@ namespace dscore
 		/// 当这个管理器销毁时
 		public void onDestroy()
 		{
-			storedUP.writeToDB();
+			storedCredentials.writeToDB();
 		}
 		
 		/// 获取存储的userId
 		public string getStoredUserId()
 		{
-			return storedUP.userId;
+			return storedCredentials.userId;
 		}
 
 		/// 获取存储的password
 		public string getStoredPassword()
 		{
-			return storedUP.password;
+			return storedCredentials.password;
 		}
 
 		/// 当登录服务器返回
 		public void onLoginResponse()
 		{
-			if(gameServerResponsed && googleResponsed)
+			if(gameServerResponded && googleResponded)
 			{
 
 			}
