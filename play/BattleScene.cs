@@ -60,17 +60,17 @@ public static class BattleScene
         Type[] anims = { typeof(SoldierAnim), typeof(SoldierAnim), typeof(SoldierAnim), typeof(SoldierAnim), typeof(JeepAnim), typeof(TankAnim), typeof(MachineAnim), typeof(MachineAnim) };
         for (int id = 1; id <= 8; id++)
         {
-            manager.characters.Add(Unit(prefabs, id, classes[id - 1], anims[id - 1], id == 4 ? sniper : bullet, bar));
+            manager.characters.Add(Unit(prefabs, id, classes[id - 1], anims[id - 1], (CharacterType)id == CharacterType.Ghost ? sniper : bullet, bar));
         }
 
-        BattleAssetManager bam = Go("BattleAssetManager", t).AddComponent<BattleAssetManager>();
-        bam.tag = "BattleAssetManager";
-        bam.info = new BattleAssetInfo();
-        BattleAssetUI assets = Add<BattleAssetUI>(t, "BattleAssetUI", "assetManager", bam);
+        BattleAssetManager assetManager = Go("BattleAssetManager", t).AddComponent<BattleAssetManager>();
+        assetManager.tag = "BattleAssetManager";
+        assetManager.info = new BattleAssetInfo();
+        BattleAssetUI assets = Add<BattleAssetUI>(t, "BattleAssetUI", "assetManager", assetManager);
         assets.tag = "CombatResources";
         Set(assets, "oilNumText", Text(assets.transform, "Oil"), "peopleNumText", Text(assets.transform, "People"));
 
-        CommanderPanel commander = Add<CommanderPanel>(t, "CommanderPanel", "bam", bam);
+        CommanderPanel commander = Add<CommanderPanel>(t, "CommanderPanel", "bam", assetManager);
         commander.tag = "Commander";
         Transform ct = commander.transform;
         commander._name = Text(ct, "Name");
@@ -168,7 +168,7 @@ public static class BattleScene
             SkinnedMeshRenderer tracks = Go("tank", Go("downAnim", Go("1-tank", go.transform).transform).transform).AddComponent<SkinnedMeshRenderer>();
             tracks.materials = new[] { new Material(), new Material() };
         }
-        Set((BaseAnim)go.AddComponent(anim), "anim", new[] { animator }, "unit", unit);
+        Set(go.AddComponent(anim), "anim", new[] { animator }, "unit", unit);
         return unit;
     }
 

@@ -15,8 +15,7 @@ public static class WorldScene
         camera.gameObject.tag = "MainCamera";
         camera.orthographicSize = 50;
         camera.transform.position = new Vector3(0, 100, 0);
-        CameraPosition position = camera.gameObject.AddComponent<CameraPosition>();
-        position.cam = camera;
+        camera.gameObject.AddComponent<CameraPosition>().cam = camera;
 
         MapMaterials materials = Add<MapMaterials>(root.transform, "MapMaterials");
         materials.select = Material("select");

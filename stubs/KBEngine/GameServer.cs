@@ -28,8 +28,8 @@ namespace KBEngine
 
         readonly TcpListener listener = new TcpListener(IPAddress.Loopback, KBEngineApp.Port);
         readonly List<Player> searching = new List<Player>();
-        readonly int timeout;
-        int entities;
+        readonly int timeoutMilliseconds;
+        int lastEntityId;
 
         public static void Main(string[] args)
         {
@@ -40,7 +40,7 @@ namespace KBEngine
 
         public GameServer(int timeoutSeconds)
         {
-            timeout = timeoutSeconds * 1000;
+            timeoutMilliseconds = timeoutSeconds * 1000;
             listener.Start();
         }
 
@@ -84,7 +84,7 @@ namespace KBEngine
             {
                 case "login":
                     p.userId = words[1];
-                    Send(p, "onCreatedProxies", ++entities, "Account");
+                    Send(p, "onCreatedProxies", ++lastEntityId, "Account");
                     break;
                 case "reqSearchGame":
                     p.userId = words[1];
@@ -104,7 +104,7 @@ namespace KBEngine
                     int ticket = ++p.searches;
                     new Thread(() =>
                     {
-                        Thread.Sleep(timeout);
+                        Thread.Sleep(timeoutMilliseconds);
                         lock (searching)
                         {
                             if (p.searches == ticket && searching.Remove(p))

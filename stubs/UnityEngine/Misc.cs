@@ -36,13 +36,13 @@ namespace UnityEngine
 
     public static class Application
     {
-        private static string dataPath;
+        private static string persistentPath;
         private static string streamingPath;
 
         public static string persistentDataPath
         {
-            get { return dataPath ?? (dataPath = FromEnvironment("GAME_DATA_DIR", "save")); }
-            set { dataPath = value; }
+            get { return persistentPath ?? (persistentPath = FromEnvironment("GAME_DATA_DIR", "save")); }
+            set { persistentPath = value; }
         }
 
         public static string streamingAssetsPath
